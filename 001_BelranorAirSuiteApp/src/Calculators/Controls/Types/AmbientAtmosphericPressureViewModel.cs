@@ -1,0 +1,138 @@
+using System;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.CommandWpf;
+using Belranor.AirSuite.Service.Models.Calculators;
+
+namespace Belranor.AirSuite.App.Calculators.Controls.Types
+{
+    /// <summary>
+    /// Binds the ambient atmospheric pressure calculator. SetCalculator must run before any input
+    /// setter, or those setters throw on a null calculator.
+    /// </summary>
+    public class AmbientAtmosphericPressureViewModel : ViewModelBase
+    {
+        private AmbientAtmosphericPressure _calculator;
+
+        private decimal _requiredAcfm;
+
+        public decimal RequiredAcfm
+        {
+            get => _requiredAcfm;
+            set
+            {
+                // Set returns false when the value is unchanged, so the calculator only sees real
+                // edits.
+                if (Set(ref _requiredAcfm, value))
+                {
+                    // The property name is the input key, so renaming the property changes the key
+                    // sent to UpdateUnitInput.
+                    _calculator.UpdateUnitInput(nameof(RequiredAcfm), value);
+                }
+            }
+        }
+
+        private decimal _ambientTemperature;
+
+        public decimal AmbientTemperature
+        {
+            get => _ambientTemperature;
+            set
+            {
+                if (Set(ref _ambientTemperature, value))
+                {
+                    _calculator.UpdateUnitInput(nameof(AmbientTemperature), value);
+                }
+            }
+        }
+
+        private decimal _elevation;
+
+        public decimal Elevation
+        {
+            get => _elevation;
+            set
+            {
+                if (Set(ref _elevation, value))
+                {
+                    _calculator.UpdateUnitInput(nameof(Elevation), value);
+                }
+            }
+        }
+
+        private decimal _inletFilterPressureDrop;
+
+        public decimal InletFilterPressureDrop
+        {
+            get => _inletFilterPressureDrop;
+            set
+            {
+                if (Set(ref _inletFilterPressureDrop, value))
+                {
+                    _calculator.UpdateUnitInput(nameof(InletFilterPressureDrop), value);
+                }
+            }
+        }
+
+        private decimal _ambientRelativeHumidity;
+
+        public decimal AmbientRelativeHumidity
+        {
+            get => _ambientRelativeHumidity;
+            set
+            {
+                if (Set(ref _ambientRelativeHumidity, value))
+                {
+                    _calculator.UpdateUnitInput(nameof(AmbientRelativeHumidity), value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Result properties have plain setters; they never write back to the calculator.
+        /// </summary>
+        private decimal _requiredScfm;
+
+        public decimal RequiredScfm
+        {
+            get => _requiredScfm;
+            set => Set(ref _requiredScfm, value);
+        }
+
+        private decimal _ambientAtmosphericPressure;
+
+        public decimal AmbientAtmosphericPressure
+        {
+            get => _ambientAtmosphericPressure;
+            set => Set(ref _ambientAtmosphericPressure, value);
+        }
+
+        private decimal _calculatedInletFilterPressureDrop;
+
+        public decimal CalculatedInletFilterPressureDrop
+        {
+            get => _calculatedInletFilterPressureDrop;
+            set => Set(ref _calculatedInletFilterPressureDrop, value);
+        }
+
+        private decimal _ambientSaturatedVaporPressure;
+
+        public decimal AmbientSaturatedVaporPressure
+        {
+            get => _ambientSaturatedVaporPressure;
+            set => Set(ref _ambientSaturatedVaporPressure, value);
+        }
+
+        /// <summary>
+        /// Throws InvalidCastException for any other calculator type. Unlike the saturated vapor
+        /// pressure view model, it does not subscribe to OutputChanged.
+        /// </summary>
+        public void SetCalculator(ICalculator calculator)
+        {
+            _calculator = (AmbientAtmosphericPressure)calculator;
+        }
+
+        private void OutputChanged(object sender, EventArgs eventArgs)
+        {
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System.Net.Http;
+using System.Threading.Tasks;
+using Belranor.AirSuite.Core.Sync;
+using System.Text;
+using System.Configuration;
+using Newtonsoft.Json;
+using System.Net.Http.Headers;
+
+namespace Belranor.AirSuite.Client
+{
+    /// <summary>
+    /// This client posts raw JSON strings to caller-chosen endpoints on the same ApiBaseAddress as
+    /// the main client. It is created with no token until SetAuthorizationHeader is called.
+    /// </summary>
+    public class AirSuiteSyncClient : IAirSuiteSyncClient
+    {
+        private readonly HttpClient _httClient;
+
+        public AirSuiteSyncClient()
+        {
+            _httClient = new HttpClient()
+            {
+                BaseAddress = new System.Uri(ConfigurationManager.AppSettings["ApiBaseAddress"])
+            };
+        }
+
+        public void SetAuthorizationHeader(string token)
+        {
+            // The header lives in DefaultRequestHeaders, so it applies to every later request from
+            // this instance.
+            _httClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+        }
+
+        public async Task AddAsync(string data, string endpoint)
+        {
+            var postContent = new StringContent(data, Encoding.UTF8, "application/json");
+            // The response is ignored, so a non-success status does not surface to the caller.
+            await _httClient.PostAsync(endpoint, postContent);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Belranor.AirSuite.Repository.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class auditOutputSystemDatas : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(auditOutputSystemDatas));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201810261934461_auditOutputSystemDatas"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

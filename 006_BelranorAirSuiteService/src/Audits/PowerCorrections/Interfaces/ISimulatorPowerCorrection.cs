@@ -1,0 +1,19 @@
+using Belranor.AirSuite.Core.LibraryModels;
+using Belranor.AirSuite.Core.Units.Power;
+
+using Belranor.AirSuite.Service.Simulators;
+
+namespace Belranor.AirSuite.Service.Audits.PowerCorrections.Interfaces
+{
+    public interface ISimulatorPowerCorrection
+    {
+        /// <summary>
+        /// Corrects measured airend power at the given pressure for use in the simulator.
+        /// </summary>
+        double CalculateCorrectedPower(
+            ICompressorPowerSetCalculatorInput compressor,
+            IPower measuredAirendPower, decimal pressure
+            );
+    }
+
+}

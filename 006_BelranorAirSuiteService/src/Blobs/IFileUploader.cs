@@ -1,0 +1,18 @@
+using System;
+using System.Threading.Tasks;
+using System.Security.Cryptography;
+using Belranor.AirSuite.Service.Services;
+using Belranor.AirSuite.Service.Configurations;
+using Belranor.AirSuite.Core.Exceptions;
+using Belranor.AirSuite.Service.Models.Authentication;
+
+namespace Belranor.AirSuite.Service.Blobs
+{
+    public interface IFileUploader
+    {
+        /// <summary>
+        /// Uploads a file under the project id and the given subdirectory.
+        /// </summary>
+        Task UploadFileAsync(string fullFileName, Guid projectId, string subDirectory);
+    }
+}

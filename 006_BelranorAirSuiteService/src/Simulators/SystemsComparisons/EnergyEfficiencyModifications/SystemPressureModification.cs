@@ -1,0 +1,13 @@
+namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.EnergyEfficiencyModifications
+{
+    /// <summary>
+    /// Marker type with no members yet.
+    /// </summary>
+    public class SystemPressureModification : IEndUseModification
+    {
+        public SystemPressureModification()
+
+        {
+        }
+    }
+}
