@@ -101,9 +101,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             ClearOutput();
             OutputAmbientSaturatedVaporPressure.Value = _standardActualFlowHelper.CalculateOutputAmbientSaturatedVaporPressure(InputAmbientTemperature, InputAmbientRelativeHumidity);
             OutputAmbientAtmosphericPressure.Value = _standardActualFlowHelper.CalculateAmbientAtmosphericPressure(InputElevation);
-            // The filter drop is copied as its standard value into a psi object, so it assumes
-            // that the standard unit for pressure is psi.
-            OutputInletFilterPressureDrop.Value = InputInletFilterPressureDrop.GetValueAsStandard();
+            // The filter drop is turned from inches of water into psi, as in the other direction.
+            OutputInletFilterPressureDrop.Value = _standardActualFlowHelper.CalculateInletFilterPressureDrop(InputInletFilterPressureDrop);
 
             OutputRequiredAcfm.Value = _standardActualFlowHelper.CalculateActualFlow(InputRequiredStandardFlow, OutputAmbientSaturatedVaporPressure, OutputAmbientAtmosphericPressure, OutputInletFilterPressureDrop, InputAmbientTemperature).Value;
         }

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq;
+using Belranor.AirSuite.Core.LibraryModels;
+using Belranor.AirSuite.Core.LibraryModels.Interfaces;
+
+namespace Belranor.AirSuite.Core.AuditModels
+{
+    /// <summary>
+    /// A compressor measured in an air audit, keyed by its Id and its audit, with the data file
+    /// channels its power and pressure come from.
+    /// </summary>
+    public class AuditCompressor : BaseEntity, ICompressor
+    {
+        private ICollection<AuditCompressorMeasurement> _auditMeasurements;
+
+        #region Properties
+
+        public Guid AirAuditId { get; set; }
+        public int Index { get; set; }
+        public string Name { get; set; }
+        public string Manufacturer { get; set; }
+        public string ModelNumber { get; set; }
+        public string Type { get; set; }
+        public string ControlType { get; set; }
+        public string CoolingType { get; set; }
+        public int Stages { get; set; }
+        public decimal NominalHp { get; set; }
+        public bool PowerMeasurementIncludesHp { get; set; }
+        public bool IsStandby { get; set; }
+        public bool HasCagiCurve { get; set; }
+        public bool HasCustomCurve { get; set; }
+        public bool UseCagiCurve { get; set; }
+        public bool UseGenericCurve { get; set; }
+        public bool UseCustomCurve { get; set; }
+        public Guid PowerChannelId { get; set; }
+        public bool PowerReadingIncludesFanAuxPower { get; set; }
+        public decimal PowerDataFileVolts { get; set; }
+        public decimal PowerDataFilePowerFactor { get; set; }
+        public Guid PressureChannelId { get; set; }
+        public virtual CompressorSpecs CompressorSpecs { get; set; }
+
+        public virtual ICollection<AuditCompressorMeasurement> AuditMeasurements
+        {
+            get => _auditMeasurements ?? (_auditMeasurements = new List<AuditCompressorMeasurement>());
+            set => _auditMeasurements = value;
+        }
+
+        /// <summary>
+        /// The audit measurements as library measurements. Each read builds a new list, so changes
+        /// go through the setter, which replaces AuditMeasurements.
+        /// </summary>
+        [NotMapped]
+        public ICollection<CompressorMeasurement> Measurements
+        {
+            get => AuditMeasurements.Select(x => new CompressorMeasurement(x)).ToList();
+            set => AuditMeasurements = value.Select(x => new AuditCompressorMeasurement(x)).ToList();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using Belranor.AirSuite.Core.LibraryModels;
+
+namespace Belranor.AirSuite.Core.SettingsModels
+{
+    /// <summary>
+    /// A state or province with its abbreviation, in a region.
+    /// </summary>
+    public class Location : BaseEntity
+    {
+        #region Properties
+
+        public string Name { get; set; }
+        [StringLength(150)]
+        public string Abbreviation { get; set; }
+        public int RegionId { get; set; }
+        public virtual ICollection<Customer> Customers { get; set; }
+        public virtual ICollection<Utility> Utilities { get; set; }
+
+        #endregion
+    }
+}
