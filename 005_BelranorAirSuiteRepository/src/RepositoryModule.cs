@@ -1,6 +1,7 @@
 using System.Reflection;
 using Autofac;
 using Belranor.AirSuite.Repository.Data;
+using Module = Autofac.Module;
 
 namespace Belranor.AirSuite.Repository
 {

@@ -1,5 +1,5 @@
 using Belranor.AirSuite.Core.DashboardModels;
-using Belranor.AirSuite.Repository.Repositories;
+using Belranor.AirSuite.Repository;
 using Belranor.AirSuite.Repository.Data;
 
 namespace Belranor.AirSuite.Repository.DashboardRepositories

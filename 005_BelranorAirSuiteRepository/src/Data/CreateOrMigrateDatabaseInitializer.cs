@@ -6,6 +6,7 @@ using System.Data.Entity.Migrations;
 using System.Data.SqlClient;
 
 using Belranor.AirSuite.Repository.Migrations;
+using Configuration = Belranor.AirSuite.Repository.Migrations.Configuration;
 
 using static System.Console;
 

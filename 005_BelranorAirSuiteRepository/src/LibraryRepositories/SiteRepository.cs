@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.LibraryModels;
 using Belranor.AirSuite.Repository.Data;
 using Belranor.AirSuite.Repository.Interfaces;
@@ -14,6 +15,16 @@ namespace Belranor.AirSuite.Repository.LibraryRepositories
         public SiteRepository(BelranorDataContext context)
             : base(context)
         {
+        }
+
+        /// <summary>
+        /// The library site whose city is the city of the project's audit site (the audit site
+        /// shares the project's key), or null when the project has none.
+        /// </summary>
+        public async Task<Site> GetSiteForProject(Guid projectId)
+        {
+            var auditSite = await Context.Set<AuditSite>().FirstOrDefaultAsync(x => x.Id == projectId);
+            return auditSite == null ? null : await Entities.FirstOrDefaultAsync(x => x.City == auditSite.City);
         }
 
         /// <summary>

@@ -351,6 +351,9 @@ namespace Belranor.AirSuite.Repository.Migrations
                     })
                 .PrimaryKey(t => t.Id);
             
+            CreateSerialTables();
+            CreateCarePackageTables();
+            CreateAirDryerTables();
         }
         
         /// <summary>
@@ -358,7 +361,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// SQL Server refuses to drop a table that a foreign key still references, so the
         /// constraints must go before any DropTable.
         /// </summary>
-        public override void Down()
+        private void DropServicePointTables()
         {
             // The self-references on S_Subscribers and D_Commands are dropped here along with the
             // cross-table keys. After this block no table references any other, so the DropTable

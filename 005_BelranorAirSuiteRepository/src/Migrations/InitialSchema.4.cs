@@ -12,7 +12,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// 123456789012345678901 overflows on insert. A string with no maxLength becomes
         /// nvarchar(max).
         /// </summary>
-        public override void Up()
+        private void CreateSerialTables()
         {
             // Id has no identity here, unlike every other table, so the database supplies no value
             // and each insert must carry its own key. SerialId is enforced against Serials without
@@ -411,7 +411,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// Undoes Up completely and destroys all data in these tables. It removes the foreign keys
         /// first, then the indexes, then the tables.
         /// </summary>
-        public override void Down()
+        private void DropSerialTables()
         {
             // Every foreign key is dropped before any table, because SQL Server will not drop a
             // table that a constraint still references. EF derives each constraint name from the

@@ -11,7 +11,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// declared with identity: true gets a database-generated default (newsequentialid() on SQL
         /// Server), so inserts may omit it.
         /// </summary>
-        public override void Up()
+        private void CreateCarePackageTables()
         {
             // CreatedDate here is datetime2(7), unlike the other tables. Their plain DateTime
             // columns map to datetime, which rejects values before 1753, such as
@@ -183,29 +183,12 @@ namespace Belranor.AirSuite.Repository.Migrations
                         })
                     .PrimaryKey(t => t.OrganizationId);
             
-            // No foreign key ties Users to Organizations. ClientGuid is a Guid here but a string
-            // of up to 50 characters in Organizations.
-            CreateTable(
-                "dbo.Users",
-                c => new
-                    {
-                        UserId = c.Guid(nullable: false, identity: true),
-                        Username = c.String(nullable: false, maxLength: 50),
-                        Password = c.String(nullable: false, maxLength: 100),
-                        FirstName = c.String(maxLength: 50),
-                        LastName = c.String(maxLength: 50),
-                        Email = c.String(nullable: false, maxLength: 250),
-                        Role = c.String(nullable: false, maxLength: 10),
-                        ClientGuid = c.Guid(nullable: false),
-                        CreatedDate = c.DateTime(nullable: false),
-                    })
-                .PrimaryKey(t => t.UserId);
         }   
         /// <summary>
         /// Down reverses Up. Foreign keys must go first, because SQL Server refuses to drop a table
         /// that another table still references.
         /// </summary>
-        public override void Down()
+        private void DropCarePackageTables()
         {
             DropForeignKey("dbo.MachineAlerts", "HostAiCarePackageParameter_HostAiParameterDetailsId", "dbo.HostAiCarePackageParameters");
             DropForeignKey("dbo.MachineAlerts", "CarePackageParameter_CarepackageId", "dbo.CarePackageParameters");
@@ -219,7 +202,6 @@ namespace Belranor.AirSuite.Repository.Migrations
             DropIndex("dbo.MachineAlerts", new[] { "CarePackageParameter_CarepackageId" });
             DropIndex("dbo.MachineAlerts", new[] { "CarePackageParameter_ParameterId" });
             DropIndex("dbo.MachineAlerts", new[] { "CarePackageId" });
-            DropTable("dbo.Users");
             DropTable("dbo.Organizations");
             DropTable("dbo.LogEntries");
             DropTable("dbo.CarePackageHistories");

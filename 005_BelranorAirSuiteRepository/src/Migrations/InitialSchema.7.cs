@@ -11,7 +11,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// after. For example, 12345.5 is stored as 12345.500000000000000000. Strings without a
         /// maxLength become unbounded text columns.
         /// </summary>
-        public override void Up()
+        private void CreateAirDryerTables()
         {
             // Id uses identity on a Guid, so the database supplies the key on insert. UserID is a
             // plain Guid with no foreign key, so nothing checks that the referenced user exists.
@@ -179,7 +179,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// The drops run in the reverse of the order in Up. No foreign keys are declared among
         /// these tables, so no drop depends on another being done first.
         /// </summary>
-        public override void Down()
+        private void DropAirDryerTables()
         {
             DropTable("dbo.UserConfiguration");
             DropTable("dbo.UserAccess");

@@ -47,6 +47,10 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// </summary>
         public override void Down()
         {
+            DropAirDryerTables();
+            DropCarePackageTables();
+            DropSerialTables();
+            DropServicePointTables();
             // Each constraint is dropped on its own, so the order within this block is free. What
             // matters is that every one is gone before the first DropTable.
             DropForeignKey("dbo.ReportSectionConfiguration", "ReportTemplateId", "dbo.ReportTemplate");

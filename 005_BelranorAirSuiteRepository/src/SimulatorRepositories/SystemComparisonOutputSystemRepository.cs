@@ -22,6 +22,6 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
         /// An unknown project id gives an empty list, not null.
         /// </summary>
         public async Task<IList<SystemComparisonOutputSystem>> GetAsyncByProjectId(Guid projectId) =>
-            await Context.SystemComparisonOutputSystems.Where(x => x.ProjectId == projectId).ToListAsync();
+            await Entities.Where(x => x.ProjectId == projectId).ToListAsync();
     }
 }

@@ -21,6 +21,6 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
         /// Returns an empty list, not null, when the project has no points.
         /// </summary>
         public async Task<IList<SystemRangePerformancePoint>> GetAsyncByProjectId(Guid projectId) =>
-            await Context.SystemRangePerformancePoints.Where(x => x.ProjectId == projectId).ToListAsync();
+            await Entities.Where(x => x.ProjectId == projectId).ToListAsync();
     }
 }

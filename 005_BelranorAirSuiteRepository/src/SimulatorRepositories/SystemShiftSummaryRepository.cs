@@ -21,6 +21,6 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
         /// Returns an empty list, not null, when the project has no shift summaries.
         /// </summary>
         public async Task<IList<SystemShiftSummary>> GetAsyncByProjectId(Guid projectId) =>
-            await Context.SystemShiftSummaries.Where(x => x.ProjectId == projectId).ToListAsync();
+            await Entities.Where(x => x.ProjectId == projectId).ToListAsync();
     }
 }

@@ -6,15 +6,15 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.ApplicationInsights.DataContracts;
-using Belranor.ValdaRel.Core.AuditModels;
-using Belranor.ValdaRel.Core.LibraryModels;
-using Belranor.ValdaRel.Core.SettingsModels;
-using Belranor.ValdaRel.Repository.Data;
-using Belranor.ValdaRel.Repository.Interfaces;
+using Belranor.AirSuite.Core.AuditModels;
+using Belranor.AirSuite.Core.LibraryModels;
+using Belranor.AirSuite.Core.SettingsModels;
+using Belranor.AirSuite.Repository.Data;
+using Belranor.AirSuite.Repository.Interfaces;
 using Microsoft.SqlServer.Server;
-using Belranor.ValdaRel.Core.SimulatorModels.SystemComparisons;
+using Belranor.AirSuite.Core.SimulatorModels.SystemComparisons;
 
-namespace Belranor.ValdaRel.Repository.LibraryRepositories
+namespace Belranor.AirSuite.Repository.LibraryRepositories
 {
     public class CustomerRepository : BaseRepository<Customer>, ICustomerRepository
     {

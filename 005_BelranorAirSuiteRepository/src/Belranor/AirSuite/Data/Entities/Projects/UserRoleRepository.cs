@@ -6,7 +6,7 @@ using Belranor.AirSuite.Core.Users;
 using Belranor.AirSuite.Repository.Data;
 using Belranor.AirSuite.Repository.Roles;
 
-namespace Belranor.AirSuite.Data.Entities.Projects
+namespace Belranor.AirSuite.Repository.Roles
 {
     /// <summary>
     /// Reads user roles straight from the data context rather than through the generic base
