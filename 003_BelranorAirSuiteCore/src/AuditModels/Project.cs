@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Belranor.AirSuite.Core.CalculatorModels;
+using Belranor.AirSuite.Core.Projects;
 using Belranor.AirSuite.Core.SimulatorModels;
 
 namespace Belranor.AirSuite.Core.AuditModels
@@ -18,6 +19,10 @@ namespace Belranor.AirSuite.Core.AuditModels
         public DateTime DateModified { get; set; }
         public virtual ICollection<Calculator> Calculators { get; set; }
         public virtual ICollection<Simulator> Simulators { get; set; }
+        public virtual AirAudit AirAudit { get; set; }
+        public virtual ProjectCustomer ProjectCustomer { get; set; }
+        public virtual ICollection<ProjectContact> Contacts { get; set; }
+        public virtual ICollection<ProjectUserStatus> ProjectUserStatus { get; set; }
 
         #endregion
     }

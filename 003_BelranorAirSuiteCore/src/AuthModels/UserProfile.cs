@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.LibraryModels;
+using Belranor.AirSuite.Core.SettingsModels;
 
 namespace Belranor.AirSuite.Core.AuthModels
 {
@@ -32,6 +33,7 @@ namespace Belranor.AirSuite.Core.AuthModels
         public virtual ICollection<Site> Sites { get; set; }
         public virtual ICollection<Utility> Utilities { get; set; }
         public virtual ICollection<Compressor> Compressors { get; set; }
+        public virtual UserSettings Settings { get; set; }
 
         #endregion
     }

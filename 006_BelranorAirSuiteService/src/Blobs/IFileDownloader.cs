@@ -2,8 +2,6 @@ using System;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using Belranor.AirSuite.Service.Services;
-using Belranor.AirSuite.Service.Configurations;
-using Belranor.AirSuite.Core.Exceptions;
 using System.Collections.Generic;
 using Belranor.AirSuite.Core.AuditModels;
 

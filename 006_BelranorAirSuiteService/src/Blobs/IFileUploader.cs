@@ -2,9 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Security.Cryptography;
 using Belranor.AirSuite.Service.Services;
-using Belranor.AirSuite.Service.Configurations;
-using Belranor.AirSuite.Core.Exceptions;
-using Belranor.AirSuite.Service.Models.Authentication;
 
 namespace Belranor.AirSuite.Service.Blobs
 {

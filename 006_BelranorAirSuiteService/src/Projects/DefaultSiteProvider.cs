@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Belranor.AirSuite.Core;
 using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.Interfaces;
 using Belranor.AirSuite.Core.LibraryModels;

@@ -1,7 +1,6 @@
 using Belranor.AirSuite.Core.Interfaces;
 using Belranor.AirSuite.Service.Audits.Sites;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Sites;
-using Belranor.AirSuite.Service.Units.Interface;
 
 namespace Belranor.AirSuite.Service.Units
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
-using Belranor.AirSuite.Service.DataFiles.DataSources;
 
 namespace Belranor.AirSuite.Service.DataFiles.FileProcessors
 {

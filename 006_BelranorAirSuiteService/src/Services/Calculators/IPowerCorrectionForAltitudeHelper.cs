@@ -1,5 +1,4 @@
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Core.Logging;
 using Belranor.AirSuite.Core.Units.Distance;
 using Belranor.AirSuite.Core.Units.Pressure;
 using Belranor.AirSuite.Core.Units.Temperature;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Core.Logging;
 using Belranor.AirSuite.Core.SettingsModels;
 using Belranor.AirSuite.Core.Units.Distance;
 using Belranor.AirSuite.Core.Units.Flow;

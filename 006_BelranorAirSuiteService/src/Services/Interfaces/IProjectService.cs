@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Belranor.AirSuite.Core.AuditModels;
-using Belranor.AirSuite.Core.Exceptions;
 using Belranor.AirSuite.Core.LibraryModels;
-using Action = Belranor.AirSuite.Core.AuditModels.Action;
 
 namespace Belranor.AirSuite.Service.Services.Interfaces
 {

@@ -163,7 +163,7 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
                 return await _unitOfWork.CompressorControlTypes.GetAll();
             }
 
-            IList<CompressorControlType> controlTypes =
+            IEnumerable<CompressorControlType> controlTypes =
                 await _unitOfWork.CompressorControlTypes.GetControlTypesByCompressorType(type);
 
             return controlTypes;
@@ -210,6 +210,14 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
                 });
             }
             return list;
+        }
+
+        /// <summary>
+        /// Nothing calls this and no centrifugal default points are given, so it is not supported.
+        /// </summary>
+        public IEnumerable<CompressorCentrifugeMeasurement> GetDefaultCentrifugeMeasurements(ICompressor compressor)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>

@@ -57,6 +57,15 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
         }
 
         /// <summary>
+        /// The library site of the project's audit site, or none.
+        /// </summary>
+        public async Task<IEnumerable<Site>> GetSitesByProject(Guid projectId)
+        {
+            var site = await _unitOfWork.Sites.GetSiteForProject(projectId);
+            return site == null ? Enumerable.Empty<Site>() : new[] { site };
+        }
+
+        /// <summary>
         /// Stages the inserts only; the caller must commit.
         /// </summary>
         public void InsertRange(IEnumerable<Site> entity)

@@ -1,0 +1,6 @@
+namespace Belranor.AirSuite.Service.DataFiles
+{
+    public interface IExcelFileReader : IFileReader
+    {
+    }
+}
