@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Belranor.AirSuite.Core.Interfaces;
 
 namespace Belranor.AirSuite.Core.AuditModels
 {
@@ -7,7 +8,7 @@ namespace Belranor.AirSuite.Core.AuditModels
     /// The air audit of a project. It shares its key with the project and is the principal of its
     /// site and utility, which share the same key again.
     /// </summary>
-    public class AirAudit : ChildEntity
+    public class AirAudit : ChildEntity, IAudit
     {
         #region Properties
 

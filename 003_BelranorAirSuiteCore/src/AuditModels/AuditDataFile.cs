@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
+using Belranor.AirSuite.Core.Interfaces;
 
 namespace Belranor.AirSuite.Core.AuditModels
 {
@@ -7,7 +9,7 @@ namespace Belranor.AirSuite.Core.AuditModels
     /// A logger data file imported into an audit, keyed by its Id and its audit. The channel
     /// values themselves are stored apart, one file per channel.
     /// </summary>
-    public class AuditDataFile : BaseEntity
+    public class AuditDataFile : BaseEntity, IDataFile
     {
         #region Properties
 
@@ -23,6 +25,15 @@ namespace Belranor.AirSuite.Core.AuditModels
         /// </summary>
         public string DateSampleRatePartialHeader { get; set; }
         public virtual IList<DataFileChannelHeader> Channels { get; set; }
+        /// <summary>
+        /// The import's view of the file (IDataFile); not stored.
+        /// </summary>
+        public TimeSpan LogDuration => LogEnd.Subtract(LogStart);
+        public string DaysHours => LogDuration.ToString(@"d\.hh\:mm");
+        [NotMapped]
+        public int StartLineIndex { get; set; }
+        [NotMapped]
+        public IList<string> ColumnUnits { get; set; }
 
         #endregion
     }

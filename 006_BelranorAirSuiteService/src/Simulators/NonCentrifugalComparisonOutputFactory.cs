@@ -148,7 +148,7 @@ namespace Belranor.AirSuite.Service.Simulators
 
             var percentPower = percentPowerCalculator.Calculate(percentFlow, workingCompressor, calculatedUnloadPercent, unloadOverRun);
             var bhp = new PowerHp(workingCompressor.RatedFullLoadAirendPower * percentPower / 100);
-            var correctedPower = _simulatorConditionsPowerCorrection.CalculateCorrectedPower(workingCompressor, bhp,
+            var correctedPower = (decimal)_simulatorConditionsPowerCorrection.CalculateCorrectedPower(workingCompressor, bhp,
                 avgPressure.GetValueAsStandard());
             // Corrected power of 0.1 hp or less is reported as 0 kW.
             var kwPower = correctedPower > .1m

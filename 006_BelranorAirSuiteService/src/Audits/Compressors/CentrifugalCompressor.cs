@@ -1,5 +1,4 @@
 using Belranor.AirSuite.Core.AuditModels;
-using Belranor.AirSuite.Core.CagiModels;
 
 namespace Belranor.AirSuite.Service.Audits.Compressors
 {

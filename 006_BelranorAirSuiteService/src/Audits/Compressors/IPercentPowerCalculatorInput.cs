@@ -1,4 +1,3 @@
-using Belranor.AirSuite.Service.Simulators.Interfaces;
 
 namespace Belranor.AirSuite.Service.Audits.Compressors
 {

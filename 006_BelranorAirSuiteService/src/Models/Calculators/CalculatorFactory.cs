@@ -50,15 +50,15 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                     calculator = new ActualToStandard(entity, _combinedUnitService, _standardActualFlowHelper);
                     break;
 
-                case (int)CalculatorTypes.RatedPowerCorrectiontoAltitude:
+                case (int)CalculatorTypes.RatedPowerCorrectionAltitude:
                     calculator = new RatedPowerCorrectionAltitude(entity, _combinedUnitService, _powerCorrectionForAltitudeHelper);
                     break;
 
-                case (int)CalculatorTypes.MeasuredPowerCorrectiontoAltitude:
+                case (int)CalculatorTypes.MeasuredPowerCorrectionAltitude:
                     calculator = new MeasuredPowerCorrectionAltitude(entity, _combinedUnitService, _powerCorrectionForAltitudeHelper);
                     break;
 
-                case (int)CalculatorTypes.StorageSizingKnownVolumeCfm:
+                case (int)CalculatorTypes.StorageSizingKnownVolumneCfm:
                     // Storage and ambient calculators take the lookup services first and the
                     // entity last, unlike the flow and power ones.
                     calculator = new StorageSizingKnownVolumeCfm(_vaporPressureService, _elevationPressureService, entity);
@@ -68,7 +68,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                     calculator = new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService, entity);
                     break;
 
-                case (int)CalculatorTypes.AmbientSaturatedVaporPressureGasMixtures:
+                case (int)CalculatorTypes.AmbientSaturatedVaporPressure:
                     calculator = new AmbientSaturatedVaporPressure(_vaporPressureService, _elevationPressureService, entity);
                     break;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Belranor.AirSuite.Core.Units;
 using Belranor.AirSuite.Core.Units.Power;
-using Belranor.AirSuite.Core.Units.Defs;
 using Belranor.AirSuite.Core.Units.Distance;
 using Belranor.AirSuite.Core.Units.Pressure;
 using Belranor.AirSuite.Core.Units.Temperature;

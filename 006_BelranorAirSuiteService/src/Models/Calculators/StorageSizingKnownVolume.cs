@@ -6,9 +6,7 @@ using System.Threading.Tasks;
 using Belranor.AirSuite.Core;
 using Belranor.AirSuite.Core.CalculatorModels;
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Core.MergeModel;
 using Belranor.AirSuite.Repository;
-using Belranor.AirSuite.Repository.Factories;
 using Belranor.AirSuite.Service.Services.Interfaces;
 
 namespace Belranor.AirSuite.Service.Models.Calculators
@@ -296,6 +294,47 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         private void AddInput(string key)
         {
             InputElements.Add(key, new CalculatorInput(key));
+        }
+
+        /// <summary>
+        /// Inputs and outputs here are plain numbers with no unit objects, so no unit name is shown.
+        /// </summary>
+        public string GetUnitDisplayName(string propertyName)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Returns the paired storage calculator with the same inputs.
+        /// </summary>
+        public ICalculator SwapType()
+        {
+            return new StorageSizingKnownFlow(_vaporPressureService, _elevationPressureService,
+                new Calculator { Inputs = InputElements.Values.ToList() })
+            {
+                Name = Name,
+                PerformedBy = PerformedBy,
+                CalculationDate = CalculationDate,
+                Description = Description,
+                Memo = Memo
+            };
+        }
+
+        /// <summary>
+        /// The copy gets a new dictionary but the same CalculatorInput objects, as in
+        /// StorageSizingKnownVolumeCfm.Copy.
+        /// </summary>
+        public ICalculator Copy()
+        {
+            return new StorageSizingKnownVolume(_vaporPressureService, _elevationPressureService,
+                new Calculator())
+            {
+                Name = this.Name,
+                InputElements = this.InputElements.ToDictionary(x => x.Key, y => y.Value),
+                CalculationDate = DateTime.Today,
+                Memo = null,
+                Description = this.Description
+            };
         }
 
         public void SetInputsBySite(CurrentSiteConditions site)

@@ -6,9 +6,7 @@ using System.Threading.Tasks;
 using Belranor.AirSuite.Core;
 using Belranor.AirSuite.Core.CalculatorModels;
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Core.MergeModel;
 using Belranor.AirSuite.Repository;
-using Belranor.AirSuite.Repository.Factories;
 using Belranor.AirSuite.Service.Services.Interfaces;
 
 namespace Belranor.AirSuite.Service.Models.Calculators
@@ -298,6 +296,30 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         private void AddInput(string key)
         {
             InputElements.Add(key, new CalculatorInput(key));
+        }
+
+        /// <summary>
+        /// Inputs and outputs here are plain numbers with no unit objects, so no unit name is shown.
+        /// </summary>
+        public string GetUnitDisplayName(string propertyName)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Returns the paired storage calculator with the same inputs.
+        /// </summary>
+        public ICalculator SwapType()
+        {
+            return new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService,
+                new Calculator { Inputs = InputElements.Values.ToList() })
+            {
+                Name = Name,
+                PerformedBy = PerformedBy,
+                CalculationDate = CalculationDate,
+                Description = Description,
+                Memo = Memo
+            };
         }
 
         public void SetInputsBySite(CurrentSiteConditions site)

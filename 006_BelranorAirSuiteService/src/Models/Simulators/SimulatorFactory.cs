@@ -1,5 +1,4 @@
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Core.Parsers;
 using Belranor.AirSuite.Core.SimulatorModels;
 using Belranor.AirSuite.Service.Models.Reports;
 using Belranor.AirSuite.Service.Services.Interfaces;

@@ -199,7 +199,7 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
             measurement.PowerMeasurement = Math.Max(0, measurement.PowerMeasurement);
             measurement.PressureMeasurement = Math.Max(0, measurement.PressureMeasurement);
 
-            measurement.PowerMeasurement = _standardConditionsPowerCorrection.CalculateCorrectedPower(compressor,
+            measurement.PowerMeasurement = (decimal)_standardConditionsPowerCorrection.CalculateCorrectedPower(compressor,
                                                                                                       new PowerHp
                                                                                                       {
                                                                                                           Value =

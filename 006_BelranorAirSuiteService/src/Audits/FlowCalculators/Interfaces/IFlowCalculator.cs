@@ -1,6 +1,5 @@
 using Belranor.AirSuite.Core.LibraryModels.Interfaces;
 using Belranor.AirSuite.Service.Audits.Compressors;
-using Belranor.AirSuite.Service.Simulators.Interfaces;
 
 
 namespace Belranor.AirSuite.Service.Audits.FlowCalculators.Interfaces

@@ -1,5 +1,4 @@
 using Belranor.AirSuite.Core.Units.Power;
-using Belranor.AirSuite.Service.Units.Bhp;
 
 namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators.Interfaces
 {

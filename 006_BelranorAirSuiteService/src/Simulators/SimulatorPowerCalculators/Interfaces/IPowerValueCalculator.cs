@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Service.Units.Bhp;
 
 namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators.Interfaces
 {

@@ -10,6 +10,8 @@ using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.SequenceMod
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Shifts;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Sites;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Utilities;
+using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Systems;
+using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Systems.Shifts;
 using Belranor.AirSuite.Service.Units;
 
 namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Factories

@@ -1,4 +1,3 @@
-using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Calculators.SystemFlowCorrectors;
 
 namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Systems
 {

@@ -8,6 +8,7 @@ using Belranor.AirSuite.Repository.Interfaces;
 using Belranor.AirSuite.Service.Audits.Shifts;
 using Belranor.AirSuite.Service.Services.Calculators;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Calculators.AnnualHours;
+using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Sites;
 
 namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Shifts
 {
