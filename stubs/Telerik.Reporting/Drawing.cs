@@ -1,5 +1,6 @@
-// Stand-in for the Telerik Reporting library (a report renderer not served here): the drawing types that the
-// project's report designer code sets, written from those callers. Values are only stored.
+// Stand-in for the Telerik Reporting library (a report renderer not served here), holding only the drawing
+// types and members that the project's report designer code sets, written from those callers. Values are
+// only stored.
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;

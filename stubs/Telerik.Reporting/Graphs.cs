@@ -1,6 +1,6 @@
-// Stand-in for the Telerik Reporting library (a report renderer not served here): the chart types that the
-// project's report designer code sets, written from those callers. Values are only stored; a Graph is
-// rendered as the rows of its data source.
+// Stand-in for the Telerik Reporting library (a report renderer not served here), holding only the chart
+// types and members that the project's report designer code sets, written from those callers. Values are
+// only stored; a Graph is rendered as the rows of its data source.
 using System.Collections.ObjectModel;
 using Telerik.Reporting.Drawing;
 

@@ -1,6 +1,7 @@
-// Stand-in for the Telerik Reporting library (a report renderer not served here): ReportProcessor and its result,
-// written from the project's ReportGenerator. It renders a plain document of each report's items and the
-// rows their object data sources give, so that the project's report code runs end to end.
+// Stand-in for the Telerik Reporting library (a report renderer not served here), holding only the
+// ReportProcessor and RenderingResult members that the project's ReportGenerator uses, written from that
+// caller. It renders a plain document of each report's items and the rows their object data sources give,
+// so that the project's report code runs end to end.
 using System;
 using System.Collections;
 using System.Collections.Generic;

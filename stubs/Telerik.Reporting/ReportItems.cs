@@ -1,6 +1,6 @@
-// Stand-in for the Telerik Reporting library (a report renderer not served here): the report items that the
-// project's report designer code builds, written from those callers. Items form a tree through Items;
-// values are only stored, and ReportProcessor walks the tree.
+// Stand-in for the Telerik Reporting library (a report renderer not served here), holding only the report
+// items and members that the project's report designer code uses, written from those callers. Items form a
+// tree through Items; values are only stored, and ReportProcessor walks the tree.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Telerik.Reporting.Drawing;
@@ -142,11 +142,11 @@ namespace Telerik.Reporting
 
     public class TableCellContainer
     {
-        private readonly Dictionary<(int, int), ReportItem> _cells = new Dictionary<(int, int), ReportItem>();
+        private readonly Dictionary<(int, int), (ReportItem, int, int)> _cells = new Dictionary<(int, int), (ReportItem, int, int)>();
 
-        public void SetCellContent(int rowIndex, int columnIndex, ReportItem item)
+        public void SetCellContent(int rowIndex, int columnIndex, ReportItem item, int rowSpan = 1, int columnSpan = 1)
         {
-            _cells[(rowIndex, columnIndex)] = item;
+            _cells[(rowIndex, columnIndex)] = (item, rowSpan, columnSpan);
         }
     }
 

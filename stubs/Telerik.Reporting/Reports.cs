@@ -1,6 +1,6 @@
-// Stand-in for the Telerik Reporting library (a report renderer not served here): reports, report books, report
-// sources, parameters and the object data source, written from the project's report code and its
-// ReportGenerator. Values are only stored; ReportProcessor reads them.
+// Stand-in for the Telerik Reporting library (a report renderer not served here), holding only the reports,
+// report books, report sources, parameters and object data source members that the project's report code
+// and its ReportGenerator use, written from those callers. Values are only stored; ReportProcessor reads them.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

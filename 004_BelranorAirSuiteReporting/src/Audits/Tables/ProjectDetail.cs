@@ -5,7 +5,6 @@ using System.Linq;
 using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.ReportingModels;
 using Belranor.AirSuite.Repository.Data;
-using Belranor.AirSuite.Repository.Managers;
 
 namespace Belranor.AirSuite.Reporting.Audits.Tables
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Belranor.AirSuite.Core.SimulatorModels.SystemComparisons;
-using Belranor.AirSuite.Core.Utilities.ExtensionMethods;
 using Belranor.AirSuite.Repository.Data;
 
 namespace Belranor.AirSuite.Reporting.Simulators.SystemComparisons.IndividualSystemSummaries

@@ -1,5 +1,4 @@
 using Belranor.AirSuite.Core.AuditModels;
-using Belranor.AirSuite.Core.Extensions;
 using Belranor.AirSuite.Core.SimulatorModels;
 using Belranor.AirSuite.Core.Simulators.SystemComparisons;
 using Belranor.AirSuite.Core.Simulators.SystemComparisons.Output;
