@@ -454,7 +454,7 @@ namespace Belranor.AirSuite.App.AirAudits
                 // Each data file is reprocessed and uploaded under the copy's id, one at a time. A
                 // failure stops the remaining files, and the project has already been synced by
                 // then.
-                await _dataFileProcessor.ProcessDatFileAsync(copiedProject.Id, fullFileName, copiedProject.AirAudit.DataFiles);
+                await _dataFileProcessor.ProcessDatFileAsync(copiedProject.Id, fullFileName, copiedProject.AirAudit.DataFiles, -1, new List<string>());
                 await _fileUploader.UploadFileAsync(fullFileName, copiedProject.Id, "Data Files");
             }
 

@@ -211,7 +211,7 @@ namespace Belranor.AirSuite.App.Controls.Audits
             }
             // Only the pressure units psig, bar, kPa and kg/m2 are listed. Any other spelling or
             // case of a unit is left out.
-            PressureChannels = new ObservableCollection<DataFileChannelHeader>(_selectedPressureDataFile.Channels.Where(x => x.Units == "psig" || x.Units == "bar" || x.Units == "kPa" || x.Units == "kg/m2"));
+            PressureChannels = new ObservableCollection<DataFileChannelHeader>(_selectedPressureDataFile.Channels.Where(x => x.Units == "psig" || x.Units == "Bar" || x.Units == "kPa" || x.Units == "kg/m2"));
             AutoFillSinglePressureChannel();
             foreach (DataFileChannelHeader header in PressureChannels)
             {
