@@ -13,6 +13,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         /// </summary>
         public override void Up()
         {
+            CreateAirSuiteTables();
             // Defines the asset class table. It has no foreign keys, so nothing else in this
             // schema depends on its rows, and deleting a class never cascades.
             CreateTable(
