@@ -1,11 +1,9 @@
-using Belranor.AirSuite.Client.File;
 using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.Simulators.SystemComparisons.Output;
 using Belranor.AirSuite.Repository.Data;
 using Belranor.AirSuite.Reporting.Simulators.SystemComparisons.IndividualSystemSummaries;
 using Belranor.AirSuite.Reporting.Simulators.SystemComparisons.ReportingSources;
 using Belranor.AirSuite.Reporting.Simulators.SystemComparisons.SystemRangeReports;
-using Belranor.AirSuite.Service.Properties;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -63,7 +61,7 @@ namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Logging
                     var rangePerformancePoint = rangePerformancePoints.Where(x => x.SystemId == system.Id).ToList();
                     // The two out values are kept per system alongside the comparisons, because
                     // the call returns them separately from its result.
-                    var lifeCycleCostComparisons = IndividualLifeCycleCostComparisons.LifeCycleCostComparisons(dataModel, system.Id, out List<BaseOutput> baseOutputs, out int lifeCycleYears);
+                    var lifeCycleCostComparisons = IndividualLifeCycleCostComparisons.LifeCycleCostComparisons(dataModel, system.Id, out List<LifeCycleCostComparison> baseOutputs, out int lifeCycleYears);
                     // GetDetails must yield exactly one row for the system; zero or several rows
                     // throw.
                     var systemDetail = SystemDetails.GetDetails(dataModel, system.Id).Single();
