@@ -18,8 +18,9 @@ namespace Belranor.AirSuite.Reporting
                 DataSource = dataSource,
                 DataMember = "Get"
             };
+            // The data source parameter is named as the select method names its one argument.
             objectDataSource.Parameters.Add(new ObjectDataSourceParameter(
-                char.ToLowerInvariant(parameterName[0]) + parameterName.Substring(1), typeof(string), $"= Parameters.{parameterName}.Value"));
+                dataSource.GetMethod("Get", new[] { typeof(string) }).GetParameters()[0].Name, typeof(string), $"= Parameters.{parameterName}.Value"));
 
             var pageHeaderSection = new PageHeaderSection { Name = "pageHeaderSection1" };
             pageHeaderSection.Items.Add(new TextBox { Name = "titleTextBox", Value = title });

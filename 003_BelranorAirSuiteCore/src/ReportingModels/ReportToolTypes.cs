@@ -9,7 +9,7 @@ namespace Belranor.AirSuite.Core.ReportingModels
         ComparisonTool = 2,
         GraphTool = 3,
         EquipmentTool = 4,
-        AttachmentTool = 5,
+        Attachment = 5,
         ChecklistTool = 6
     }
 }

@@ -5,11 +5,11 @@ namespace Belranor.AirSuite.Core.ReportingModels
     /// </summary>
     public enum ReportTypes
     {
-        MainReport = 1,
-        SimulationReport = 2,
-        StandardGraph = 3,
+        Main = 1,
+        Simulator = 2,
+        Graph = 3,
         CustomGraph = 4,
-        CalculationReport = 5,
+        Calculator = 5,
         OtherReport = 6
     }
 }

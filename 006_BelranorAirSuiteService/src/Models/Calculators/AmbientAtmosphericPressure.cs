@@ -106,6 +106,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
             await _vaporPressureService.InitializeAsync();
             await _elevationPressureService.InitializeAsync();
+
+            // Outputs are worked out again from the inputs once the lookups are loaded.
+            Calculate();
         }
 
         public EventHandler OutputChanged { get; set; }
@@ -136,7 +139,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public string Memo { get; set; }
 
-        public decimal InputRequiredScfm => InputElements["RequiredScfm"].InputValue;
+        public decimal InputRequiredScfm => InputElements["RequiredStandardFlow"].InputValue;
 
         public decimal InputAmbientTemperature => InputElements["AmbientTemperature"].InputValue;
 
@@ -278,7 +281,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Outputs are not part of the saved record. Only the shared fields and inputs are written.
+        /// The shared fields, inputs and outputs are written.
         /// The same Calculator instance passed in is mutated and returned.
         /// </summary>
         public Core.CalculatorModels.Calculator GetCalculator()
@@ -288,8 +291,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
-            _calculator.CalculatorTypeId = 1;
+            _calculator.CalculatorTypeId = (int)CalculatorTypes.AmbientAtmosphericPressure;
             _calculator.Inputs = InputElements.Values.ToList();
+            // Outputs are saved by name; rows already stored are updated in place.
+            _calculator.Outputs = OutputElements.Select(x => _calculator.Outputs?.FirstOrDefault(y => y.OutputName == x.Key)
+                ?? new CalculatorOutput(_calculator.Id, _calculator.ProjectId, x.Key, x.Value)).ToList();
+            foreach (var output in _calculator.Outputs) output.OutputValue = OutputElements[output.OutputName];
 
             return _calculator;
         }

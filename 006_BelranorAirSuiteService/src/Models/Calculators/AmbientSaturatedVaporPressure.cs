@@ -104,6 +104,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
             await _vaporPressureService.InitializeAsync();
             await _elevationPressureService.InitializeAsync();
+
+            // Outputs are worked out again from the inputs once the lookups are loaded.
+            Calculate();
         }
 
         public EventHandler OutputChanged { get; set; }
@@ -134,7 +137,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public string Memo { get; set; }
 
-        public decimal InputRequiredScfm => InputElements["RequiredScfm"].InputValue;
+        public decimal InputRequiredScfm => InputElements["RequiredStandardFlow"].InputValue;
 
         public decimal InputAmbientTemperature => InputElements["AmbientTemperature"].InputValue;
 
@@ -271,7 +274,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Only inputs and descriptive fields are saved, not outputs. The same _calculator instance
+        /// Inputs, outputs and descriptive fields are saved. The same _calculator instance
         /// is mutated and returned.
         /// </summary>
         public Core.CalculatorModels.Calculator GetCalculator()
@@ -281,8 +284,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
-            _calculator.CalculatorTypeId = 1;
+            _calculator.CalculatorTypeId = (int)CalculatorTypes.AmbientSaturatedVaporPressure;
             _calculator.Inputs = InputElements.Values.ToList();
+            // Outputs are saved by name; rows already stored are updated in place.
+            _calculator.Outputs = OutputElements.Select(x => _calculator.Outputs?.FirstOrDefault(y => y.OutputName == x.Key)
+                ?? new CalculatorOutput(_calculator.Id, _calculator.ProjectId, x.Key, x.Value)).ToList();
+            foreach (var output in _calculator.Outputs) output.OutputValue = OutputElements[output.OutputName];
 
             return _calculator;
         }

@@ -90,6 +90,18 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                     return EmptyCalculator.Create();
             }
 
+            // The storage and ambient calculators take their names and their lookups from
+            // InitializeAsync.
+            switch (calculator)
+            {
+                case StorageSizingKnownVolumeCfm c: await c.InitializeAsync(); break;
+                case StorageSizingKnownFlowCfm c: await c.InitializeAsync(); break;
+                case AmbientSaturatedVaporPressure c: await c.InitializeAsync(); break;
+                case AmbientAtmosphericPressure c: await c.InitializeAsync(); break;
+                case StorageSizingKnownVolume c: await c.InitializeAsync(); break;
+                case StorageSizingKnownFlow c: await c.InitializeAsync(); break;
+            }
+
             // The flow helper is initialized for every known type, including those that never
             // receive it.
             await _standardActualFlowHelper.InitializeAsync();

@@ -25,5 +25,21 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
             return calculator;
         }
+
+        /// <summary>
+        /// Reloads the calculator by Id so the delete acts on the tracked instance; a calculator
+        /// that was never saved has nothing stored to delete.
+        /// </summary>
+        public async Task DeleteAsync(Calculator entity)
+        {
+            var calculator = await _unitOfWork.Calculators.GetAsync(entity.Id);
+            if (calculator == null)
+            {
+                return;
+            }
+
+            _unitOfWork.Calculators.Delete(calculator);
+            await _unitOfWork.Complete();
+        }
     }
 }

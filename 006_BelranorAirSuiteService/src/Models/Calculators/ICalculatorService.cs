@@ -18,5 +18,10 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         /// Saves the calculator entity and returns the saved entity.
         /// </summary>
         Task<Calculator> SaveAsync(Calculator calculatorEntity);
+
+        /// <summary>
+        /// Deletes the stored calculator with its inputs and outputs.
+        /// </summary>
+        Task DeleteAsync(Calculator calculatorEntity);
     }
 }

@@ -159,10 +159,6 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             InputElements["InputRatedDischarge"].InputValue = InputRatedDischarge.GetValueAsStandard();
             InputElements["InputStages"].InputValue = InputStages;
 
-            // Here SetCalculator runs before the outputs are refreshed, while the rated calculator
-            // calls it after; any change to its behaviour should take this order into account.
-            SetCalculator();
-
             // A null total means outputs were never computed, for instance on a copy, so they are
             // filled in before being saved.
             if (OutputTotalCorrectedPower == null)
@@ -198,6 +194,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                 OutputElements["Correction for Compression Ratio"].OutputValue
                     = OutputCompressionRatioCorrection.GetValueAsStandard();
             }
+
+            // SetCalculator copies the outputs onto the model, so it runs once they are filled.
+            SetCalculator();
 
             // Type id 6 identifies this calculator when saved; the rated version uses 5.
             Calculator.CalculatorTypeId = 6;

@@ -173,8 +173,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                     = OutputCompressionRatioCorrection.GetValueAsStandard();
             }
 
-            // SetCalculator runs after outputs are refreshed here, which is the opposite order to
-            // the measured calculator.
+            // SetCalculator runs after outputs are refreshed, as in the measured calculator.
             SetCalculator();
 
             // Type id 5 identifies this calculator when saved.

@@ -31,7 +31,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         /// Standard Cfm required
         /// S
         /// </summary>
-        public decimal InputRequiredScfm => InputElements["RequiredScfm"].InputValue;
+        public decimal InputRequiredScfm => InputElements["RequiredStandardFlow"].InputValue;
 
         /// <summary>
         /// F
@@ -162,6 +162,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
             await _vaporPressureService.InitializeAsync();
             await _elevationPressureService.InitializeAsync();
+
+            // Outputs are worked out again from the inputs once the lookups are loaded.
+            Calculate();
         }
 
         public EventHandler OutputChanged { get; set; }
@@ -292,9 +295,13 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
-            _calculator.CalculatorTypeId = 1;
+            _calculator.CalculatorTypeId = (int)CalculatorTypes.StorageSizingKnownFlow;
             // This stores the same CalculatorInput objects held here, not copies.
             _calculator.Inputs = InputElements.Values.ToList();
+            // Outputs are saved by name; rows already stored are updated in place.
+            _calculator.Outputs = OutputElements.Select(x => _calculator.Outputs?.FirstOrDefault(y => y.OutputName == x.Key)
+                ?? new CalculatorOutput(_calculator.Id, _calculator.ProjectId, x.Key, x.Value)).ToList();
+            foreach (var output in _calculator.Outputs) output.OutputValue = OutputElements[output.OutputName];
 
             return _calculator;
         }

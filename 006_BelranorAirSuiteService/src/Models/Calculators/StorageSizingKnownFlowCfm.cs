@@ -97,6 +97,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
             await _vaporPressureService.InitializeAsync();
             await _elevationPressureService.InitializeAsync();
+
+            // Outputs are worked out again from the inputs once the lookups are loaded.
+            Calculate();
         }
 
         public EventHandler OutputChanged { get; set; }
@@ -115,7 +118,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public string Description { get; set; }
         public string Memo { get; set; }
 
-        public decimal InputRequiredScfm => InputElements["RequiredScfm"].InputValue;
+        public decimal InputRequiredScfm => InputElements["RequiredStandardFlow"].InputValue;
         public decimal InputAmbientTemperature => InputElements["AmbientTemperature"].InputValue;
         public decimal InputElevation => InputElements["Elevation"].InputValue;
         public decimal InputInletFilterPressureDrop => InputElements["InletFilterPressureDrop"].InputValue;
@@ -156,9 +159,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             Calculate();
         }
 
+        /// <summary>
+        /// Inputs and outputs here are plain numbers with no unit objects, so no unit name is shown.
+        /// </summary>
         public string GetUnitDisplayName(string propertyName)
         {
-            throw new NotSupportedException();
+            return string.Empty;
         }
 
         /// <summary>
@@ -259,10 +265,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
-            _calculator.CalculatorTypeId = 1;
-            // Only inputs are saved; outputs are not persisted, and they are recomputed from the
-            // inputs.
+            _calculator.CalculatorTypeId = (int)CalculatorTypes.StorageSizingKnownFlowCfm;
             _calculator.Inputs = InputElements.Values.ToList();
+            // Outputs are saved by name; rows already stored are updated in place.
+            _calculator.Outputs = OutputElements.Select(x => _calculator.Outputs?.FirstOrDefault(y => y.OutputName == x.Key)
+                ?? new CalculatorOutput(_calculator.Id, _calculator.ProjectId, x.Key, x.Value)).ToList();
+            foreach (var output in _calculator.Outputs) output.OutputValue = OutputElements[output.OutputName];
             return _calculator;
         }
 
@@ -271,9 +279,20 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             InputElements.Add(key, new CalculatorInput(key));
         }
 
+        /// <summary>
+        /// Returns the paired storage calculator with the same inputs.
+        /// </summary>
         public ICalculator SwapType()
         {
-            throw new NotSupportedException();
+            return new StorageSizingKnownVolumeCfm(_vaporPressureService, _elevationPressureService,
+                new Calculator { Inputs = InputElements.Values.ToList() })
+            {
+                Name = Name,
+                PerformedBy = PerformedBy,
+                CalculationDate = CalculationDate,
+                Description = Description,
+                Memo = Memo
+            };
         }
 
         public void SetInputsBySite(CurrentSiteConditions site)
@@ -282,9 +301,21 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public Site Site { get; set; }
 
+        /// <summary>
+        /// The copy gets a new dictionary but the same CalculatorInput objects, as in
+        /// StorageSizingKnownVolumeCfm.Copy.
+        /// </summary>
         public ICalculator Copy()
         {
-            throw new NotSupportedException();
+            return new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService,
+                new Calculator())
+            {
+                Name = this.Name,
+                InputElements = this.InputElements.ToDictionary(x => x.Key, y => y.Value),
+                CalculationDate = DateTime.Today,
+                Memo = null,
+                Description = this.Description
+            };
         }
     }
 }

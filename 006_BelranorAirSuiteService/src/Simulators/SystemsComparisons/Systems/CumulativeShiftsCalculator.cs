@@ -42,6 +42,7 @@ namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Systems
             _annualHours = 0;
             _runningAnnualHours = 0;
             _weightedRunningPressureHours = 0;
+            _demandCostCalculator.Initialize();
             _shiftSummaryService.Initialize(projectId, system);
         }
 
