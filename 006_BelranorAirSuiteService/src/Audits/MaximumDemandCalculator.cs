@@ -31,6 +31,7 @@ namespace Belranor.AirSuite.Service.Audits
             _sampleTargetCount = 900 / sampleRate;
             _logStart = logStart;
             _maximumDemandQueue.Clear();
+            _maximumDemandKw = DefaultDecimal.UnsetValue;
         }
 
 
