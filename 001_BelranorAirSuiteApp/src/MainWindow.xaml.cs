@@ -9,8 +9,6 @@ using Belranor.AirSuite.App.Login;
 using Belranor.AirSuite.App.Navigation;
 using Belranor.AirSuite.App.ViewModel;
 using Belranor.AirSuite.Service.Services.Interfaces;
-using Belranor.AirSuite.Service.Services.Logs;
-using Belranor.AirSuite.Repository.Common;
 using Belranor.AirSuite.Service.Users;
 using System;
 using System.Diagnostics;
@@ -30,7 +28,7 @@ namespace Belranor.AirSuite.App
 
         private readonly MainViewModel _vm;
         private readonly IProjectContainer _projectContainer;
-        private readonly ProjectsPage _projectsPage;
+        // [issue 12] private readonly ProjectsPage _projectsPage;
 
         #endregion
         #region ctor
@@ -44,6 +42,7 @@ namespace Belranor.AirSuite.App
             try
             {
                 InitializeComponent();
+                AddHandler(AirSuitePage.NavigateTo, new RoutedEventHandler(OnPageChanged));
                 // Hands the error dialog to MainViewModel, which registers for this message in its
                 // constructor; the DataContext binding above already created it.
                 Messenger.Default.Send((MahApps.Metro.Controls.Dialogs.CustomDialog)Resources["errorMessageDialog"], "SelectErrorDialog");
@@ -52,7 +51,7 @@ namespace Belranor.AirSuite.App
                 // Project container and projects page are read once and reused for every page
                 // change.
                 _projectContainer = ServiceLocator.Current.GetInstance<IProjectContainer>();
-                _projectsPage = new ProjectsPage();
+                // [issue 12] _projectsPage = new ProjectsPage();
                 Loaded += OnLoaded;
             }
             catch (Exception ex)
@@ -99,7 +98,7 @@ namespace Belranor.AirSuite.App
             // is selected.
             if (IsProjectRequired(args.Destination) && !_projectContainer.Project.Any())
             {
-                MainFrame.Navigate(_projectsPage);
+                // [issue 12] MainFrame.Navigate(_projectsPage);
             }
             else
             {
@@ -112,12 +111,12 @@ namespace Belranor.AirSuite.App
         /// </summary>
         private bool IsProjectRequired(System.Windows.Controls.Page destination)
         {
-            if (destination is AddEditAirAuditPage || destination is Simulators.SimulatorsPage
-                || destination is Calculators.CalculatorsPage || destination is LogAir.LogAirPage
-                || destination is ViewAir.ViewAirPage || destination is Reports.ReportsPage)
-            {
-                return true;
-            }
+            // [issues 12-14] if (destination is AddEditAirAuditPage || destination is Simulators.SimulatorsPage
+                // [issues 12-14] || destination is Calculators.CalculatorsPage || destination is LogAir.LogAirPage
+                // [issues 12-14] || destination is ViewAir.ViewAirPage || destination is Reports.ReportsPage)
+            // [issues 12-14] {
+                // [issues 12-14] return true;
+            // [issues 12-14] }
             return false;
         }
 

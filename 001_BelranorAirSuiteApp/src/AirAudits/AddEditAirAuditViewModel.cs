@@ -30,6 +30,7 @@ using IAudit = Belranor.AirSuite.Core.Interfaces.IAudit;
 
 namespace Belranor.AirSuite.App.AirAudits
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// View model for the add/edit compressed-air audit screen. It composes child view models for
     /// each section and gates saving on their combined validity.

@@ -25,6 +25,7 @@ using Belranor.AirSuite.Service.Users;
 
 namespace Belranor.AirSuite.App.Calculators
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Hosts the calculator screen: builds its child view models, loads the project's calculators,
     /// saves edits back into the project, removes calculators, shows one dialog at a time and
@@ -237,18 +238,18 @@ namespace Belranor.AirSuite.App.Calculators
         }
 
         /// <summary>
-        /// Removes the entity from the project's in-memory list only; nothing here calls the
-        /// calculator service.
+        /// Removes the entity from the project's in-memory list and deletes it from the database.
         /// </summary>
         public async Task RemoveCalculatorAsync(ICalculator removed)
         {
             try
             {
                 IsInProgress = true;
-                await Task.Run(() =>
+                await Task.Run(async () =>
                 {
                     var calculatorEntity = removed.GetCalculator();
                     Project.First().Calculators.Remove(calculatorEntity);
+                    await _calculatorService.DeleteAsync(calculatorEntity);
                 });
             }
             finally

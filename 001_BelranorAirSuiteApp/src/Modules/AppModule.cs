@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using Autofac;
+using Module = Autofac.Module;
 using Autofac.Features.Scanning;
 using MahApps.Metro.Controls.Dialogs;
 

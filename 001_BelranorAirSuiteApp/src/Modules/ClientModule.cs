@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Autofac;
+using Module = Autofac.Module;
 using System.Reflection;
 
 namespace Belranor.AirSuite.App.Modules

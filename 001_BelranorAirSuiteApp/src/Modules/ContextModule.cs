@@ -1,4 +1,5 @@
 using Autofac;
+using Module = Autofac.Module;
 using Belranor.AirSuite.Repository.Data;
 using System.Reflection;
 

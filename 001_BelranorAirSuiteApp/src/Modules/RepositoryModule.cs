@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Autofac;
+using Module = Autofac.Module;
 using Belranor.AirSuite.Repository.Data;
 using Belranor.AirSuite.Repository.Interfaces;
 

@@ -43,6 +43,7 @@ using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Systems;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Utilities;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Systems;
 using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Systems.Shifts;
+using Belranor.AirSuite.Service.Simulators.SystemsComparisons.Factories;
 using Belranor.AirSuite.Service.Sync;
 using Belranor.AirSuite.Service.Units;
 

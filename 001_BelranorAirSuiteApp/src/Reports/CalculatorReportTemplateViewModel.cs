@@ -59,7 +59,7 @@ namespace Belranor.AirSuite.App.Reports
       get
       {
         // Derived only from ToolTypeId, so it changes whenever the tool type changes.
-        return ToolTypeId == ReportToolTypes.EstimatedSavingsAttachment;
+        return ToolTypeId == ReportToolTypes.Attachment;
       }
       // The empty setter lets two-way bindings write without error; written values are ignored.
       set { }

@@ -17,7 +17,7 @@ namespace Belranor.AirSuite.App.Users
     /// Registers a new user with the server, saves the profile locally and shows dialogs for
     /// failure or missing internet.
     /// </summary>
-    public class NewUserViewModel : ViewModelBase
+    public class NewUserViewModel : ValidatedViewModel
     {
         private readonly IAirSuiteClient _client;
         private readonly IUserProfileService _userProfileService;

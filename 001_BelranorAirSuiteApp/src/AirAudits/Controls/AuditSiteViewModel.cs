@@ -8,6 +8,7 @@ using Belranor.AirSuite.Core.Interfaces;
 using System;
 
 using System.ComponentModel;
+using ISite = Belranor.AirSuite.Core.Interfaces.ISite;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
 

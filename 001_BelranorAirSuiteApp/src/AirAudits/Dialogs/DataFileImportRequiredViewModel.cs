@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace Belranor.AirSuite.App.AirAudits.Dialogs
 {
+    using EventArgs = System.EventArgs;
     public class DataFileImportRequiredViewModel : ViewModelBase
     {
         /// <summary>

@@ -5,6 +5,7 @@ using Belranor.AirSuite.Core.Interfaces;
 
 namespace Belranor.AirSuite.App.AirAudits.Dialogs
 {
+    using EventArgs = System.EventArgs;
     public class DataFileWithUnknownsViewModel : ViewModelBase
     {
         /// <summary>

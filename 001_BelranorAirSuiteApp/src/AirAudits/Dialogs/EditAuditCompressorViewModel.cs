@@ -18,6 +18,7 @@ using System.Threading.Tasks;
 
 namespace Belranor.AirSuite.App.AirAudits.Dialogs
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Edits one compressor inside an audit by fanning the data out to per-section child view
     /// models and collecting it back. Centrifugal compressors use the centrifuge power and specs

@@ -7,6 +7,7 @@ using Belranor.AirSuite.App.Library;
 
 namespace Belranor.AirSuite.App.AirAudits.Dialogs
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Backs the site picker dialog. The choice leaves only through SelectionConfirmed or
     /// SelectionCancelled, so the caller must subscribe before showing it.

@@ -7,6 +7,7 @@ using Belranor.AirSuite.Core.Interfaces;
 
 namespace Belranor.AirSuite.App.Controls.Utilities
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Edits are staged in SelectedColor and SelectedLineWidth and only copied onto
     /// CurrentLineSettings by SaveCommand, so cancelling leaves the line unchanged.

@@ -16,6 +16,7 @@ using Belranor.AirSuite.Service.Users;
 
 namespace Belranor.AirSuite.App.Library.Compressors
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Coordinates the add/edit compressor page by composing six section view models and only
     /// enabling save when every section is valid and the model/manufacturer/type/control-type key

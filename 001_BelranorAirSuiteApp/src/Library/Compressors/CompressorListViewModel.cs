@@ -11,6 +11,7 @@ using Belranor.AirSuite.Service.Compressors;
 
 namespace Belranor.AirSuite.App.Library.Compressors
 {
+    using EventArgs = System.EventArgs;
     public class CompressorListViewModel : ValidatedViewModel2, IDataErrorInfo
     {
         private readonly ILibraryCompressorCache _cache;

@@ -54,32 +54,32 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Main
 
 		private async void ButtonAddCalculatorStandardToActualFlow_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.StandardToActualFlow);
+			await AddCalculatorAsync(CalculatorTypes.StandardToActual);
 		}
 
 		private async void ButtonAddCalculatorActualToStandardFlow_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.ActualToStandardFlow);
+			await AddCalculatorAsync(CalculatorTypes.ActualToStandard);
 		}
 
 		private async void ButtonAddCalculatorRatedPowerCorrection_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.RatedPowerCorrection);
+			await AddCalculatorAsync(CalculatorTypes.RatedPowerCorrectionAltitude);
 		}
 
 		private async void ButtonAddCalculatorMeasuredPowerCorrection_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.MeasuredPowerCorrection);
+			await AddCalculatorAsync(CalculatorTypes.MeasuredPowerCorrectionAltitude);
 		}
 
 		private async void ButtonAddCalculatorStorageSizingKnownVolumeCfm_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.StorageKnownVolumeCfm);
+			await AddCalculatorAsync(CalculatorTypes.StorageSizingKnownVolumneCfm);
 		}
 
 		private async void ButtonAddCalculatorStorageSizingKnownFlowCfm_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.StorageKnownFlowCfm);
+			await AddCalculatorAsync(CalculatorTypes.StorageSizingKnownFlowCfm);
 		}
 
 		private async void ButtonAddCalculatorAmbientSaturatedVaporPressure_OnClick(object sender, RoutedEventArgs e)
@@ -94,12 +94,12 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Main
 
 		private async void ButtonAddCalculatorStorageSizingKnownVolume_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.StorageKnownVolume);
+			await AddCalculatorAsync(CalculatorTypes.StorageSizingKnownVolume);
 		}
 
 		private async void ButtonAddCalculatorStorageSizingKnownFlow_OnClick(object sender, RoutedEventArgs e)
 		{
-			await AddCalculatorAsync(CalculatorTypes.StorageKnownFlow);
+			await AddCalculatorAsync(CalculatorTypes.StorageSizingKnownFlow);
 		}
 
 		/// <summary>

@@ -5,6 +5,7 @@ using Belranor.AirSuite.Service.Models.Calculators;
 
 namespace Belranor.AirSuite.App.Calculators.Controls.Types
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Binds the ambient atmospheric pressure calculator. SetCalculator must run before any input
     /// setter, or those setters throw on a null calculator.

@@ -5,6 +5,7 @@ using Belranor.AirSuite.Service.Models.Calculators;
 
 namespace Belranor.AirSuite.App.Calculators.Controls.Types
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Binds the ambient saturated vapor pressure calculator, with the same inputs and results as
     /// the atmospheric pressure view model. SetCalculator must run before any input setter.

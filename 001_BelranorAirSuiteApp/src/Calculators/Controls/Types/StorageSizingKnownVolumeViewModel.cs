@@ -1,5 +1,6 @@
 namespace Belranor.AirSuite.App.Calculators.Controls.Types
 {
+    using EventArgs = System.EventArgs;
     using System;
     using GongSolutions.Wpf.DragDrop;
     using Service.Models.Calculators;

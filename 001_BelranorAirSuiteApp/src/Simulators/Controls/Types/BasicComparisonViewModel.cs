@@ -31,6 +31,7 @@ using System.Threading.Tasks;
 
 namespace Belranor.AirSuite.App.Simulators.Controls.Types
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Screen model for a basic compressor comparison. Fields are copied from the BasicComparison
     /// in SetSimulator and written back in UpdateSimulator; the screen edits its own properties,

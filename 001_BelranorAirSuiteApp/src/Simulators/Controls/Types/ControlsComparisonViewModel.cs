@@ -30,6 +30,7 @@ using System.Threading.Tasks;
 
 namespace Belranor.AirSuite.App.Simulators.Controls.Types
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Edits one ControlsComparison simulator: the shared compressor ratings plus a list of control
     /// view models that are written back to the model by UpdateSimulator. SetSimulator must run

@@ -19,6 +19,7 @@ using Belranor.AirSuite.Service.Services.LibraryServices;
 
 namespace Belranor.AirSuite.App.Simulators.Controls.Types
 {
+    using EventArgs = System.EventArgs;
 	/// <summary>
 	/// Editing form for one simulator compressor: fans a SimulatorCagiCompressor out to the
 	/// sub-form view models, recomputes CanSave whenever any of them reports a change in its

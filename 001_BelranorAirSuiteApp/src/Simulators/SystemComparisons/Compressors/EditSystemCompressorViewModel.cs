@@ -14,6 +14,7 @@ using Belranor.AirSuite.Service.Services.LibraryServices;
 
 namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Compressors
 {
+    using EventArgs = System.EventArgs;
     public class EditSystemCompressorViewModel : ViewModelBase
     {
         #region Fields

@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 
 namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Shifts
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Audit-based shift view; the shifts come from audit data, so only the set identity is kept,
     /// and unlocking is left to whoever handles ShiftsUnlocked.

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using ISite = Belranor.AirSuite.Core.Interfaces.ISite;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
 using MahApps.Metro.Controls.Dialogs;
@@ -12,6 +13,7 @@ using Belranor.AirSuite.Core.SimulatorModels.SystemComparisons;
 
 namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Sites
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Holds the site inputs of one simulator system, validates them through IDataErrorInfo, and
     /// lets the user replace them by picking a saved site from a dialog.

@@ -16,6 +16,7 @@ using Belranor.AirSuite.Core.SimulatorModels.SystemComparisons;
 
 namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Systems
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Wraps one system in the comparison. It composes the summary, site, utility, shift,
     /// compressor and efficiency-measure view models, tracks overall validity, and writes edits

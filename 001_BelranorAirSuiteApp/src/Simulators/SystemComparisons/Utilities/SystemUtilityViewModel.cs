@@ -14,6 +14,7 @@ using Belranor.AirSuite.Core.SimulatorModels.SystemComparisons;
 
 namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Utilities
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Edits a system's utility and its rates; the IDataErrorInfo indexer reports a message per
     /// field.
