@@ -1,1 +1,30 @@
--- filled in by the SQL issue
+IF TYPE_ID(N'dbo.CompressorSpecsType') IS NULL
+    CREATE TYPE dbo.[CompressorSpecsType] AS TABLE
+    (
+        [Id] uniqueidentifier NULL,
+        [DateCreated] datetime2 NULL,
+        [RatedPackage] decimal(38, 18) NULL,
+        [RatedFullLoadAirendPower] decimal(38, 18) NULL,
+        [MainMotorEfficiency] decimal(38, 18) NULL,
+        [AuxPower] decimal(38, 18) NULL,
+        [FanMotorEfficiency] decimal(38, 18) NULL,
+        [RatedUnloadPower] decimal(38, 18) NULL,
+        [RatedUnloadPercent] decimal(38, 18) NULL,
+        [RatedFullLoadPressure] decimal(38, 18) NULL,
+        [RatedFullLoadCapacity] decimal(38, 18) NULL,
+        [BlowDownTime] decimal(38, 18) NULL,
+        [MechanicalDelay] decimal(38, 18) NULL,
+        [StartsPerHour] int NULL,
+        [CycleTimeRequired] decimal(38, 18) NULL,
+        [PowerAt25Capacity] decimal(38, 18) NULL,
+        [PowerAt50Capacity] decimal(38, 18) NULL,
+        [PowerAt75Capacity] decimal(38, 18) NULL,
+        [LoadedPercent] decimal(38, 18) NULL,
+        [IsKnownRatedPackage] bit NULL,
+        [AuditCompressor_Id] uniqueidentifier NULL,
+        [AuditCompressor_AirAuditId] uniqueidentifier NULL,
+        [SimulatorCagiCompressor_Id] uniqueidentifier NULL,
+        [SystemCompressor_Id] uniqueidentifier NULL,
+        [SystemCompressor_SimulatorSystemId] uniqueidentifier NULL,
+        [Compressor_Id] uniqueidentifier NULL
+    );

@@ -1,1 +1,8 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[DeleteControlsComparison]
+    @id uniqueidentifier
+AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM dbo.[ControlComparisonOutputSummary] WHERE [SimulatorControlComparison_Id] = @id OR [SimulatorId] = @id;
+    DELETE FROM dbo.[Simulator] WHERE [Id] = @id;
+END

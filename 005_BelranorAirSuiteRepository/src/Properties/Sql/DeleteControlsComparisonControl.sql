@@ -1,1 +1,7 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[DeleteControlsComparisonControl]
+    @id uniqueidentifier
+AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM dbo.[SimulatorControl] WHERE [Id] = @id;
+END

@@ -1,1 +1,7 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[DeleteCustomerContact]
+    @id uniqueidentifier
+AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM dbo.[Contact] WHERE [Id] = @id;
+END

@@ -1,1 +1,8 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[DeleteProjectUserStatus]
+    @projectId uniqueidentifier,
+    @userProfileId uniqueidentifier
+AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM dbo.[ProjectUserStatus] WHERE [ProjectId] = @projectId AND [UserId] = @userProfileId;
+END

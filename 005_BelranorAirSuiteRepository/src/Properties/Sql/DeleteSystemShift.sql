@@ -1,1 +1,7 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[DeleteSystemShift]
+    @id uniqueidentifier
+AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM dbo.[SystemShift] WHERE [Id] = @id;
+END

@@ -1,1 +1,3 @@
--- filled in by the SQL issue
+-- SaveSimulatorBasicComparisonCompressor is created again right after this script.
+IF OBJECT_ID(N'dbo.SaveSimulatorBasicComparisonCompressor', N'P') IS NOT NULL
+    DROP PROCEDURE dbo.[SaveSimulatorBasicComparisonCompressor];

@@ -1,1 +1,6 @@
--- filled in by the SQL issue
+IF TYPE_ID(N'dbo.LinkedCustomerType') IS NULL
+    CREATE TYPE dbo.[LinkedCustomerType] AS TABLE
+    (
+        [CustomerId] uniqueidentifier NULL,
+        [LinkedCustomerId] uniqueidentifier NULL
+    );

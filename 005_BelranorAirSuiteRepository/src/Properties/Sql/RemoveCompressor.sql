@@ -1,1 +1,3 @@
--- filled in by the SQL issue
+-- DeleteLibraryCompressor took over from this procedure.
+IF OBJECT_ID(N'dbo.RemoveCompressor', N'P') IS NOT NULL
+    DROP PROCEDURE dbo.[RemoveCompressor];

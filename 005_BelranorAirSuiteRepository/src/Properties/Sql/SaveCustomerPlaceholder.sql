@@ -1,1 +1,10 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[SaveCustomerPlaceholder]
+    @UserProfileId uniqueidentifier,
+    @customerId uniqueidentifier
+AS
+BEGIN
+    SET NOCOUNT ON;
+    IF NOT EXISTS (SELECT 1 FROM dbo.[Customer] WHERE [Id] = @customerId)
+        INSERT INTO dbo.[Customer] ([Id], [UserProfileId], [Name], [Address], [City], [Country], [PostalCode], [BelranorAdded], [DateModified], [DateCreated])
+        VALUES (@customerId, @UserProfileId, N'', N'', N'', N'', N'', 0, '1753-01-01', SYSUTCDATETIME());
+END

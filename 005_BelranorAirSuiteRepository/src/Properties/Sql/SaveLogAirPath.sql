@@ -1,1 +1,7 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[SaveLogAirPath]
+    @path nvarchar(max)
+AS
+BEGIN
+    SET NOCOUNT ON;
+    UPDATE dbo.[UserSettings] SET [LogAirPath] = @path;
+END

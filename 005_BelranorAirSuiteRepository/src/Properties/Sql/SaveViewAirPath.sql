@@ -1,1 +1,7 @@
--- filled in by the SQL issue
+CREATE OR ALTER PROCEDURE dbo.[SaveViewAirPath]
+    @path nvarchar(max)
+AS
+BEGIN
+    SET NOCOUNT ON;
+    UPDATE dbo.[UserSettings] SET [ViewAirPath] = @path;
+END

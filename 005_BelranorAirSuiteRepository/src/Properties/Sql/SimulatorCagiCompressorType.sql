@@ -1,1 +1,35 @@
--- filled in by the SQL issue
+IF TYPE_ID(N'dbo.SimulatorCagiCompressorType') IS NULL
+    CREATE TYPE dbo.[SimulatorCagiCompressorType] AS TABLE
+    (
+        [Id] uniqueidentifier NULL,
+        [SimulatorBasicComparisonId] uniqueidentifier NULL,
+        [OriginalLibraryCompressorId] uniqueidentifier NULL,
+        [CompressorIndex] int NULL,
+        [Name] nvarchar(1000) NULL,
+        [Manufacturer] nvarchar(1000) NULL,
+        [ModelNumber] nvarchar(1000) NULL,
+        [Type] nvarchar(1000) NULL,
+        [CoolingType] nvarchar(1000) NULL,
+        [Stages] int NULL,
+        [IsSimulated] bit NULL,
+        [Color] nvarchar(1000) NULL,
+        [LineWidth] int NULL,
+        [LoadPressure] decimal(38, 18) NULL,
+        [UnloadPressure] decimal(38, 18) NULL,
+        [IsOn] bit NULL,
+        [ControlType] nvarchar(1000) NULL,
+        [NominalHp] decimal(38, 18) NULL,
+        [HasCagiDataSheet] bit NULL,
+        [PowerMeasurementIncludesHp] bit NULL,
+        [InstallationCost] decimal(38, 18) NULL,
+        [AnnualMaintenanceCost] decimal(38, 18) NULL,
+        [OtherAnnualCost] decimal(38, 18) NULL,
+        [ColorOrderIndex] int NULL,
+        [HasCagiCurve] bit NULL,
+        [HasCustomCurve] bit NULL,
+        [UseCagiCurve] bit NULL,
+        [UseGenericCurve] bit NULL,
+        [UseCustomCurve] bit NULL,
+        [DateCreated] datetime2 NULL,
+        [Index] int NULL
+    );

@@ -1,1 +1,31 @@
--- filled in by the SQL issue
+IF TYPE_ID(N'dbo.SystemCompressorType') IS NULL
+    CREATE TYPE dbo.[SystemCompressorType] AS TABLE
+    (
+        [Id] uniqueidentifier NULL,
+        [SimulatorSystemId] uniqueidentifier NULL,
+        [Index] int NULL,
+        [Name] nvarchar(1000) NULL,
+        [Manufacturer] nvarchar(1000) NULL,
+        [ModelNumber] nvarchar(1000) NULL,
+        [Type] nvarchar(1000) NULL,
+        [PowerMeasurementIncludesHp] bit NULL,
+        [Stages] int NULL,
+        [ControlType] nvarchar(1000) NULL,
+        [CoolingType] nvarchar(1000) NULL,
+        [NominalHp] decimal(38, 18) NULL,
+        [CompressorSpecsId] uniqueidentifier NULL,
+        [HasCagiCurve] bit NULL,
+        [HasCustomCurve] bit NULL,
+        [UseCagiCurve] bit NULL,
+        [UseGenericCurve] bit NULL,
+        [UseCustomCurve] bit NULL,
+        [InstallationCost] decimal(38, 18) NULL,
+        [EquipmentCost] decimal(38, 18) NULL,
+        [AnnualMaintenanceCost] decimal(38, 18) NULL,
+        [OtherAnnualCost] decimal(38, 18) NULL,
+        [LoadPressure] decimal(38, 18) NULL,
+        [UnloadPressure] decimal(38, 18) NULL,
+        [IsOn] bit NULL,
+        [IsTrim] bit NULL,
+        [DateCreated] datetime2 NULL
+    );

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Xunit;
+
+namespace Belranor.AirSuite.Tests.Repository
+{
+    /// <summary>
+    /// Checks the T-SQL that Migrations/Configuration.cs runs (src/Properties/Sql/*.sql, read from the source tree)
+    /// against the procedures and table types that the repositories call. SQL Server does not run here, so the
+    /// scripts are parsed, including the text that a script runs through EXEC('...').
+    /// </summary>
+    public class SqlResourceTests
+    {
+        private static readonly string Src = Path.Combine(FindRoot(), "005_BelranorAirSuiteRepository", "src");
+        private static readonly string SqlDir = Path.Combine(Src, "Properties", "Sql");
+
+        private static string FindRoot()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "BelranorAirSuite.sln"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        private static TSqlFragment Parse(string sql, out IList<ParseError> errors)
+        {
+            using (var reader = new StringReader(sql)) return new TSql160Parser(true).Parse(reader, out errors);
+        }
+
+        /// <summary>Collects created procedures and table types, also inside EXEC('...') text.</summary>
+        private class Collector : TSqlFragmentVisitor
+        {
+            public readonly List<(string Name, string[] Params)> Procedures = new List<(string, string[])>();
+            public readonly List<(string Name, string[] Columns)> Types = new List<(string, string[])>();
+
+            public override void Visit(ProcedureStatementBody node) =>
+                Procedures.Add((node.ProcedureReference.Name.BaseIdentifier.Value, node.Parameters.Select(p => p.VariableName.Value.TrimStart('@')).ToArray()));
+
+            public override void Visit(CreateTypeTableStatement node) =>
+                Types.Add((node.Name.BaseIdentifier.Value, node.Definition.ColumnDefinitions.Select(c => c.ColumnIdentifier.Value).ToArray()));
+
+            public override void Visit(ExecutableStringList node)
+            {
+                var text = string.Concat(node.Strings.OfType<StringLiteral>().Select(s => s.Value));
+                Parse(text, out var errors).Accept(this);
+                Assert.Empty(errors);
+            }
+        }
+
+        private static Collector Collect(string file)
+        {
+            var collector = new Collector();
+            Parse(File.ReadAllText(file), out _).Accept(collector);
+            return collector;
+        }
+
+        private static IEnumerable<string> RepositoryCode() =>
+            Directory.GetFiles(Src, "*.cs", SearchOption.AllDirectories).Select(f => Regex.Replace(File.ReadAllText(f), "\"\\s*\\+\\s*@?\"", ""));
+
+        [Fact]
+        public void EveryScriptParsesAsOneCommand()
+        {
+            var files = Directory.GetFiles(SqlDir, "*.sql");
+            Assert.NotEmpty(files);
+            foreach (var file in files)
+            {
+                var fragment = Parse(File.ReadAllText(file), out var errors);
+                Assert.True(errors.Count == 0, Path.GetFileName(file) + ": " + string.Join("; ", errors.Select(e => e.Line + ": " + e.Message)));
+                // Configuration.cs runs a script as one command: no GO, and CREATE PROCEDURE only on its own.
+                var batches = ((TSqlScript)fragment).Batches;
+                Assert.True(batches.Count == 1, Path.GetFileName(file) + " must be one batch");
+                var statements = batches[0].Statements;
+                Assert.True(statements.Count == 1 || !statements.OfType<ProcedureStatementBody>().Any(), Path.GetFileName(file) + " creates a procedure beside other statements");
+            }
+        }
+
+        /// <summary>
+        /// Each `exec [dbo.]Name @a, @b` in the repositories is created with those parameters, in that order, by every
+        /// script that creates it, and by From_0_18_0_12, the script that gives a new database every procedure. The
+        /// exec binds by position; where two callers name a parameter differently, the procedure takes one caller's names.
+        /// </summary>
+        [Fact]
+        public void EveryExecutedProcedureIsCreatedWithItsParameters()
+        {
+            var created = Directory.GetFiles(SqlDir, "*.sql").ToDictionary(Path.GetFileNameWithoutExtension, f => Collect(f).Procedures);
+            var calls = RepositoryCode()
+                .SelectMany(code => Regex.Matches(code, "\"\\s*exec\\s+(?:\\[?dbo\\]?\\.)?\\[?(\\w+)\\]?\\s*((?:@\\w+\\s*,?\\s*)*)\"", RegexOptions.IgnoreCase).Cast<Match>())
+                .GroupBy(m => m.Groups[1].Value, m => string.Join(",", Regex.Matches(m.Groups[2].Value, "@(\\w+)").Cast<Match>().Select(p => p.Groups[1].Value.ToLowerInvariant())))
+                .ToList();
+            foreach (var call in calls)
+            {
+                var definitions = created.SelectMany(c => c.Value.Where(p => p.Name == call.Key).Select(p => (Script: c.Key, Params: string.Join(",", p.Params).ToLowerInvariant()))).ToList();
+                Assert.True(definitions.Any(d => d.Script == "From_0_18_0_12"), call.Key + " is not created by From_0_18_0_12");
+                foreach (var definition in definitions)
+                    Assert.True(call.Contains(definition.Params) && call.All(c => c.Count(x => x == ',') == definition.Params.Count(x => x == ',')),
+                        $"{definition.Script} creates {call.Key}({definition.Params}), the code passes ({string.Join(") or (", call.Distinct())})");
+            }
+            Assert.True(calls.Count > 100);
+        }
+
+        /// <summary>Each table type a repository passes is created with the columns, in order, of the records it sends.</summary>
+        [Fact]
+        public void EveryTableTypeHasTheColumnsOfItsRecords()
+        {
+            var types = Directory.GetFiles(SqlDir, "*.sql").SelectMany(f => Collect(f).Types).ToList();
+            var count = 0;
+            foreach (var code in RepositoryCode())
+            {
+                foreach (Match use in Regex.Matches(code, "TypeName\\s*=\\s*\"\\[dbo\\]\\.\\[(\\w+)\\]\""))
+                {
+                    count++;
+                    var before = code.Substring(0, use.Index);
+                    var block = before.Substring(before.LastIndexOf("List<SqlMetaData>", StringComparison.Ordinal));
+                    var columns = Regex.Matches(block, "new SqlMetaData\\(\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value.Trim()).ToArray();
+                    var definitions = types.Where(t => t.Name == use.Groups[1].Value).ToList();
+                    Assert.True(definitions.Count > 0, use.Groups[1].Value + " is not created");
+                    foreach (var definition in definitions)
+                        Assert.Equal(columns, definition.Columns);
+                }
+            }
+            Assert.True(count > 20);
+        }
+    }
+}
