@@ -28,7 +28,7 @@ namespace Belranor.AirSuite.App
 
         private readonly MainViewModel _vm;
         private readonly IProjectContainer _projectContainer;
-        // [issue 12] private readonly ProjectsPage _projectsPage;
+        private readonly ProjectsPage _projectsPage;
 
         #endregion
         #region ctor
@@ -51,7 +51,7 @@ namespace Belranor.AirSuite.App
                 // Project container and projects page are read once and reused for every page
                 // change.
                 _projectContainer = ServiceLocator.Current.GetInstance<IProjectContainer>();
-                // [issue 12] _projectsPage = new ProjectsPage();
+                _projectsPage = new ProjectsPage();
                 Loaded += OnLoaded;
             }
             catch (Exception ex)
@@ -98,7 +98,7 @@ namespace Belranor.AirSuite.App
             // is selected.
             if (IsProjectRequired(args.Destination) && !_projectContainer.Project.Any())
             {
-                // [issue 12] MainFrame.Navigate(_projectsPage);
+                MainFrame.Navigate(_projectsPage);
             }
             else
             {
@@ -111,12 +111,12 @@ namespace Belranor.AirSuite.App
         /// </summary>
         private bool IsProjectRequired(System.Windows.Controls.Page destination)
         {
-            // [issues 12-14] if (destination is AddEditAirAuditPage || destination is Simulators.SimulatorsPage
-                // [issues 12-14] || destination is Calculators.CalculatorsPage || destination is LogAir.LogAirPage
-                // [issues 12-14] || destination is ViewAir.ViewAirPage || destination is Reports.ReportsPage)
-            // [issues 12-14] {
-                // [issues 12-14] return true;
-            // [issues 12-14] }
+            if (destination is AddEditAirAuditPage || destination is Simulators.SimulatorsPage
+                || destination is Calculators.CalculatorsPage || destination is LogAir.LogAirPage
+                || destination is ViewAir.ViewAirPage || destination is Reports.ReportsPage)
+            {
+                return true;
+            }
             return false;
         }
 

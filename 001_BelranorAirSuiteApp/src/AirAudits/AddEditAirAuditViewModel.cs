@@ -289,7 +289,7 @@ namespace Belranor.AirSuite.App.AirAudits
                 }
             };
 
-            _existingAudit = _existingProject.AirAudit ?? EmptyAudit.Create();
+            _existingAudit = (IAudit)_existingProject.AirAudit ?? EmptyAudit.Create();
 
             ProjectCustomerViewModel.SetCustomer(_existingProject.ProjectCustomer, customer.Name);
             CustomerName = customer.Name;

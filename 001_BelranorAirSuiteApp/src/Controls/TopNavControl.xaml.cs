@@ -1,16 +1,18 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.ServiceLocation;
-// [issue 12] using Belranor.AirSuite.App.AirAudits;
-// [issue 13] using Belranor.AirSuite.App.Calculators;
+using Belranor.AirSuite.App.AirAudits;
+using Belranor.AirSuite.App.Calculators;
 using Belranor.AirSuite.App.Dashboards;
 using Belranor.AirSuite.App.EventArgs;
-// [issue 11] using Belranor.AirSuite.App.Library;
-// [issue 14] using Belranor.AirSuite.App.LogAir;
+using Belranor.AirSuite.App.Help;
+using Belranor.AirSuite.App.Library;
+using Belranor.AirSuite.App.LogAir;
 using Belranor.AirSuite.App.Navigation;
-// [issue 14] using Belranor.AirSuite.App.Reports;
-// [issue 13] using Belranor.AirSuite.App.Simulators;
-// [issue 14] using Belranor.AirSuite.App.ViewAir;
+using Belranor.AirSuite.App.Reports;
+using Belranor.AirSuite.App.Settings;
+using Belranor.AirSuite.App.Simulators;
+using Belranor.AirSuite.App.ViewAir;
 
 namespace Belranor.AirSuite.App.Controls
 {
@@ -18,7 +20,6 @@ namespace Belranor.AirSuite.App.Controls
     /// The top navigation bar of MainWindow. Each button raises AirSuitePage.NavigateTo with its
     /// page; MainWindow.OnPageChanged handles it and sends pages that need a project to the
     /// projects page while none is selected. MainWindow checks the button of the current area.
-    /// Lines marked [issue N] wait for the pages that issue N brings into the build.
     /// </summary>
     public partial class TopNavControl : UserControl
     {
@@ -45,7 +46,7 @@ namespace Belranor.AirSuite.App.Controls
 
         private void MenuCustomers_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 11] Navigate(new CustomersPage());
+            Navigate(new CustomersPage());
         }
 
         /// <summary>
@@ -58,32 +59,36 @@ namespace Belranor.AirSuite.App.Controls
 
         private void BtnAirAudit_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 12] Navigate(new AddEditAirAuditPage());
+            Navigate(new AddEditAirAuditPage());
         }
 
         private void BtnCalcs_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 13] Navigate(new CalculatorsPage());
+            Navigate(new CalculatorsPage());
         }
 
         private void BtnSimulators_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 13] Navigate(new SimulatorsPage());
+            Navigate(new SimulatorsPage());
         }
 
         private void BtnLogAir_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 14] Navigate(new LogAirPage());
+            Navigate(new LogAirPage());
         }
 
         private void BtnViewAir_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 14] Navigate(new ViewAirPage());
+            Navigate(new ViewAirPage());
         }
 
         private void BtnReports_Click(object sender, RoutedEventArgs e)
         {
-            // [issue 14] Navigate(new ReportsPage());
+            Navigate(new ReportsPage());
         }
+
+        private void BtnSettings_Click(object sender, RoutedEventArgs e) => Navigate(new SettingsPage());
+
+        private void BtnHelp_Click(object sender, RoutedEventArgs e) => Navigate(new HelpPage());
     }
 }

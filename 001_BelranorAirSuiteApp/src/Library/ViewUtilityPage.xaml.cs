@@ -11,14 +11,14 @@ namespace Belranor.AirSuite.App.Library
 {
 	public partial class ViewUtilityPage
 	{
-		private readonly AddEditUtilityViewModel _vm;
+		private readonly ViewUtilityViewModel _vm;
 
 		public ViewUtilityPage(Belranor.AirSuite.Core.LibraryModels.Utility selectedModel)
 		{
 			InitializeComponent();
-			// DataContext comes from the Locator's AddEditUtility binding during
+			// DataContext comes from the Locator's ViewUtility binding during
 			// InitializeComponent. The selected utility is loaded into it.
-			_vm = (AddEditUtilityViewModel)DataContext;
+			_vm = (ViewUtilityViewModel)DataContext;
 			_vm.SetModel(selectedModel);
 
 			ServiceLocator.Current.GetInstance<IUserActivityService>().TrackPageView(GetType().Name);

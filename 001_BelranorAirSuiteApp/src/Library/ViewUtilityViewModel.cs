@@ -211,8 +211,6 @@ namespace Belranor.AirSuite.App.Library
 				BaseRate = BaseRate,
 				DemandRate = DemandRate,
 				Favorite = Favorite,
-				BaseUnits = SelectedBaseUnits,
-				DemandUnits = SelectedDemandUnits,
 				ContactName = ContactName,
 				ContactAddress = ContactAddress,
 				ContactEmail = ContactEmail,
@@ -280,9 +278,7 @@ namespace Belranor.AirSuite.App.Library
 			// null.
 			SelectedLocation = model.Locations.FirstOrDefault();
 			BaseRate = model.BaseRate;
-			SelectedBaseUnits = model.BaseUnits;
 			DemandRate = model.DemandRate;
-			SelectedDemandUnits = model.DemandUnits;
 			ContactName = model.ContactName;
 			ContactEmail = model.ContactEmail;
 			ContactAddress = model.ContactAddress;

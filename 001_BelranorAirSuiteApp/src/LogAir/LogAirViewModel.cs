@@ -118,6 +118,7 @@ namespace Belranor.AirSuite.App.LogAir
             // The chosen path is saved to user settings so later loads find it when the default
             // install is missing.
             await _userSettingsService.SaveLogAirPathAsync(LogAirPath);
+            _userSettings.LogAirPath = LogAirPath;
         }
 
         public void LaunchLogAir()

@@ -12,7 +12,6 @@ using Belranor.AirSuite.Core.ReportingModels;
 using Belranor.AirSuite.Service.Models.Calculators;
 using MahApps.Metro.Controls.Dialogs;
 using System.Collections.Generic;
-using Belranor.AirSuite.App.Infrastructure.ReportTemplates.Templates.SimulationReports;
 
 namespace Belranor.AirSuite.App.Reports
 {

@@ -139,7 +139,9 @@ namespace Belranor.AirSuite.App.Settings
                 RegionId = _userSettings.RegionId,
                 UserUnitSettings = new UserUnitSettings(),
                 LoadedPercent = CompressorLoadedPercentViewModel.LoadedPercent,
-                DefaultUtilityId = UnitsViewModel.SelectedDefaultUtility.Id
+                DefaultUtilityId = UnitsViewModel.SelectedDefaultUtility.Id,
+                LogAirPath = _userSettings.LogAirPath,
+                ViewAirPath = _userSettings.ViewAirPath
             };
 
             // Unit settings are filled in on the new object before it is cached and saved.

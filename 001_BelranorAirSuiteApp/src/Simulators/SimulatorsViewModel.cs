@@ -19,7 +19,6 @@ using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.Interfaces;
 using Belranor.AirSuite.Core.SimulatorModels;
 using Belranor.AirSuite.Service.Models.Simulators;
-using Belranor.AirSuite.Service.Reports;
 using Belranor.AirSuite.Service.Services.Interfaces;
 using Belranor.AirSuite.Service.Simulators;
 using Belranor.AirSuite.Service.Users;

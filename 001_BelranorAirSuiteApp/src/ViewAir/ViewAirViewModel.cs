@@ -129,6 +129,7 @@ namespace Belranor.AirSuite.App.ViewAir
             IsViewAirAvailable = true;
             // Stored so InitializeViewAirLink can find it next load when the fixed path is absent.
             await _userSettingsService.SaveViewAirPathAsync(ViewAirPath);
+            _userSettings.ViewAirPath = ViewAirPath;
         }
 
         public void LaunchViewAir()

@@ -1,4 +1,3 @@
-// Lines marked [issue N] stay out of the build until issue N brings in the pages they need.
 using Autofac;
 using Autofac.Extras.CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
@@ -17,8 +16,8 @@ using Belranor.AirSuite.App.Help;
 using Belranor.AirSuite.App.Library;
 using Belranor.AirSuite.App.Library.Compressors;
 using Belranor.AirSuite.App.Library.Controls;
-// [issue 11] using Belranor.AirSuite.App.Library.Dialogs;
-// [issue 11] using Belranor.AirSuite.App.Library.Dryers;
+using Belranor.AirSuite.App.Library.Dialogs;
+using Belranor.AirSuite.App.Library.Dryers;
 using Belranor.AirSuite.App.LogAir;
 using Belranor.AirSuite.App.Login;
 using Belranor.AirSuite.App.Modules;
@@ -37,11 +36,10 @@ using Belranor.AirSuite.App.Simulators.SystemComparisons.Compressors;
 using Belranor.AirSuite.App.Simulators.SystemComparisons.Eems;
 using Belranor.AirSuite.App.Simulators.SystemComparisons.Sites;
 using Belranor.AirSuite.App.Simulators.SystemComparisons.Systems;
-// [issue 13] using Belranor.AirSuite.App.Simulators.SystemComparisons.Utilities;
+using Belranor.AirSuite.App.Simulators.SystemComparisons.Utilities;
 using Belranor.AirSuite.App.Users;
-// [issue 11] using Belranor.AirSuite.App.Utilities;
+using Belranor.AirSuite.App.Utilities;
 using Belranor.AirSuite.App.ViewAir;
-// [issue 11] using Belranor.AirSuite.App.ViewModel.BaseViewModels;
 using Belranor.AirSuite.App.ViewModel.Interfaces;
 using Belranor.AirSuite.Core.LibraryModels;
 using System;
@@ -79,10 +77,10 @@ namespace Belranor.AirSuite.App.ViewModel
             builder.RegisterType<MainDashboardViewModel>();
             builder.RegisterType<LoginViewModel>();
 
-            // [issue 11] builder.RegisterType<UtilitiesViewModel>();
-            // [issue 11] builder.RegisterType<AddEditUtilityViewModel>();
-            // [issue 11] builder.RegisterType<CustomersViewModel>();
-            // [issue 11] builder.RegisterType<AddEditCustomerViewModel>();
+            builder.RegisterType<UtilitiesViewModel>();
+            builder.RegisterType<AddEditUtilityViewModel>();
+            builder.RegisterType<CustomersViewModel>();
+            builder.RegisterType<AddEditCustomerViewModel>();
             builder.RegisterType<SitesViewModel>();
             // AsSelf keeps the concrete type resolvable next to the interface. Line 397 registers
             // this type again.
@@ -93,7 +91,7 @@ namespace Belranor.AirSuite.App.ViewModel
             
             
 
-            // [issue 12] builder.RegisterType<ProjectsViewModel>();
+            builder.RegisterType<ProjectsViewModel>();
             // Only the interface is exposed here. The concrete type becomes resolvable through the
             // plain registration further down.
             builder.RegisterType<SiteListViewModel>().As<IEntityListViewModel<Site>>();
@@ -110,25 +108,25 @@ namespace Belranor.AirSuite.App.ViewModel
             builder.RegisterType<CompressorControlTypeViewModel>();
             builder.RegisterType<CompressorMeasurementViewModel>();
             builder.RegisterType<CompressorCentrifugeMeasurementViewModel>();
-            // [issue 11] builder.RegisterType<AddEditSiteViewModel>();
-            // [issue 12] builder.RegisterType<AddEditAirAuditViewModel>();
-            // [issue 13] builder.RegisterType<SimulatorsViewModel>();
-            // [issue 13] builder.RegisterType<ControlsComparisonViewModel>();
+            builder.RegisterType<AddEditSiteViewModel>();
+            builder.RegisterType<AddEditAirAuditViewModel>();
+            builder.RegisterType<SimulatorsViewModel>();
+            builder.RegisterType<ControlsComparisonViewModel>();
             builder.RegisterType<CompressorControlViewModel>();
-            // [issue 13] builder.RegisterType<BasicComparisonViewModel>();
-            // [issue 13] builder.RegisterType<SystemComparisonViewModel>();
-            // [issue 13] builder.RegisterType<SimulatorSystemViewModel>();
-            // [issue 13] builder.RegisterType<CalculatorsViewModel>();
-            // [issue 12] builder.RegisterType<EditAuditCompressorViewModel>();
+            builder.RegisterType<BasicComparisonViewModel>();
+            builder.RegisterType<SystemComparisonViewModel>();
+            builder.RegisterType<SimulatorSystemViewModel>();
+            builder.RegisterType<CalculatorsViewModel>();
+            builder.RegisterType<EditAuditCompressorViewModel>();
             
             
             builder.RegisterType<SelectedProjectViewModel>();
             
             builder.RegisterType<ReportsViewModel>();
             
-            // [issue 13] builder.RegisterType<AddCalculatorViewModel>();
+            builder.RegisterType<AddCalculatorViewModel>();
             
-            // [issue 13] builder.RegisterType<AddSimulatorViewModel>();
+            builder.RegisterType<AddSimulatorViewModel>();
             builder.RegisterType<ChartLineViewModel>();
             builder.RegisterType<StandardToActualViewModel>();
             builder.RegisterType<LogAirViewModel>();
@@ -138,37 +136,37 @@ namespace Belranor.AirSuite.App.ViewModel
             builder.RegisterType<UnitsViewModel>();
             builder.RegisterType<UserProfileViewModel>();
             builder.RegisterType<EmailViewModel>();
-            // [issue 13] builder.RegisterType<ActiveCalculatorViewModel>();
-            // [issue 13] builder.RegisterType<CalculatorSiteViewModel>();
+            builder.RegisterType<ActiveCalculatorViewModel>();
+            builder.RegisterType<CalculatorSiteViewModel>();
             // The only shared instance. Every resolve returns the same object, so its state is
             // kept across screens.
-            // [issue 12] builder.RegisterType<SelectCompressorViewModel>().SingleInstance();
-            // [issue 12] builder.RegisterType<ProjectCustomerViewModel>();
-            // [issue 12] builder.RegisterType<AuditDataFileViewModel>();
+            builder.RegisterType<SelectCompressorViewModel>().SingleInstance();
+            builder.RegisterType<ProjectCustomerViewModel>();
+            builder.RegisterType<AuditDataFileViewModel>();
             // Registered twice. Autofac keeps both registrations, and the later one wins when the
             // type is resolved.
             builder.RegisterType<UtilityListViewModel>();
             builder.RegisterType<CustomerListViewModel>();
             builder.RegisterType<CustomerProjectsListViewModel>();
             builder.RegisterType<CompressorCentrifugePowerViewModel>();
-            // [issue 12] builder.RegisterType<EditCustomerViewModel>();
+            builder.RegisterType<EditCustomerViewModel>();
             builder.RegisterType<SiteListViewModel>();
-            // [issue 11] builder.RegisterType<DryersViewModel>();
-            // [issue 11] builder.RegisterType<AddSiteViewModel>();
+            builder.RegisterType<DryersViewModel>();
+            builder.RegisterType<AddSiteViewModel>();
             builder.RegisterType<SiteLocationViewModel>();
             builder.RegisterType<NewUserViewModel>();
             builder.RegisterType<ViewSiteViewModel>();
-            // [issue 11] builder.RegisterType<ViewUtilityViewModel>();
+            builder.RegisterType<ViewUtilityViewModel>();
             builder.RegisterType<ViewCompressorViewModel>();
             builder.RegisterType<CompressorLoadedPercentViewModel>();
             builder.RegisterType<CompressorCurveTypeViewModel>();
             builder.RegisterType<CompressorViewCagiViewModel>();
             builder.RegisterType<SimulatorCagiCompressorViewModel>();
-            // [issue 13] builder.RegisterType<SystemCompressorViewModel>();
+            builder.RegisterType<SystemCompressorViewModel>();
             builder.RegisterType<EditAuthorViewModel>();
             builder.RegisterType<EditSystemCompressorViewModel>();
             builder.RegisterType<SystemSiteViewModel>();
-            // [issue 13] builder.RegisterType<SystemUtilityViewModel>();
+            builder.RegisterType<SystemUtilityViewModel>();
             builder.RegisterType<CompressorCostViewModel>();
             builder.RegisterType<EemListViewModel>();
             builder.RegisterType<EditLockedSystemCompressorViewModel>();
@@ -177,8 +175,8 @@ namespace Belranor.AirSuite.App.ViewModel
             builder.RegisterType<ShareProjectViewModel>();
             builder.RegisterType<SharedProjectsViewModel>();
             builder.RegisterType<MySharedProjectsViewModel>();
-            // [issue 11] builder.RegisterType<AdminAddEditCompressorViewModel>();
-            // [issue 12] builder.RegisterType<AuditDataFileValidationViewModel>();
+            builder.RegisterType<AdminAddEditCompressorViewModel>();
+            builder.RegisterType<AuditDataFileValidationViewModel>();
             builder.RegisterType<AuditChannelSelectionViewModel>();
 
             // build container
@@ -198,31 +196,31 @@ namespace Belranor.AirSuite.App.ViewModel
 
         public AddEditCompressorViewModel AddEditCompressor => ServiceLocator.Current.GetInstance<AddEditCompressorViewModel>();
 
-        // [issue 11] public AdminAddEditCompressorViewModel AdminAddEditCompressor => ServiceLocator.Current.GetInstance<AdminAddEditCompressorViewModel>();
+        public AdminAddEditCompressorViewModel AdminAddEditCompressor => ServiceLocator.Current.GetInstance<AdminAddEditCompressorViewModel>();
 
-        // [issue 11] public CustomersViewModel Customers => ServiceLocator.Current.GetInstance<CustomersViewModel>();
-        // [issue 11] public AddEditCustomerViewModel AddEditCustomer => ServiceLocator.Current.GetInstance<AddEditCustomerViewModel>();
-        // [issue 11] public DryersViewModel Dryers => ServiceLocator.Current.GetInstance<DryersViewModel>();
+        public CustomersViewModel Customers => ServiceLocator.Current.GetInstance<CustomersViewModel>();
+        public AddEditCustomerViewModel AddEditCustomer => ServiceLocator.Current.GetInstance<AddEditCustomerViewModel>();
+        public DryersViewModel Dryers => ServiceLocator.Current.GetInstance<DryersViewModel>();
         public MainDashboardViewModel MainDashboard => ServiceLocator.Current.GetInstance<MainDashboardViewModel>();
 
         public LoginViewModel Login => ServiceLocator.Current.GetInstance<LoginViewModel>();
         public NewUserViewModel NewUser => ServiceLocator.Current.GetInstance<NewUserViewModel>();
 
-        // [issue 11] public UtilitiesViewModel Utilities => ServiceLocator.Current.GetInstance<UtilitiesViewModel>();
-        // [issue 11] public AddEditUtilityViewModel AddEditUtility => ServiceLocator.Current.GetInstance<AddEditUtilityViewModel>();
+        public UtilitiesViewModel Utilities => ServiceLocator.Current.GetInstance<UtilitiesViewModel>();
+        public AddEditUtilityViewModel AddEditUtility => ServiceLocator.Current.GetInstance<AddEditUtilityViewModel>();
 
-        // [issue 12] public ProjectsViewModel Projects => ServiceLocator.Current.GetInstance<ProjectsViewModel>();
+        public ProjectsViewModel Projects => ServiceLocator.Current.GetInstance<ProjectsViewModel>();
         public ShareProjectViewModel ShareProject => ServiceLocator.Current.GetInstance<ShareProjectViewModel>();
 
         public SitesViewModel Sites => ServiceLocator.Current.GetInstance<SitesViewModel>();
-        // [issue 11] public AddEditSiteViewModel AddEditSite => ServiceLocator.Current.GetInstance<AddEditSiteViewModel>();
+        public AddEditSiteViewModel AddEditSite => ServiceLocator.Current.GetInstance<AddEditSiteViewModel>();
 
-        // [issue 12] public AddEditAirAuditViewModel AddEditAirAudit => ServiceLocator.Current.GetInstance<AddEditAirAuditViewModel>();
+        public AddEditAirAuditViewModel AddEditAirAudit => ServiceLocator.Current.GetInstance<AddEditAirAuditViewModel>();
 
-        // [issue 13] public SimulatorsViewModel Simulators => ServiceLocator.Current.GetInstance<SimulatorsViewModel>();
-        // [issue 13] public CalculatorsViewModel Calculators => ServiceLocator.Current.GetInstance<CalculatorsViewModel>();
+        public SimulatorsViewModel Simulators => ServiceLocator.Current.GetInstance<SimulatorsViewModel>();
+        public CalculatorsViewModel Calculators => ServiceLocator.Current.GetInstance<CalculatorsViewModel>();
 
-        // [issue 12] public EditAuditCompressorViewModel EditAuditCompressor => ServiceLocator.Current.GetInstance<EditAuditCompressorViewModel>();
+        public EditAuditCompressorViewModel EditAuditCompressor => ServiceLocator.Current.GetInstance<EditAuditCompressorViewModel>();
 
         public ReportsViewModel Reports => ServiceLocator.Current.GetInstance<ReportsViewModel>();
         public LogAirViewModel LogAir => ServiceLocator.Current.GetInstance<LogAirViewModel>();
@@ -230,12 +228,12 @@ namespace Belranor.AirSuite.App.ViewModel
         public HelpViewModel Help => ServiceLocator.Current.GetInstance<HelpViewModel>();
         public SettingsViewModel Settings => ServiceLocator.Current.GetInstance<SettingsViewModel>();
 
-        // [issue 13] public SystemComparisonViewModel SystemComparison => ServiceLocator.Current.GetInstance<SystemComparisonViewModel>();
+        public SystemComparisonViewModel SystemComparison => ServiceLocator.Current.GetInstance<SystemComparisonViewModel>();
         public ViewSiteViewModel ViewSite => ServiceLocator.Current.GetInstance<ViewSiteViewModel>();
-        // [issue 11] public ViewUtilityViewModel ViewUtility => ServiceLocator.Current.GetInstance<ViewUtilityViewModel>();
+        public ViewUtilityViewModel ViewUtility => ServiceLocator.Current.GetInstance<ViewUtilityViewModel>();
         public ViewCompressorViewModel ViewCompressor => ServiceLocator.Current.GetInstance<ViewCompressorViewModel>();
 
-        // [issue 12] public AuditDataFileValidationViewModel AuditDataFileValidation => ServiceLocator.Current.GetInstance<AuditDataFileValidationViewModel>();
+        public AuditDataFileValidationViewModel AuditDataFileValidation => ServiceLocator.Current.GetInstance<AuditDataFileValidationViewModel>();
 
         /// <summary>
         /// Called as the static cleanup hook. It currently releases nothing.

@@ -59,5 +59,44 @@ namespace Belranor.AirSuite.Core.AuditModels
         }
 
         #endregion
+
+        #region Instance Methods
+
+        /// <summary>
+        /// A new library compressor (empty Id, so the compressor service adds it) with this one's
+        /// ratings, curve choice, specs and measurements; the audit's data-file settings stay behind.
+        /// </summary>
+        public Compressor CopyAsLibraryCompressor()
+        {
+            return new Compressor
+            {
+                Name = Name,
+                Manufacturer = Manufacturer,
+                ModelNumber = ModelNumber,
+                Type = Type,
+                ControlType = ControlType,
+                CoolingType = CoolingType,
+                Stages = Stages,
+                NominalHp = NominalHp,
+                PowerMeasurementIncludesHp = PowerMeasurementIncludesHp,
+                HasCagiCurve = HasCagiCurve,
+                HasCustomCurve = HasCustomCurve,
+                UseCagiCurve = UseCagiCurve,
+                UseGenericCurve = UseGenericCurve,
+                UseCustomCurve = UseCustomCurve,
+                CompressorSpecs = CompressorSpecs.Copy(),
+                Measurements = Measurements.Select(x => new CompressorMeasurement
+                {
+                    Index = x.Index,
+                    Name = x.Name,
+                    PowerMeasurement = x.PowerMeasurement,
+                    FlowMeasurement = x.FlowMeasurement,
+                    PressureMeasurement = x.PressureMeasurement,
+                    IsDefaultMeasurement = x.IsDefaultMeasurement
+                }).ToList()
+            };
+        }
+
+        #endregion
     }
 }

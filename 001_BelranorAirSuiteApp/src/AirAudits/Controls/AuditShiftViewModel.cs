@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Belranor.AirSuite.App.ViewModel;
 using Belranor.AirSuite.Core.AuditModels;
-using Belranor.AirSuite.Core.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using MahApps.Metro.Controls.Dialogs;
-using Belranor.AirSuite.App.Common.Commands;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Belranor.AirSuite.App.AirAudits;
 using Belranor.AirSuite.App.EventArgs;
-using Belranor.AirSuite.Core.AirAudits;
 
 namespace Belranor.AirSuite.App.Controls.Audits
 {

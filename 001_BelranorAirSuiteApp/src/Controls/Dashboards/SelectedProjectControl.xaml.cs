@@ -25,8 +25,8 @@ namespace Belranor.AirSuite.App.Controls.Dashboards
         private void ButtonEditActiveProject_OnClick(object sender, RoutedEventArgs e)
         {
             // Opens the project list, passing Home as the top navigation destination.
-            // [issue 12] var navigation = new PageNavigationEventArgs(NavigateTo, new ProjectsPage(TopNavDestination.Home));
-            // [issue 12] RaiseEvent(navigation);
+            var navigation = new PageNavigationEventArgs(NavigateTo, new ProjectsPage(TopNavDestination.Home));
+            RaiseEvent(navigation);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Belranor.AirSuite.App.EventArgs;
-using Belranor.AirSuite.Core.Utilities;
 
 namespace Belranor.AirSuite.App.Controls.Utilities
 {

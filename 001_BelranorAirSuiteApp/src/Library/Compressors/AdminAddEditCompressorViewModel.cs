@@ -14,7 +14,6 @@ using Belranor.AirSuite.Core;
 using Belranor.AirSuite.Core.AuthModels;
 using Belranor.AirSuite.Core.LibraryModels;
 using Belranor.AirSuite.Core.SettingsModels;
-using Belranor.AirSuite.Core.SettingsModels.Enums;
 using Belranor.AirSuite.Repository.Data;
 using Belranor.AirSuite.Service.Services.Interfaces;
 using Belranor.AirSuite.Service.Services.LibraryServices;

@@ -1,7 +1,6 @@
 using Belranor.AirSuite.App.ViewModel;
 using Belranor.AirSuite.Core;
 using Belranor.AirSuite.Core.LibraryModels;
-using Belranor.AirSuite.Core.Models;
 using System;
 using System.ComponentModel;
 

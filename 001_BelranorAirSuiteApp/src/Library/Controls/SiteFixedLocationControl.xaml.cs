@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Belranor.AirSuite.App.Helpers;
 using Belranor.AirSuite.App.ViewModel;
 
 namespace Belranor.AirSuite.App.Library.Controls

@@ -1,9 +1,6 @@
 using GalaSoft.MvvmLight.Messaging;
-using Belranor.AirSuite.App.Helpers;
-using Belranor.AirSuite.App.Messages;
 using Belranor.AirSuite.App.ViewModel;
 using Belranor.AirSuite.Client;
-using Belranor.AirSuite.Client.Core;
 using Belranor.AirSuite.Service;
 using System;
 using System.Windows;

@@ -46,6 +46,11 @@ namespace Belranor.AirSuite.Service.Services.AuthServices
 
 			await _unitOfWork.UserSettings.UpdateAsync(userProfile.Settings);
 
+			// The settings update copies only their own columns; the unit settings, keyed by the
+			// profile's Id as in SaveAsync, are written here.
+			userProfile.Settings.UserUnitSettings.Id = userProfile.Id;
+			await _unitOfWork.UserSettings.SaveUserUnitSettingsAsync(userProfile.Settings.UserUnitSettings);
+
 			return userProfile;
 		}
 

@@ -3,7 +3,6 @@ using System.Linq;
 using GalaSoft.MvvmLight;
 using Microsoft.Practices.ServiceLocation;
 using Belranor.AirSuite.App.Calculators.Controls.Types;
-using Belranor.AirSuite.App.Extensions;
 using Belranor.AirSuite.Core.LibraryModels;
 using Belranor.AirSuite.Service.Models.Calculators;
 using Belranor.AirSuite.Service.Services.LibraryServices;

@@ -5,8 +5,6 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
     using GongSolutions.Wpf.DragDrop;
     using Service.Models.Calculators;
     using GalaSoft.MvvmLight.Command;
-    using Repository.Entities;
-    using Service.Calculators;
 
     /// <summary>
     /// Binds the actual-to-standard flow calculator to the screen. Inputs go to the calculator

@@ -25,9 +25,8 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
                 // edits.
                 if (Set(ref _requiredAcfm, value))
                 {
-                    // The property name is the input key, so renaming the property changes the key
-                    // sent to UpdateUnitInput.
-                    _calculator.UpdateUnitInput(nameof(RequiredAcfm), value);
+                    // The calculator keeps the required flow under its own key, RequiredStandardFlow.
+                    _calculator.UpdateUnitInput("RequiredStandardFlow", value);
                 }
             }
         }

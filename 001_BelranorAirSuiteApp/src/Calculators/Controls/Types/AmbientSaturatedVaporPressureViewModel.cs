@@ -25,9 +25,8 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
                 // repeated values.
                 if (Set(ref _requiredAcfm, value))
                 {
-                    // nameof keeps the input key equal to the property name; renaming the property
-                    // changes the key.
-                    _calculator.UpdateUnitInput(nameof(RequiredAcfm), value);
+                    // The calculator keeps the required flow under its own key, RequiredStandardFlow.
+                    _calculator.UpdateUnitInput("RequiredStandardFlow", value);
                 }
             }
         }

@@ -5,8 +5,6 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
     using GongSolutions.Wpf.DragDrop;
     using Service.Models.Calculators;
     using GalaSoft.MvvmLight.Command;
-    using Repository.Entities;
-    using Service.Calculators;
 
     /// <summary>
     /// Screen-side model holding the inputs for sizing a storage tank of known volume. Every member

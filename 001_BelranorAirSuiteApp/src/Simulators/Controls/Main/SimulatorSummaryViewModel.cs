@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using Belranor.AirSuite.App.Simulators.Interfaces;
-using Belranor.AirSuite.Core.DataTransferObjects;
 using Belranor.AirSuite.Core.Interfaces;
 
 namespace Belranor.AirSuite.App.Simulators.Controls.Main

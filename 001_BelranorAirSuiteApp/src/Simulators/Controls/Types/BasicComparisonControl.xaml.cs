@@ -1,12 +1,5 @@
-using Belranor.AirSuite.Core.Models;
-using Belranor.AirSuite.Core.Models.Simulators;
-using Belranor.AirSuite.Core.Models.Simulators.Comparisons;
-using Belranor.AirSuite.Core.Models.Simulators.Settings;
-using Belranor.AirSuite.Core.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
-using Belranor.AirSuite.Client.Extensions.UserControlT;
-using Belranor.AirSuite.Client.ViewModels;
 
 namespace Belranor.AirSuite.App.Simulators.Controls.Types
 {

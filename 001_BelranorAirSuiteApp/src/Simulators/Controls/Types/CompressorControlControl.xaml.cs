@@ -30,7 +30,7 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
         {
             // Counts are kept only when the DataContext is a ValidatedViewModel; otherwise the
             // event is just marked handled.
-            var vm = DataContext as ValidatedViewModel;
+            var vm = DataContext as ValidatedViewModel2;
 
             if (vm != null)
             {

@@ -237,6 +237,8 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Systems
 
         public RelayCommand CopySystemCommand => new RelayCommand(CopySystem);
 
+        public RelayCommand ColorSelectorCommand => new RelayCommand(() => OnColorSelectorClicked(this));
+
         private void CopySystem()
         {
             OnCopyClicked(this);

@@ -3,7 +3,9 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Practices.ServiceLocation;
+using Belranor.AirSuite.App.Controls.Utilities;
 using Belranor.AirSuite.App.Reports.Dialogs;
+using Belranor.AirSuite.App.Simulators.Dialogs;
 using Belranor.AirSuite.App.Simulators.Interfaces;
 using Belranor.AirSuite.App.ViewModel;
 using Belranor.AirSuite.Core;
@@ -349,8 +351,24 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Systems
             RaisePropertyChanged(nameof(Systems));
         }
 
-        private void SystemOnColorSelectorClicked(object sender, SimulatorSystemViewModel system)
+        /// <summary>
+        /// Opens the line dialog on the system's colour; a system that already has the chosen colour
+        /// takes this one's, so no two systems share a colour.
+        /// </summary>
+        private async void SystemOnColorSelectorClicked(object sender, SimulatorSystemViewModel system)
         {
+            var chartLineViewModel = new ChartLineViewModel();
+            chartLineViewModel.SetCurrentLine(new SimulatorChartLine { Color = system.Color, LineWidth = 5 });
+            chartLineViewModel.ColorChangeCancelled += async (o, e) => await CloseDialogAsync();
+            chartLineViewModel.ColorChangeSaved += async (o, line) =>
+            {
+                var other = Systems.FirstOrDefault(x => x != system && x.Color == line.Color);
+                if (other != null) other.Color = system.Color;
+                system.Color = line.Color;
+                await CloseDialogAsync();
+            };
+
+            await ShowDialogAsync(new SelectLineConfigDialog { DataContext = chartLineViewModel });
         }
 
         public string this[string columnName]

@@ -1,6 +1,3 @@
-using Belranor.AirSuite.Core.Units.Costs;
-using Belranor.AirSuite.Core.Units.Times;
-using Belranor.AirSuite.Service.ViewModels.Simulators.Costs;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using Belranor.AirSuite.App.ViewModel;
 using Belranor.AirSuite.Core;
-using Belranor.AirSuite.Core.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +11,6 @@ namespace Belranor.AirSuite.Service.DataFiles
 {
     using Belranor.AirSuite.Core.AuditModels;
     using Belranor.AirSuite.Core.Interfaces;
-    using Belranor.AirSuite.Repository.Common;
 
     public class ImportingDataFileViewModel : ValidatedViewModel2, IDataFile
     {

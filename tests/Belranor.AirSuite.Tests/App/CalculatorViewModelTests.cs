@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Belranor.AirSuite.App.Calculators.Controls.Types;
+using Belranor.AirSuite.Core;
+using Belranor.AirSuite.Core.CalculatorModels;
+using Belranor.AirSuite.Service.Models.Calculators;
+using Belranor.AirSuite.Service.Services.Interfaces;
+using Xunit;
+
+namespace Belranor.AirSuite.Tests.App
+{
+    /// <summary>
+    /// J43 on the App side: a calculator view model feeds what is typed to its calculator and shows
+    /// what comes back.
+    /// </summary>
+    public class CalculatorViewModelTests
+    {
+        /// <summary>
+        /// 100 SCFM at 68 °F, 1000 ft (14.17 psi), 27.68 inH2O (1 psi), 50 % (0.1695 psi): 100 * 14.5 / 13.0005.
+        /// </summary>
+        [Fact]
+        public async Task StorageSizingViewModel_ShowsTheOutputOfWhatIsTyped()
+        {
+            var calculator = new StorageSizingKnownFlow(new Lookup(68, 0.339m), new Lookup(1000, 14.17m), new Calculator());
+            await calculator.InitializeAsync();
+            var vm = new StorageSizingKnownFlowViewModel();
+            vm.SetCalculator(calculator);
+
+            vm.RequiredStandardFlow = 100;
+            vm.AmbientTemperature = 68;
+            vm.Elevation = 1000;
+            vm.InletFilterPressureDrop = 27.68m;
+            vm.AmbientRelativeHumidity = 50;
+
+            Assert.Equal(111.5342m, decimal.Round(vm.OutputRequiredAcfm, 4));
+        }
+
+        /// <summary>
+        /// The ambient view models send the required flow under the calculator's own input key.
+        /// </summary>
+        [Fact]
+        public async Task AmbientViewModel_SendsTheRequiredFlowToItsCalculator()
+        {
+            var calculator = new AmbientAtmosphericPressure(new Lookup(68, 0.339m), new Lookup(1000, 14.17m), new Calculator());
+            await calculator.InitializeAsync();
+            var vm = new AmbientAtmosphericPressureViewModel();
+            vm.SetCalculator(calculator);
+
+            vm.RequiredAcfm = 100;
+
+            Assert.Equal(100m, calculator.InputRequiredScfm);
+        }
+
+        private class Lookup : ILookupVaporPressureService, ILookupElevationPressureService
+        {
+            private readonly Dictionary<int, decimal> _rows = new Dictionary<int, decimal>();
+            public Lookup(int key, decimal pressure) { _rows[key] = pressure; }
+            public Task InitializeAsync() => Task.CompletedTask;
+            public decimal GetByTemperature(int temperature) => _rows.TryGetValue(temperature, out var p) ? p : DefaultDecimal.UnsetValue;
+            public decimal GetByElevation(int elevation) => GetByTemperature(elevation);
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
+using Autofac;
+using Belranor.AirSuite.App.Library.Compressors;
+using Belranor.AirSuite.App.Library.Controls;
+using Belranor.AirSuite.Client;
+using Belranor.AirSuite.Core.AuthModels;
+using Belranor.AirSuite.Core.LibraryModels;
+using Belranor.AirSuite.Core.SettingsModels;
+using Belranor.AirSuite.Repository.Data;
+using Belranor.AirSuite.Repository.Interfaces;
+using Belranor.AirSuite.Service.Compressors;
+using Belranor.AirSuite.Service.Services.Interfaces;
+using Belranor.AirSuite.Service.Services.LibraryServices;
+using Belranor.AirSuite.Tests.Service;
+using Xunit;
+
+namespace Belranor.AirSuite.Tests.App
+{
+    /// <summary>
+    /// J17-J22: the services the library pages save through, as ServiceModule wires them, over an
+    /// in-memory store standing in for the stored-procedure repositories; and one refused input per
+    /// form, from its view model or the library's uniqueness validators.
+    /// </summary>
+    public class LibraryPagesTests
+    {
+        private static readonly UserProfile User = new UserProfile { Id = Guid.NewGuid() };
+        private readonly List<object> _saved = new List<object>();
+        private readonly IContainer _container;
+
+        public LibraryPagesTests()
+        {
+            _container = ServiceContainer.Build(b =>
+            {
+                b.RegisterInstance(Store.Of<IUnitOfWork>(_saved));
+                b.RegisterInstance(Store.Of<ICompressorRepository>(_saved));
+                b.RegisterInstance(Store.Of<IUtilityRepository>(_saved));
+                b.RegisterInstance(Store.Of<IAuthenticationHelper>(_saved));
+                b.RegisterInstance(Store.Of<IAirSuiteSyncClient>(_saved));
+            });
+        }
+
+        [Fact]
+        public async Task Customer_IsSavedWithItsContactsAndLinkedCustomersForTheUser()
+        {
+            var customer = new Customer { Name = "Acme" };
+            customer.Contacts.Add(new Contact { Name = "Ann", PhoneNumber = "555" });
+            customer.LinkedCustomers.Add(new Customer { Id = Guid.NewGuid() });
+
+            var id = await _container.Resolve<ICustomerService>().Save(customer);
+
+            var saved = Assert.IsType<Customer>(Assert.Single(_saved));
+            Assert.NotEqual(Guid.Empty, id);
+            Assert.Equal((id, User.Id, 1, 1), (saved.Id, saved.UserProfileId, saved.Contacts.Count, saved.LinkedCustomers.Count));
+        }
+
+        [Fact]
+        public void CustomerContact_WithoutAPhoneNumber_IsRefused()
+        {
+            var contact = new CustomerContactItemViewModel(new Contact { Name = "Ann" });
+
+            Assert.NotEmpty(contact[nameof(contact.PhoneNumber)]);
+        }
+
+        [Fact]
+        public async Task Site_OnceSaved_MakesTheSameCityAndLocationADuplicate()
+        {
+            var sites = _container.Resolve<ISiteService>();
+            await sites.Save(new Site { Id = Guid.NewGuid(), City = "Denver", Location = new Location { Name = "Colorado" } });
+            Assert.Equal(User.Id, Assert.IsType<Site>(Assert.Single(_saved)).UserProfileId);
+
+            var form = new SiteLocationViewModel(null, sites);
+            await form.GetLocationsAsync(null);
+            form.City = "denver";
+            form.SelectedLocation = "Colorado";
+
+            Assert.True(form.IsDuplicateSite);
+            Assert.NotEmpty(form[nameof(form.IsDuplicateSite)]);
+        }
+
+        [Fact]
+        public async Task Utility_OnceSaved_RefusesAnotherWithItsNameCityAndRates()
+        {
+            var utility = new Utility { Name = "Xcel", City = "Denver", BaseRate = 0.1m, DemandRate = 12m, Locations = new List<Location>() };
+
+            await _container.Resolve<IUtilityService>().Save(utility);
+
+            Assert.Same(utility, Assert.Single(_saved));
+            var validator = _container.Resolve<IUniqueLibraryUtilityValidator>();
+            Assert.True(validator.GetIsExistingUtilityKey(Guid.NewGuid(), "Xcel", "Denver", 0.1m, 12m));
+            Assert.False(validator.GetIsExistingUtilityKey(Guid.NewGuid(), "Xcel", "Denver", 0.1m, 13m));
+        }
+
+        [Fact]
+        public async Task Compressor_OnceSaved_RefusesAnotherWithItsModelManufacturerTypeAndControl()
+        {
+            var compressor = new Compressor
+            {
+                ModelNumber = "R-110", Manufacturer = "Acme", Type = "Rotary Screw", ControlType = "Load/Unload",
+                CompressorSpecs = new CompressorSpecs(), Measurements = new List<CompressorMeasurement> { new CompressorMeasurement() }
+            };
+
+            var id = await _container.Resolve<ICompressorService>().Save(compressor);
+
+            Assert.Equal((id, id, User.Id), (Assert.IsType<Compressor>(Assert.Single(_saved)).Id, compressor.Measurements.Single().CompressorId, compressor.UserProfileId));
+            var validator = _container.Resolve<IUniqueLibraryCompressorValidator>();
+            validator.Initialize();
+            Assert.True(validator.GetIsExistingCompressorKey(Guid.NewGuid(), "R-110", "Acme", "Rotary Screw", "Load/Unload"));
+            Assert.False(validator.GetIsExistingCompressorKey(id, "R-110", "Acme", "Rotary Screw", "Load/Unload"));
+        }
+
+        /// <summary>
+        /// In-memory stand-in of the unit of work, its repositories and the signed-in user: what is
+        /// saved, synced or inserted is kept; a list read gives what was kept of its item type; the
+        /// cached user profile is User; other reads give nothing.
+        /// </summary>
+        private class Store : RealProxy
+        {
+            private readonly List<object> _saved;
+
+            private Store(Type type, List<object> saved) : base(type) => _saved = saved;
+
+            public static T Of<T>(List<object> saved) => (T)new Store(typeof(T), saved).GetTransparentProxy();
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                if (call.MethodName is "SaveAsync" or "SyncAsync" or "Insert" or "InsertAsync")
+                    _saved.Add(call.Args[0]);
+
+                var result = type == typeof(UserProfile) ? User
+                    : type.IsInterface ? new Store(type, _saved).GetTransparentProxy()
+                    : type == typeof(Task) ? Task.CompletedTask
+                    : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>) ? FromResult(type.GetGenericArguments()[0])
+                    : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+
+            private object FromResult(Type type)
+            {
+                object value = type.IsValueType ? Activator.CreateInstance(type) : null;
+                if (type.IsGenericType && typeof(IEnumerable).IsAssignableFrom(type))
+                {
+                    var item = type.GetGenericArguments()[0];
+                    var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+                    _saved.Where(item.IsInstanceOfType).ToList().ForEach(x => list.Add(x));
+                    value = list;
+                }
+                return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type).Invoke(null, new[] { value });
+            }
+        }
+    }
+}
