@@ -33,6 +33,7 @@ namespace Belranor.AirSuite.Repository.Migrations
             RenameColumn(table: "dbo.SimulatorCompressorMeasurement", name: "SimulatorCagiCompressor_Id", newName: "CompressorId");
             AlterColumn("dbo.SimulatorCompressorMeasurement", "CompressorId", c => c.Guid(nullable: false));
             CreateIndex("dbo.SimulatorCompressorMeasurement", "CompressorId");
+            AddForeignKey("dbo.SimulatorCompressorMeasurement", "CompressorId", "dbo.SimulatorCagiCompressor", "Id", cascadeDelete: true);
             CreateTable(
                 "dbo.IgnoredFile",
                 c => new

@@ -231,7 +231,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 c => new
                     {
                         Id = c.Guid(nullable: false),
-                        RegionId = c.Guid(nullable: false),
+                        RegionId = c.Int(nullable: false),
                         Name = c.String(),
                         Abbreviation = c.String(maxLength: 10),
                         DateCreated = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
@@ -244,7 +244,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Region",
                 c => new
                     {
-                        Id = c.Guid(nullable: false, identity: true),
+                        Id = c.Int(nullable: false),
                         Name = c.String(),
                         DateCreated = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                     })
@@ -720,7 +720,6 @@ namespace Belranor.AirSuite.Repository.Migrations
                         IsDefaultMeasurement = c.Boolean(nullable: false),
                     })
                 .PrimaryKey(t => t.Id)
-                .ForeignKey("dbo.SimulatorCagiCompressor", t => t.SimulatorCagiCompressor_Id, cascadeDelete: true)
                 .Index(t => t.SimulatorCagiCompressor_Id);
             
             CreateTable(
@@ -981,7 +980,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                     {
                         Id = c.Guid(nullable: false, identity: true),
                         AccountId = c.Guid(nullable: false),
-                        RegionId = c.Guid(nullable: false),
+                        RegionId = c.Int(nullable: false),
                         DefaultUtilityId = c.Guid(),
                         UserUnitSettingsId = c.Guid(),
                         LoadedPercent = c.Decimal(nullable: false, precision: 38, scale: 18),

@@ -17,7 +17,7 @@ namespace Belranor.AirSuite.Repository.Migrations
             DropForeignKey("dbo.UserUnitSettings", "VolumeUnitId", "dbo.Unit");
             DropForeignKey("dbo.UserSettings", "UserUnitSettingsId", "dbo.UserUnitSettings");
             DropIndex("dbo.UserSettings", new[] { "AccountId" });
-            RenameColumn(table: "dbo.Account", name: "AccountId", newName: "Settings_Id");
+            AddColumn("dbo.Account", "Settings_Id", c => c.Guid());
             DropPrimaryKey("dbo.UserSettings");
             DropPrimaryKey("dbo.UserUnitSettings");
             CreateTable(
@@ -34,10 +34,8 @@ namespace Belranor.AirSuite.Repository.Migrations
                         LastModified = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                     })
                 .PrimaryKey(t => t.Id)
-                .ForeignKey("dbo.Account", t => t.AccountId, cascadeDelete: true)
                 .ForeignKey("dbo.Utility", t => t.DefaultUtilityId)
                 .ForeignKey("dbo.ObsoleteUserUnitSettings", t => t.UserUnitSettingsId)
-                .ForeignKey("dbo.Region", t => t.RegionId, cascadeDelete: true)
                 .Index(t => t.AccountId)
                 .Index(t => t.RegionId)
                 .Index(t => t.UserUnitSettingsId)
@@ -101,9 +99,7 @@ namespace Belranor.AirSuite.Repository.Migrations
             CreateIndex("dbo.Account", "ObsoleteUserProfile_Id");
             CreateIndex("dbo.Account", "Settings_Id");
             AddForeignKey("dbo.Account", "ObsoleteUserProfile_Id", "dbo.ObsoleteUserProfile", "Id");
-            AddForeignKey("dbo.Account", "Settings_Id", "dbo.UserSettings", "Id");
             AddForeignKey("dbo.UserSettings", "UserUnitSettingsId", "dbo.UserUnitSettings", "Id");
-            DropColumn("dbo.UserSettings", "AccountId");
         }
         
         public override void Down()

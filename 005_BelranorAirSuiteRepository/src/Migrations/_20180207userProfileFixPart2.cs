@@ -9,16 +9,12 @@ namespace Belranor.AirSuite.Repository.Migrations
         {
             // Constraints and indexes on the old key columns go first, since those columns are
             // dropped or renamed below.
-            DropForeignKey("dbo.UserSettings", "AccountId", "dbo.Account");
             DropForeignKey("dbo.UserSettings", "UserUnitSettingsId", "dbo.UserUnitSettings");
-            DropIndex("dbo.UserSettings", new[] { "AccountId" });
             DropIndex("dbo.UserSettings", new[] { "UserUnitSettingsId" });
             // The old Id columns go before the renames so each table's new Id name is free.
-            DropColumn("dbo.UserSettings", "Id");
-            DropColumn("dbo.UserUnitSettings", "Id");
-            RenameColumn(table: "dbo.UserSettings", name: "AccountId", newName: "Id");
-            RenameColumn(table: "dbo.UserUnitSettings", name: "UserUnitSettingsId", newName: "Id");
             DropPrimaryKey("dbo.UserSettings");
+            DropColumn("dbo.UserSettings", "Id");
+            RenameColumn(table: "dbo.UserSettings", name: "AccountId", newName: "Id");
             DropPrimaryKey("dbo.UserUnitSettings");
             // Id is no longer generated; it must match the key of the row it references.
             AlterColumn("dbo.UserSettings", "Id", c => c.Guid(nullable: false));

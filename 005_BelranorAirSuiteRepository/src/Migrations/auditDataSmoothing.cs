@@ -81,7 +81,6 @@ namespace Belranor.AirSuite.Repository.Migrations
             // Existing rows must receive a value because the column is not nullable and no default
             // is given here. Every existing row gets the same generated default, not a real end
             // date.
-            AddColumn("dbo.AirSuiteVersion", "EndDate", c => c.DateTime(nullable: false, precision: 7, storeType: "datetime2"));
             // For these three Index columns, all existing rows receive one shared value. Index is
             // therefore not distinct across old rows until it is filled in.
             AddColumn("dbo.AuditCompressor", "Index", c => c.Int(nullable: false));
@@ -90,7 +89,6 @@ namespace Belranor.AirSuite.Repository.Migrations
             // Dropping these tables deletes their data. Down recreates them empty.
             DropTable("dbo.AuditOutputCompressorPoint");
             DropTable("dbo.AuditOutputSystemPoint");
-            DropTable("dbo.CompressorCentrifugeSpecs");
             // Widens the column from 10 to 100 characters. Once values longer than 10 are stored,
             // Down's narrowing step will fail on them.
             AlterColumn("dbo.Location", "Abbreviation", c => c.String(maxLength: 100));

@@ -37,7 +37,6 @@ namespace Belranor.AirSuite.Repository.Migrations
             DropForeignKey("dbo.AccountRole", "AccountId", "dbo.Account");
             DropForeignKey("dbo.UserSettings", "Id", "dbo.Account");
             DropForeignKey("dbo.Site", "AccountId", "dbo.Account");
-            DropForeignKey("dbo.UserProfile", "Account_Id", "dbo.Account");
             DropForeignKey("dbo.Location", "RegionId", "dbo.Region");
             DropForeignKey("dbo.UserSettings", "RegionId", "dbo.Region");
             DropIndex("dbo.Compressor", new[] { "AccountId" });

@@ -32,6 +32,7 @@ namespace Belranor.AirSuite.Repository.Migrations {
             DropIndex("dbo.ProjectLock", new[] { "ProjectId" });
             DropIndex("dbo.Report", new[] { "ProjectId" });
             DropIndex("dbo.SharedProject", new[] { "ProjectId" });
+            DropTable("dbo.AuditCompressorShift");
             CreateTable(
                 "dbo.AuditCompressorShift",
                 c => new
@@ -82,9 +83,7 @@ namespace Belranor.AirSuite.Repository.Migrations {
                     })
                 .PrimaryKey(t => t.Id);
             
-            AddColumn("dbo.AuditSystemShift", "AnnualHours", c => c.Decimal(nullable: false, precision: 38, scale: 18));
             AddColumn("dbo.SystemComparisonOutputSystem", "PeakDemand", c => c.Decimal(nullable: false, precision: 38, scale: 18));
-            AddColumn("dbo.SystemShiftSummary", "PercentRunTime", c => c.Decimal(nullable: false, precision: 38, scale: 18));
             DropTable("dbo.AuditOutputCompressorRange");
             DropTable("dbo.AuditOutputSystemRange");
             DropTable("dbo.ProjectLock");

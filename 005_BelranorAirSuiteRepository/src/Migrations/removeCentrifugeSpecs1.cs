@@ -9,7 +9,6 @@ namespace Belranor.AirSuite.Repository.Migrations
         {
             // The column is required, so every existing and future version row must carry an end
             // date.
-            AddColumn("dbo.AirSuiteVersion", "EndDate", c => c.DateTime(nullable: false, precision: 7, storeType: "datetime2"));
             // Dropping the table discards its rows. Down recreates only the empty structure, so
             // rolling back does not bring the specification data back.
             DropTable("dbo.CompressorCentrifugeSpecs");

@@ -8,7 +8,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         {
             // The link moves from Account to UserProfile, so its index moves too.
             DropIndex("dbo.Account", new[] { "UserProfileId" });
-            RenameColumn(table: "dbo.UserProfile", name: "UserProfileId", newName: "Account_Id");
+            AddColumn("dbo.UserProfile", "Account_Id", c => c.Guid());
             CreateIndex("dbo.UserProfile", "Account_Id");
         }
         
