@@ -432,7 +432,7 @@ namespace Belranor.AirSuite.App.AirAudits
             {
                 var viewModel = new RemoveDataFileConfirmationViewModel(e, compressors);
 
-                viewModel.Cancel += async (o, eventArgs) => { await CloseDialogAsync(); };
+                viewModel.Cancel += async (o, eventArgs) => { await CloseDialogAsync(); AuditDataFileViewModel.UpdateInProgress = false; };
 
                 viewModel.RemoveCompressors += (o, list) => { list.ToList().ForEach(i => { AuditCompressorViewModel.RemoveCompressor(i); }); };
 

@@ -237,7 +237,16 @@ namespace Belranor.AirSuite.App.Library
             _customer.PostalCode = PostalCode;
             _customer.PhoneNumber = Phone;
             _customer.Website = Website;
-            _customer.Contacts = Contacts.Select(x => x.GetContact()).ToList();
+            // GetContact carries only the Id and the fields: a new contact gets its Id here, a kept
+            // one its creation date back (the first contact is the point of contact).
+            var contacts = Contacts.Select(x => x.GetContact()).ToList();
+            foreach (var contact in contacts)
+            {
+                contact.DateCreated = _customer.Contacts.FirstOrDefault(x => x.Id == contact.Id)?.DateCreated ?? DateTime.UtcNow;
+                contact.Id = contact.Id == Guid.Empty ? Guid.NewGuid() : contact.Id;
+            }
+
+            _customer.Contacts = contacts;
             _customer.LinkedCustomers = LinkedCustomers.ToList();
 
             await _customerService.Save(_customer);

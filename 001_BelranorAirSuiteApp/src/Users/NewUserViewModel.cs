@@ -68,6 +68,7 @@ namespace Belranor.AirSuite.App.Users
         private RelayCommand _loadedCommand;
         public RelayCommand LoadedCommand => _loadedCommand ?? (_loadedCommand = new RelayCommand(async () =>
         {
+            await UserProfileViewModel.GetLocationsAsync(null);
         }));
 
 

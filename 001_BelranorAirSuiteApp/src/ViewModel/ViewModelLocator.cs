@@ -254,6 +254,7 @@ namespace Belranor.AirSuite.App.ViewModel
             navigationService.Configure("Compressors", new Uri("../Library/Compressors/CompressorsPage.xaml", UriKind.Relative));
             navigationService.Configure("Utilities", new Uri("../Library/UtilitiesPage.xaml", UriKind.Relative));
             navigationService.Configure("Sites", new Uri("../Library/SitesPage.xaml", UriKind.Relative));
+            navigationService.Configure("Dryers", new Uri("../Library/Dryers/DryersPage.xaml", UriKind.Relative));
 
             // The Projects key points into the AirAudits folder, not the Projects folder.
             navigationService.Configure("Projects", new Uri("../AirAudits/ProjectsPage.xaml", UriKind.Relative));

@@ -84,9 +84,11 @@ namespace Belranor.AirSuite.Service.DataFiles
                 channel.DataFileChannelId = Guid.NewGuid();
             }
 
-            foreach (var channel in dataFile.Channels.Where(x => values.ContainsKey(x.ChannelNumber)))
+            // Unused channels get an empty file too: a project copy moves the file of every channel.
+            foreach (var channel in dataFile.Channels)
             {
-                _appDataFileService.WriteData(new AuditChannelDataFile(projectId, channel.DataFileChannelId, values[channel.ChannelNumber]));
+                _appDataFileService.WriteData(new AuditChannelDataFile(projectId, channel.DataFileChannelId,
+                    values.TryGetValue(channel.ChannelNumber, out var channelValues) ? channelValues : new List<ChannelValue>()));
             }
 
             dataFile.AirAuditId = projectId;

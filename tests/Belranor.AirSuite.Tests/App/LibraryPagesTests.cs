@@ -92,6 +92,7 @@ namespace Belranor.AirSuite.Tests.App
             await _container.Resolve<IUtilityService>().Save(utility);
 
             Assert.Same(utility, Assert.Single(_saved));
+            Assert.NotEqual(Guid.Empty, utility.Id);
             var validator = _container.Resolve<IUniqueLibraryUtilityValidator>();
             Assert.True(validator.GetIsExistingUtilityKey(Guid.NewGuid(), "Xcel", "Denver", 0.1m, 12m));
             Assert.False(validator.GetIsExistingUtilityKey(Guid.NewGuid(), "Xcel", "Denver", 0.1m, 13m));

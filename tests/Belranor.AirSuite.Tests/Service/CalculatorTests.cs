@@ -69,7 +69,7 @@ namespace Belranor.AirSuite.Tests.Service
         }
 
         /// <summary>
-        /// SCFM to ACFM swapped takes its ACFM as input and gives the 100 SCFM back; the storage pair swaps too.
+        /// SCFM to ACFM swapped takes its ACFM as input and gives the 100 SCFM back; the storage and ambient pairs swap too.
         /// </summary>
         [Fact]
         public async Task SwapType_GivesThePairedCalculator()
@@ -82,7 +82,25 @@ namespace Belranor.AirSuite.Tests.Service
 
             Assert.Equal((int)CalculatorTypes.AcfmToScfm, swapped.CalculatorTypeId);
             Assert.Equal(100m, decimal.Round(swapped.Outputs.Single(x => x.OutputName == "Required SCFM").OutputValue, 4));
-            Assert.IsType<StorageSizingKnownVolumeCfm>((await factory.InitializeAsync(Stored(8, Storage))).SwapType());
+            var storage = (await factory.InitializeAsync(Stored(8, Storage))).SwapType();
+            Assert.IsType<StorageSizingKnownVolumeCfm>(storage);
+            Assert.Equal(storage.Types[0], storage.Type);
+            Assert.IsType<AmbientSaturatedVaporPressure>((await factory.InitializeAsync(Stored(10, Storage))).SwapType());
+        }
+
+        /// <summary>
+        /// A copied ambient calculator has its type names and works out the same output from copies of the inputs,
+        /// so saving the copy leaves the original's input rows alone.
+        /// </summary>
+        [Fact]
+        public async Task Copy_GivesTheSameTypeAndOutput()
+        {
+            var original = await Factory().InitializeAsync(Stored(10, Storage));
+            var copy = original.Copy();
+
+            Assert.Equal("Ambient Atmospheric Pressure", copy.Type);
+            Assert.Empty(copy.GetCalculator().Inputs.Intersect(original.GetCalculator().Inputs));
+            Assert.Equal(0.1115m, decimal.Round(copy.GetCalculator().Outputs.Single(x => x.OutputName == "RequiredAcfm").OutputValue, 4));
         }
 
         /// <summary>

@@ -84,6 +84,20 @@ namespace Belranor.AirSuite.Tests.Service
             Assert.Empty(_store.Data);
         }
 
+        /// <summary>
+        /// J27: copying a project moves the stored file of every channel of its data files, so a
+        /// logger's unused channel is stored too, empty.
+        /// </summary>
+        [Fact]
+        public async Task DatFileWithAnUnusedChannel_StoresAFileForEveryChannel()
+        {
+            var dat = Write("logger.dat", "5,2024,65,0800,0,15,1,0", "15,50.5,0", "15,51,0");
+
+            var dataFile = (AuditDataFile)await _dataFileProcessor.ProcessDatFileAsync(Guid.NewGuid(), dat.FullName, new List<AuditDataFile>(), -1, new List<string>());
+
+            Assert.Empty(_store.Values(dataFile.Channels[1]));
+        }
+
         private FileInfo Write(string fileName, params string[] lines)
         {
             var file = new FileInfo(Path.Combine(_folder, fileName));

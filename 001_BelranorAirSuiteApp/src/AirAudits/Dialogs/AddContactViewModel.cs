@@ -35,7 +35,7 @@ namespace Belranor.AirSuite.App.AirAudits.Dialogs
         /// </summary>
         public ProjectContact GetContact()
         {
-            var contact = new ProjectContact { Name = Name, PhoneNumber = PhoneNumber, Email = Email };
+            var contact = new ProjectContact { Id = System.Guid.NewGuid(), DateCreated = System.DateTime.UtcNow, Name = Name, PhoneNumber = PhoneNumber, Email = Email };
 
             Name = PhoneNumber = Email = null;
 

@@ -16,10 +16,11 @@ namespace Belranor.AirSuite.App.Projects.SharedProjects
 {
     /// <summary>
     /// The dashboard's list of projects other users have shared with this user for review.
-    /// Accepting one stores it locally with its data files; declining tells the web API.
+    /// Accepting one stores a copy locally with its data files; declining tells the web API.
     /// </summary>
     public class SharedProjectsViewModel : ViewModelBase
     {
+        private const string SharedProjectsCustomerName = "Shared Projects";
         private readonly IAirSuiteClient _client;
         private readonly ISharedProjectMappingRepository _sharedProjectMappingRepository;
         private readonly ICustomerRepository _customerRepository;
@@ -84,18 +85,24 @@ namespace Belranor.AirSuite.App.Projects.SharedProjects
         }
 
         /// <summary>
-        /// The project is stored under its own id, which the owner's copy keeps locked until the
-        /// review ends; the mapping marks it as a review copy for
-        /// ProjectsViewModel.CompleteProjectReviewAsync. Its customer is kept as a placeholder
-        /// record for the user, and its data files are fetched into the project folder.
+        /// The review works on a copy with new ids under the user's "Shared Projects" customer (a
+        /// placeholder made at the first accept), which the sync does not push and the projects page
+        /// adds nothing to. The mapping pairs the copy with the original for
+        /// ProjectsViewModel.CompleteProjectReviewAsync, and the data files are fetched into the
+        /// copy's folder.
         /// </summary>
         private async Task AcceptProjectAsync(Guid projectId)
         {
-            var project = await _client.GetProjectAsync(projectId);
-            var customer = await _client.GetCustomerAsync(project.CustomerId);
+            var project = (await _client.GetProjectAsync(projectId)).Copy();
             var profile = _authenticationHelper.GetCachedUserProfile();
+            var customer = (await _customerRepository.GetCustomersByName(SharedProjectsCustomerName)).FirstOrDefault();
+            project.CustomerId = customer?.Id ?? Guid.NewGuid();
+            project.UserProfileId = profile.Id;
 
-            await _customerRepository.AddPlaceholderAsync(profile.Id, project.CustomerId);
+            if (customer == null)
+            {
+                await _customerRepository.AddPlaceholderAsync(profile.Id, project.CustomerId);
+            }
             await _projectService.FullSyncAsync(project);
             await _sharedProjectMappingRepository.InsertAsync(new SharedProjectMapping
             {
@@ -103,7 +110,7 @@ namespace Belranor.AirSuite.App.Projects.SharedProjects
                 CopiedProjectId = project.Id
             });
 
-            await _fileDownloader.DownloadProjectFilesAsync(customer.Name, project.Name, projectId, project.Id, project.AirAudit.DataFiles);
+            await _fileDownloader.DownloadProjectFilesAsync(SharedProjectsCustomerName, project.Name, projectId, project.Id, project.AirAudit.DataFiles);
         }
 
         /// <summary>

@@ -1062,7 +1062,7 @@ BEGIN
         SET NOCOUNT ON;
         IF NOT EXISTS (SELECT 1 FROM dbo.[Customer] WHERE [Id] = @customerId)
             INSERT INTO dbo.[Customer] ([Id], [UserProfileId], [Name], [Address], [City], [Country], [PostalCode], [BelranorAdded], [DateModified], [DateCreated])
-            VALUES (@customerId, @UserProfileId, N'''', N'''', N'''', N'''', N'''', 0, ''1753-01-01'', SYSUTCDATETIME());
+            VALUES (@customerId, @UserProfileId, N''Shared Projects'', N'''', N'''', N'''', N'''', 0, ''1753-01-01'', SYSUTCDATETIME());
     END');
     EXEC(N'CREATE OR ALTER PROCEDURE dbo.[SaveDefaultSettings]
         @Id uniqueidentifier

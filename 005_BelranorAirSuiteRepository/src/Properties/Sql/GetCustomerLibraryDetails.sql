@@ -3,7 +3,7 @@ AS
 BEGIN
     SET NOCOUNT ON;
     SELECT c.[Id], c.[Name], c.[Address] AS [AddressLineOne], c.[City], l.[Name] AS [LocationName], r.[Name] AS [Region],
-           c.[PostalCode], c.[Website], c.[PhoneNumber] AS [Phone], fc.[Name] AS [FirstContactName], fc.[Name] AS [PointOfContact],
+           c.[PostalCode], c.[Website], c.[PhoneNumber] AS [Phone], ISNULL(fc.[Name], '') AS [FirstContactName], fc.[Name] AS [PointOfContact],
            fc.[PhoneNumber] AS [PointOfContactPhone], fc.[Email] AS [PointOfContactEmail],
            (SELECT COUNT(*) FROM dbo.[Contact] AS n WHERE n.[CustomerId] = c.[Id]) AS [ContactCount], c.[BelranorAdded]
     FROM dbo.[Customer] AS c

@@ -185,9 +185,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             Calculate();
         }
 
+        /// <summary>
+        /// Inputs and outputs here are plain numbers with no unit objects, so no unit name is shown.
+        /// </summary>
         public string GetUnitDisplayName(string propertyName)
         {
-            throw new NotSupportedException();
+            return string.Empty;
         }
 
         public bool IsValid()
@@ -299,9 +302,23 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             InputElements.Add(key, new CalculatorInput(key));
         }
 
+        /// <summary>
+        /// Returns the paired ambient calculator (see Types) with copies of its inputs.
+        /// </summary>
         public ICalculator SwapType()
         {
-            throw new NotSupportedException();
+            var calculator = new AmbientAtmosphericPressure(_vaporPressureService, _elevationPressureService,
+                new Core.CalculatorModels.Calculator { Inputs = InputElements.Values.Select(x => new CalculatorInput(x)).ToList() })
+            {
+                Name = Name,
+                PerformedBy = PerformedBy,
+                CalculationDate = CalculationDate,
+                Description = Description,
+                Memo = Memo
+            };
+            // Header, Type and Types come from InitializeAsync; the lookups are loaded already.
+            _ = calculator.InitializeAsync();
+            return calculator;
         }
 
         public void SetInputsBySite(CurrentSiteConditions site)
@@ -310,9 +327,23 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public Site Site { get; set; }
 
+        /// <summary>
+        /// The copy gets copies of the CalculatorInput objects, so saving it leaves the original's
+        /// stored rows alone; as in StorageSizingKnownVolumeCfm.Copy.
+        /// </summary>
         public ICalculator Copy()
         {
-            throw new NotSupportedException();
+            var calculator = new AmbientSaturatedVaporPressure(_vaporPressureService, _elevationPressureService,
+                new Core.CalculatorModels.Calculator())
+            {
+                Name = this.Name,
+                InputElements = this.InputElements.ToDictionary(x => x.Key, y => new CalculatorInput(y.Value)),
+                CalculationDate = DateTime.Today,
+                Memo = null,
+                Description = this.Description
+            };
+            _ = calculator.InitializeAsync();
+            return calculator;
         }
     }
 }

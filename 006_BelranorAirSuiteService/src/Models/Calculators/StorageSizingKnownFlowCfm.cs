@@ -280,12 +280,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Returns the paired storage calculator with the same inputs.
+        /// Returns the paired storage calculator with copies of its inputs.
         /// </summary>
         public ICalculator SwapType()
         {
-            return new StorageSizingKnownVolumeCfm(_vaporPressureService, _elevationPressureService,
-                new Calculator { Inputs = InputElements.Values.ToList() })
+            var calculator = new StorageSizingKnownVolumeCfm(_vaporPressureService, _elevationPressureService,
+                new Calculator { Inputs = InputElements.Values.Select(x => new CalculatorInput(x)).ToList() })
             {
                 Name = Name,
                 PerformedBy = PerformedBy,
@@ -293,6 +293,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                 Description = Description,
                 Memo = Memo
             };
+            // Header, Type and Types come from InitializeAsync; the lookups are loaded already.
+            _ = calculator.InitializeAsync();
+            return calculator;
         }
 
         public void SetInputsBySite(CurrentSiteConditions site)
@@ -302,20 +305,22 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public Site Site { get; set; }
 
         /// <summary>
-        /// The copy gets a new dictionary but the same CalculatorInput objects, as in
-        /// StorageSizingKnownVolumeCfm.Copy.
+        /// The copy gets copies of the CalculatorInput objects, so saving it leaves the original's
+        /// stored rows alone; as in StorageSizingKnownVolumeCfm.Copy.
         /// </summary>
         public ICalculator Copy()
         {
-            return new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService,
+            var calculator = new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService,
                 new Calculator())
             {
                 Name = this.Name,
-                InputElements = this.InputElements.ToDictionary(x => x.Key, y => y.Value),
+                InputElements = this.InputElements.ToDictionary(x => x.Key, y => new CalculatorInput(y.Value)),
                 CalculationDate = DateTime.Today,
                 Memo = null,
                 Description = this.Description
             };
+            _ = calculator.InitializeAsync();
+            return calculator;
         }
     }
 }

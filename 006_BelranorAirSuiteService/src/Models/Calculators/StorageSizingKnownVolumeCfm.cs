@@ -314,12 +314,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Returns the paired storage calculator with the same inputs.
+        /// Returns the paired storage calculator with copies of its inputs.
         /// </summary>
         public ICalculator SwapType()
         {
-            return new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService,
-                new Calculator { Inputs = InputElements.Values.ToList() })
+            var calculator = new StorageSizingKnownFlowCfm(_vaporPressureService, _elevationPressureService,
+                new Calculator { Inputs = InputElements.Values.Select(x => new CalculatorInput(x)).ToList() })
             {
                 Name = Name,
                 PerformedBy = PerformedBy,
@@ -327,6 +327,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
                 Description = Description,
                 Memo = Memo
             };
+            // Header, Type and Types come from InitializeAsync; the lookups are loaded already.
+            _ = calculator.InitializeAsync();
+            return calculator;
         }
 
         public void SetInputsBySite(CurrentSiteConditions site)
@@ -337,21 +340,23 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public Site Site { get; set; }
 
         /// <summary>
-        /// The copy gets a new dictionary, but the same CalculatorInput objects, so editing an
-        /// input value in one shows in the other. CalculationDate is reset to today, Memo is
-        /// cleared, PerformedBy is not copied, and the outputs start unset.
+        /// The copy gets copies of the CalculatorInput objects, so saving it leaves the original's
+        /// stored rows alone. CalculationDate is reset to today, Memo is
+        /// cleared, PerformedBy is not copied, and InitializeAsync works out the outputs.
         /// </summary>
         public ICalculator Copy()
         {
-            return new StorageSizingKnownVolumeCfm(_vaporPressureService, _elevationPressureService,
+            var calculator = new StorageSizingKnownVolumeCfm(_vaporPressureService, _elevationPressureService,
                 new Calculator())
             {
                 Name = this.Name,
-                InputElements = this.InputElements.ToDictionary(x => x.Key, y => y.Value),
+                InputElements = this.InputElements.ToDictionary(x => x.Key, y => new CalculatorInput(y.Value)),
                 CalculationDate = DateTime.Today,
                 Memo = null,
                 Description = this.Description
             };
+            _ = calculator.InitializeAsync();
+            return calculator;
         }
     }
 }

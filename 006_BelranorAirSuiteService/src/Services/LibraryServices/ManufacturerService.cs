@@ -35,6 +35,7 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
             Manufacturer exist = await _unitOfWork.Manufacturers.GetByName(entity.Name);
             if (entity.Id == Guid.Empty && exist == null)
             {
+                entity.Id = Guid.NewGuid();
                 _unitOfWork.Manufacturers.Insert(entity);
                 await _unitOfWork.Complete();
             }

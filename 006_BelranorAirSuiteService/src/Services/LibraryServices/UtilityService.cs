@@ -67,6 +67,7 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
             // update.
             if (entity.Id == Guid.Empty)
             {
+                entity.Id = Guid.NewGuid();
                 _unitOfWork.Utilities.Insert(entity);
             }
             else

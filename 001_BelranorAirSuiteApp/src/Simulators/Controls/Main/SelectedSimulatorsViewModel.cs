@@ -53,6 +53,7 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Main
             SelectedSimulator = simulator;
 
             RaisePropertyChanged(nameof(HasSimulators));
+            RaisePropertyChanged(nameof(Simulators));
         }
 
         private GalaSoft.MvvmLight.Command.RelayCommand<ISimulatorViewModel> _removeSimulatorCommand;
