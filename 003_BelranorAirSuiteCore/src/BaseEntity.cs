@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Belranor.AirSuite.Core
 {
@@ -10,6 +11,7 @@ namespace Belranor.AirSuite.Core
     public abstract class BaseEntity
     {
         [Key]
+        [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public Guid Id { get; set; }
         [Required]
         public DateTime DateCreated { get; set; }

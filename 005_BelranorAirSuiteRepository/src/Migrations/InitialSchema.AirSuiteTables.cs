@@ -31,7 +31,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Compressor",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         AccountId = c.Guid(nullable: false),
                         Manufacturer = c.String(nullable: false, maxLength: 150),
                         ModelNumber = c.String(nullable: false, maxLength: 150),
@@ -188,7 +188,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Customer",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         AccountId = c.Guid(nullable: false),
                         Name = c.String(nullable: false, maxLength: 150),
                         Address = c.String(nullable: false, maxLength: 150),
@@ -213,7 +213,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Contact",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         CustomerId = c.Guid(nullable: false),
                         Name = c.String(nullable: false, maxLength: 150),
                         PhoneNumber = c.String(nullable: false, maxLength: 50),
@@ -230,7 +230,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Location",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         RegionId = c.Int(nullable: false),
                         Name = c.String(),
                         Abbreviation = c.String(maxLength: 10),
@@ -254,7 +254,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Utility",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         Name = c.String(),
                         City = c.String(),
                         BaseRate = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -276,7 +276,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Project",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         AccountId = c.Guid(nullable: false),
                         AirAuditId = c.Guid(),
                         EzAuditId = c.Guid(),
@@ -393,7 +393,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.ShiftSet",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         IsShiftManualOverride = c.Boolean(nullable: false),
                         DateCreated = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                     })
@@ -403,7 +403,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Shift",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ShiftNumber = c.Int(nullable: false),
                         HoursPerShift = c.Decimal(nullable: false, precision: 38, scale: 18),
                         DaysPerWeek = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -511,7 +511,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.Site",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         AccountId = c.Guid(nullable: false),
                         City = c.String(),
                         LocationId = c.Guid(nullable: false),
@@ -552,7 +552,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.ProjectContact",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ProjectId = c.Guid(nullable: false),
                         Name = c.String(nullable: false, maxLength: 150),
                         PhoneNumber = c.String(maxLength: 50),
@@ -669,7 +669,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.SimulatorCagiCompressor",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         SimulatorBasicComparisonId = c.Guid(nullable: false),
                         OriginalLibraryCompressorId = c.Guid(nullable: false),
                         Name = c.String(maxLength: 100),
@@ -726,7 +726,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.BasicComparisonOutputSummary",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         SimulatorBasicComparisonId = c.Guid(nullable: false),
                         ReportName = c.String(),
                         MaxAcfm = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -743,7 +743,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.BasicComparisonOutputCompressorSummary",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         BasicComparisonId = c.Guid(nullable: false),
                         CompressorId = c.Guid(nullable: false),
                         Name = c.String(),
@@ -760,7 +760,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.BasicComparisonOutputCompressorPoint",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         BasicComparisonOutputCompressorSummaryId = c.Guid(nullable: false),
                         PowerPercentage = c.Decimal(nullable: false, precision: 38, scale: 18),
                         FlowPercentage = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -818,7 +818,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.ControlComparisonOutputSummary",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         SimulatorControlsComparisonId = c.Guid(nullable: false),
                         ReportName = c.String(),
                         MaxAcfm = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -836,7 +836,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.ControlComparisonOutputControlSummary",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ControlsComparisonId = c.Guid(nullable: false),
                         ControlId = c.Guid(nullable: false),
                         AnnualCost = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -853,7 +853,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.ControlComparisonOutputControlDataPoint",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ControlComparisonOutputControlSummaryId = c.Guid(nullable: false),
                         PowerPercentage = c.Decimal(nullable: false, precision: 38, scale: 18),
                         FlowPercentage = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -893,7 +893,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.SimulatorSystem",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         Name = c.String(),
                         ProjectId = c.Guid(),
                         ShiftSetId = c.Guid(nullable: false),
@@ -1050,7 +1050,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.UserProfile",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ObjectId = c.String(),
                         Email = c.String(),
                         CompanyName = c.String(),
@@ -1091,7 +1091,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.AuditOutputCompressorSummary",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         CompressorId = c.Guid(nullable: false),
                         ProjectId = c.Guid(nullable: false),
                         Name = c.String(),
@@ -1143,7 +1143,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.AuditOutputSystemSummary",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ProjectId = c.Guid(nullable: false),
                         SamplesCollected = c.Int(nullable: false),
                         EnergyRate = c.Decimal(nullable: false, precision: 38, scale: 18),
@@ -1250,7 +1250,7 @@ namespace Belranor.AirSuite.Repository.Migrations
                 "dbo.UserToken",
                 c => new
                     {
-                        Id = c.Guid(nullable: false),
+                        Id = c.Guid(nullable: false, identity: true),
                         ObjectId = c.Guid(nullable: false),
                         ExpiresOn = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                         DateCreated = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
