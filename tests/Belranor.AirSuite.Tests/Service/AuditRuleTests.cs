@@ -171,6 +171,14 @@ namespace Belranor.AirSuite.Tests.Service
             // Samples 20-34: (10 × 200 + 5 × 300) / 15.
             Assert.Equal(3500m / 15, calculator.GetResult(), 10);
             Assert.Equal((logStart.AddMinutes(20), 150m), (calculator.GetMaximumDemandStartTime(), shortLog.GetResult()));
+
+            // Initialised again (a new system or run), it no longer holds the earlier peak.
+            calculator.Initialize(60, logStart);
+            for (var i = 0; i < 15; i++)
+            {
+                calculator.UpdateMaximumDemand(50m, i);
+            }
+            Assert.Equal(50m, calculator.GetResult());
         }
 
         /// <summary>
