@@ -43,11 +43,8 @@ namespace Belranor.AirSuite.Tests.Service
                 ProjectCustomer = new ProjectCustomer { Name = "Acme", DateCreated = DateTime.Now }
             };
 
-            var builder = new ContainerBuilder();
-            builder.RegisterType<ReportGenerator>().As<IReportGenerator>();
-            builder.RegisterType<ProjectContainer>().As<IProjectContainer>().SingleInstance();
-            builder.RegisterInstance<IFileDialogService>(new SaveDialog(Path.Combine(_folder, "Report.pdf")));
-            var container = builder.Build();
+            var container = ServiceContainer.Build(b =>
+                b.RegisterInstance<IFileDialogService>(new SaveDialog(Path.Combine(_folder, "Report.pdf"))));
 
             container.Resolve<IProjectContainer>().Set(_project, new Customer { Name = "Acme" });
             _generator = container.Resolve<IReportGenerator>();

@@ -27,6 +27,7 @@ using Belranor.AirSuite.Service.Blobs;
 using Belranor.AirSuite.Service.DataFiles;
 using Belranor.AirSuite.Service.DataFiles.FileProcessors;
 using Belranor.AirSuite.Service.Projects;
+using Belranor.AirSuite.Service.Reporting;
 using Belranor.AirSuite.Service.Services.AuditServices;
 using Belranor.AirSuite.Service.Services.Calculators;
 using Belranor.AirSuite.Service.Services.Interfaces;
@@ -59,8 +60,7 @@ namespace Belranor.AirSuite.Tests.Service
 {
     /// <summary>
     /// An Autofac container holding the Service assembly as the App's ServiceModule registers it: the
-    /// scans by name suffix, then its explicit registrations (ReportSectionFactory, ReportGenerator
-    /// and ColorProvider wait for Reporting to come into the build). Each Repository interface gets
+    /// scans by name suffix, then its explicit registrations. Each Repository interface gets
     /// a stand-in that throws when called, and the signed-in user's settings are standard units
     /// (hp). A test registers in-memory stand-ins for what its path saves or reads in standIns;
     /// being registered last, they win.
@@ -102,6 +102,7 @@ namespace Belranor.AirSuite.Tests.Service
             builder.RegisterType<DataFileProcessor>().As<IDataFileProcessor>();
             builder.RegisterType<AirSuite.Service.Models.Calculators.CalculatorFactory>().As<AirSuite.Service.Models.Calculators.ICalculatorFactory>();
             builder.RegisterType<AirSuite.Service.Models.Simulators.SimulatorFactory>().As<AirSuite.Service.Models.Simulators.ISimulatorFactory>();
+            builder.RegisterType<AirSuite.Service.Models.Reports.ReportSectionFactory>().As<AirSuite.Service.Models.Reports.IReportSectionFactory>();
             builder.RegisterType<AuditOutputFactory>().As<IAuditOutputFactory>();
             builder.RegisterType<OutputCompressorFactory>().As<IOutputCompressorFactory>();
             builder.RegisterType<NonCentrifugalOutputChannelFactory>().As<INonCentrifugalOutputChannelFactory>();
@@ -113,6 +114,7 @@ namespace Belranor.AirSuite.Tests.Service
             builder.RegisterType<MinimumDemandCalculator>().As<IMinimumDemandCalculator>();
             builder.RegisterType<MaximumDemandCalculator>().As<IMaximumDemandCalculator>();
             builder.RegisterType<RunningAverageCalculator>().As<IRunningAverageCalculator>();
+            builder.RegisterType<ReportGenerator>().As<IReportGenerator>();
             builder.RegisterType<ProjectConditionsPowerCorrection>().As<IProjectConditionsPowerCorrection>();
             builder.RegisterType<StandardConditionsPowerCorrection>().As<IStandardConditionsPowerCorrection>();
             builder.RegisterType<SimulatorPowerCorrection>().As<ISimulatorPowerCorrection>();
@@ -129,6 +131,7 @@ namespace Belranor.AirSuite.Tests.Service
             builder.RegisterType<AuditOutputSystemPointCache>().As<IAuditOutputSystemPointCache>().SingleInstance();
             builder.RegisterType<ExistingSiteLookupService>().As<IExistingSiteLookupService>().SingleInstance();
             builder.RegisterType<BelranorLibraryCache>().As<IBelranorLibraryCache>().SingleInstance();
+            builder.RegisterType<ColorProvider>().As<IColorProvider>().InstancePerDependency();
             builder.RegisterType<BasicComparisonOutputFactory>().As<IBasicComparisonOutputFactory>();
             builder.RegisterType<ControlsComparisonOutputFactory>().As<IControlsComparisonOutputFactory>();
             builder.RegisterType<NonCentrifugalComparisonOutputFactory>().As<INonCentrifugalComparisonOutputFactory>();
