@@ -143,7 +143,8 @@ namespace Telerik.Reporting.Processing
         }
 
         /// <summary>
-        /// A PDF with one page per report, its lines in Helvetica; a page is as tall as its lines need.
+        /// A PDF with one page per report, its lines in Courier, each cut to the page's width (Wrap); a page is as
+        /// tall as its lines need.
         /// </summary>
         private static byte[] WritePdf(List<List<string>> pages)
         {
@@ -152,10 +153,10 @@ namespace Telerik.Reporting.Processing
             {
                 "<</Type/Catalog/Pages 2 0 R>>",
                 $"<</Type/Pages/Count {pages.Count}/Kids[{string.Join(" ", pages.Select((x, i) => $"{4 + 2 * i} 0 R"))}]>>",
-                "<</Type/Font/Subtype/Type1/BaseFont/Helvetica/Encoding/WinAnsiEncoding>>"
+                "<</Type/Font/Subtype/Type1/BaseFont/Courier/Encoding/WinAnsiEncoding>>"
             };
 
-            foreach (var page in pages)
+            foreach (var page in pages.Select(x => x.SelectMany(Wrap).ToList()))
             {
                 var height = Math.Max(792, 72 + 12 * page.Count);
                 var text = string.Concat(page.Select(x => "(" + Regex.Replace(x ?? string.Empty, @"[\\()]", @"\$0").Replace('\r', ' ').Replace('\n', ' ') + ") '\n"));
@@ -179,6 +180,29 @@ namespace Telerik.Reporting.Processing
             pdf.Append($"trailer\n<</Size {objects.Count + 1}/Root 1 0 R>>\nstartxref\n{xref}\n%%EOF\n");
 
             return encoding.GetBytes(pdf.ToString());
+        }
+
+        /// <summary>
+        /// A line in pieces of at most 100 characters, the width of the page inside its margins (540 points of
+        /// 9-point Courier, 5.4 points a character). A piece ends after the last field separator that fits, else
+        /// after the last space, else at the width; the pieces after the first are indented.
+        /// </summary>
+        private static IEnumerable<string> Wrap(string line)
+        {
+            const int width = 100;
+            line = line ?? string.Empty;
+            var indent = new string(' ', line.Length - line.TrimStart().Length + 4);
+            while (line.Length > width)
+            {
+                var cut = line.LastIndexOf("| ", width - 1, StringComparison.Ordinal) + 1;
+                if (cut <= indent.Length)
+                    cut = line.LastIndexOf(' ', width - 1) + 1;
+                if (cut <= indent.Length)
+                    cut = width;
+                yield return line.Substring(0, cut).TrimEnd();
+                line = indent + line.Substring(cut).TrimStart();
+            }
+            yield return line;
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity.Migrations;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Autofac;
 using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.AuthModels;
@@ -61,7 +63,9 @@ namespace Belranor.AirSuite.Tests.Service
                 AverageFlow = 812.5m,
                 FlowUnit = "SCFM",
                 AveragePressure = 104.2m,
-                PressureUnit = "PSI"
+                PressureUnit = "PSI",
+                MonetaryUnit = "$",
+                TotalAnnualCost = 48250m
             });
 
             Create(new BasicReportSection(_template, "Audit System Summary Table", 19));
@@ -70,6 +74,11 @@ namespace Belranor.AirSuite.Tests.Service
             Assert.StartsWith("%PDF", report);
             Assert.Contains("AverageFlow: 812.5 SCFM", report);
             Assert.Contains("AveragePressure: 104.2 psig", report);
+            // The row's last field, the total annual cost, lies far past the page's edge unless the row is wrapped:
+            // each line holds at most the 100 characters of 9-point Courier that the page's width takes.
+            var lines = Regex.Matches(report, @"^\((.*)\) '$", RegexOptions.Multiline).Cast<Match>().Select(x => x.Groups[1].Value).ToList();
+            Assert.Contains(lines, x => x.Contains("TotalAnnualCost: Total Annual Cost = $48,250"));
+            Assert.All(lines, x => Assert.True(x.Length <= 100, x));
         }
 
         [Fact]
