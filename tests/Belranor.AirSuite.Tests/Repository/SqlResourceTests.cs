@@ -35,12 +35,19 @@ namespace Belranor.AirSuite.Tests.Repository
         {
             public readonly List<(string Name, string[] Params)> Procedures = new List<(string, string[])>();
             public readonly List<(string Name, string[] Columns)> Types = new List<(string, string[])>();
+            public readonly List<(string Procedure, Dictionary<string, string> Values)> MergeInserts = new List<(string, Dictionary<string, string>)>();
 
             public override void Visit(ProcedureStatementBody node) =>
                 Procedures.Add((node.ProcedureReference.Name.BaseIdentifier.Value, node.Parameters.Select(p => p.VariableName.Value.TrimStart('@')).ToArray()));
 
             public override void Visit(CreateTypeTableStatement node) =>
                 Types.Add((node.Name.BaseIdentifier.Value, node.Definition.ColumnDefinitions.Select(c => c.ColumnIdentifier.Value).ToArray()));
+
+            /// <summary>The column values of each MERGE ... INSERT, as written, under the procedure that holds it.</summary>
+            public override void Visit(InsertMergeAction node) =>
+                MergeInserts.Add((Procedures.LastOrDefault().Name, node.Columns.Select(c => c.MultiPartIdentifier.Identifiers.Last().Value)
+                    .Zip(((ValuesInsertSource)node.Source).RowValues[0].ColumnValues, (c, v) => (c, v))
+                    .ToDictionary(x => x.c, x => string.Concat(Enumerable.Range(x.v.FirstTokenIndex, x.v.LastTokenIndex - x.v.FirstTokenIndex + 1).Select(i => x.v.ScriptTokenStream[i].Text)))));
 
             public override void Visit(ExecutableStringList node)
             {
@@ -99,6 +106,23 @@ namespace Belranor.AirSuite.Tests.Repository
                         $"{definition.Script} creates {call.Key}({definition.Params}), the code passes ({string.Join(") or (", call.Distinct())})");
             }
             Assert.True(calls.Count > 100);
+        }
+
+        /// <summary>
+        /// SyncCompressorMeasurements inserts a point the App adds (empty Id and CompressorId) with a new Id and the
+        /// compressor's id, in the per-name script and in From_0_18_0_12 alike.
+        /// </summary>
+        [Fact]
+        public void SyncCompressorMeasurementsGivesNewPointsAnIdAndTheCompressor()
+        {
+            var inserts = Directory.GetFiles(SqlDir, "*.sql").SelectMany(f => Collect(f).MergeInserts.Select(m => (Script: Path.GetFileNameWithoutExtension(f), m.Procedure, m.Values)))
+                .Where(m => m.Procedure == "SyncCompressorMeasurements").ToList();
+            Assert.Equal(new[] { "From_0_18_0_12", "SyncCompressorMeasurements_1_3_0" }, inserts.Select(m => m.Script).OrderBy(x => x));
+            foreach (var insert in inserts)
+            {
+                Assert.Equal("CASEWHENs.[Id]='00000000-0000-0000-0000-000000000000'THENNEWID()ELSEs.[Id]END", Regex.Replace(insert.Values["Id"], "\\s", ""));
+                Assert.Equal("@CompressorId", insert.Values["CompressorId"]);
+            }
         }
 
         /// <summary>Each table type a repository passes is created with the columns, in order, of the records it sends.</summary>

@@ -2093,7 +2093,7 @@ BEGIN
             [PressureMeasurement] = s.[PressureMeasurement],
             [IsDefaultMeasurement] = s.[IsDefaultMeasurement]
         WHEN NOT MATCHED THEN INSERT ([Id], [CompressorId], [Index], [Name], [PowerMeasurement], [FlowMeasurement], [PressureMeasurement], [IsDefaultMeasurement])
-            VALUES (s.[Id], s.[CompressorId], s.[Index], s.[Name], s.[PowerMeasurement], s.[FlowMeasurement], s.[PressureMeasurement], s.[IsDefaultMeasurement]);
+            VALUES (CASE WHEN s.[Id] = ''00000000-0000-0000-0000-000000000000'' THEN NEWID() ELSE s.[Id] END, @CompressorId, s.[Index], s.[Name], s.[PowerMeasurement], s.[FlowMeasurement], s.[PressureMeasurement], s.[IsDefaultMeasurement]);
     END');
     EXEC(N'CREATE OR ALTER PROCEDURE dbo.[SyncCompressorSpecs]
         @CompressorId uniqueidentifier,
