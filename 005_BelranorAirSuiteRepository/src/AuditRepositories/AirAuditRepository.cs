@@ -393,15 +393,14 @@ namespace Belranor.AirSuite.Repository.AuditRepositories
 
         private async Task SaveAuditShiftsAsync(Guid shiftSetId, ICollection<Shift> shifts)
         {
-            // Column order must match [dbo].[AuditShiftType]; decimal columns here use the default
-            // precision and scale of SqlMetaData.
+            // Column order must match [dbo].[AuditShiftType].
             SqlMetaData[] metaDatas = new List<SqlMetaData>
             {
                 new SqlMetaData("Id", SqlDbType.UniqueIdentifier),
                 new SqlMetaData("ShiftNumber", SqlDbType.Int),
-                new SqlMetaData("HoursPerShift", SqlDbType.Decimal),
-                new SqlMetaData("DaysPerWeek", SqlDbType.Decimal),
-                new SqlMetaData("WeeksPerYear", SqlDbType.Decimal),
+                new SqlMetaData("HoursPerShift", SqlDbType.Decimal, 38, 18),
+                new SqlMetaData("DaysPerWeek", SqlDbType.Decimal, 38, 18),
+                new SqlMetaData("WeeksPerYear", SqlDbType.Decimal, 38, 18),
                 new SqlMetaData("DateCreated", SqlDbType.DateTime2),
                 new SqlMetaData("ShiftSet_Id", SqlDbType.UniqueIdentifier)
             }.ToArray();
@@ -443,9 +442,9 @@ namespace Belranor.AirSuite.Repository.AuditRepositories
             {
                 new SqlMetaData("Id", SqlDbType.UniqueIdentifier),
                 new SqlMetaData("ShiftNumber", SqlDbType.Int),
-                new SqlMetaData("HoursPerShift", SqlDbType.Decimal),
-                new SqlMetaData("DaysPerWeek", SqlDbType.Decimal),
-                new SqlMetaData("WeeksPerYear", SqlDbType.Decimal),
+                new SqlMetaData("HoursPerShift", SqlDbType.Decimal, 38, 18),
+                new SqlMetaData("DaysPerWeek", SqlDbType.Decimal, 38, 18),
+                new SqlMetaData("WeeksPerYear", SqlDbType.Decimal, 38, 18),
                 new SqlMetaData("DateCreated", SqlDbType.DateTime2),
                 new SqlMetaData("ShiftSet_Id", SqlDbType.UniqueIdentifier)
             }.ToArray();

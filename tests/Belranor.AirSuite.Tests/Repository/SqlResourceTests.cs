@@ -109,20 +109,33 @@ namespace Belranor.AirSuite.Tests.Repository
         }
 
         /// <summary>
-        /// SyncCompressorMeasurements inserts a point the App adds (empty Id and CompressorId) with a new Id and the
-        /// compressor's id, in the per-name script and in From_0_18_0_12 alike.
+        /// Rows the App sends with an empty id (a new audit compressor's specs; a point added to a stored compressor,
+        /// which also comes without its CompressorId) are inserted under NEWID(), as SaveAuditShifts does, by the
+        /// per-name script and the From_0_18_0_12 copy alike.
         /// </summary>
-        [Fact]
-        public void SyncCompressorMeasurementsGivesNewPointsAnIdAndTheCompressor()
+        [Theory]
+        [InlineData("SaveAuditCompressorSpecs")]
+        [InlineData("SyncCompressorMeasurements")]
+        public void NewRowsAreInsertedUnderANewId(string procedure)
         {
             var inserts = Directory.GetFiles(SqlDir, "*.sql").SelectMany(f => Collect(f).MergeInserts.Select(m => (Script: Path.GetFileNameWithoutExtension(f), m.Procedure, m.Values)))
-                .Where(m => m.Procedure == "SyncCompressorMeasurements").ToList();
-            Assert.Equal(new[] { "From_0_18_0_12", "SyncCompressorMeasurements_1_3_0" }, inserts.Select(m => m.Script).OrderBy(x => x));
+                .Where(m => m.Procedure == procedure).ToList();
+            Assert.Equal(2, inserts.Count);
+            Assert.Contains(inserts, m => m.Script == "From_0_18_0_12");
             foreach (var insert in inserts)
             {
                 Assert.Equal("CASEWHENs.[Id]='00000000-0000-0000-0000-000000000000'THENNEWID()ELSEs.[Id]END", Regex.Replace(insert.Values["Id"], "\\s", ""));
-                Assert.Equal("@CompressorId", insert.Values["CompressorId"]);
+                if (insert.Values.TryGetValue("CompressorId", out var compressorId))
+                    Assert.Equal("@CompressorId", compressorId);
             }
+        }
+
+        /// <summary>A decimal sent without precision and scale is (18, 0) and loses its fraction.</summary>
+        [Fact]
+        public void EveryDecimalColumnSentHasAScale()
+        {
+            foreach (var code in RepositoryCode())
+                Assert.DoesNotMatch(@"new SqlMetaData\(""[^""]*"",\s*(System\.Data\.)?SqlDbType\.Decimal\)", code);
         }
 
         /// <summary>Each table type a repository passes is created with the columns, in order, of the records it sends.</summary>
