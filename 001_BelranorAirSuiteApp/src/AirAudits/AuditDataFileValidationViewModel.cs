@@ -34,6 +34,7 @@ namespace Belranor.AirSuite.App.AirAudits
         private readonly IFileUploader _fileUploader;
         private readonly IFrameNavigationService _navigationService;
         private readonly Dictionary<string, ImportingDataFileViewModel> _importingFiles = new Dictionary<string, ImportingDataFileViewModel>();
+        private readonly Dictionary<string, ImportingDataFile> _sourceFiles = new Dictionary<string, ImportingDataFile>();
         private Project _project;
         private ObservableCollection<FileValidationItemViewmodel> _files = new ObservableCollection<FileValidationItemViewmodel>();
         private FileValidationItemViewmodel _selectedFile;
@@ -92,6 +93,7 @@ namespace Belranor.AirSuite.App.AirAudits
         public async Task LoadAsync()
         {
             _importingFiles.Clear();
+            _sourceFiles.Clear();
             Files = new ObservableCollection<FileValidationItemViewmodel>();
             if (!_projectContainer.HasProject()) return;
 
@@ -116,6 +118,7 @@ namespace Belranor.AirSuite.App.AirAudits
                     processor.GuessSampleRate(file, lines, startLineIndex),
                     reader.CountAllLines(file.FullName) - 1, isBelranorFile);
                 _importingFiles[file.Name] = new ImportingDataFileViewModel(importing);
+                _sourceFiles[file.Name] = importing;
 
                 var item = new FileValidationItemViewmodel(true, file.Name) { IsBelranorFile = isBelranorFile };
                 for (var i = 0; i < lines.Count; i++)
@@ -171,9 +174,9 @@ namespace Belranor.AirSuite.App.AirAudits
                     var sourceFullFileName = Path.Combine(_projectContainer.ProjectPath, item.FileName);
                     var startLineIndex = item.Lines.FirstOrDefault(x => x.IsStartingLine)?.LineNumber ?? importing.StartLineIndex;
                     var channels = item.ChannelSelections.Where(x => x.IsIncluded).Cast<IAuditChannelSelection>().ToList();
-                    // A logger file taken whole is processed as it is; otherwise the chosen channels
-                    // are written to a file of their own.
-                    var isUnmodified = item.IsBelranorFile && startLineIndex == importing.StartLineIndex && item.ChannelSelections.All(x => x.IsIncluded || x.ChannelUnits == "Unknown");
+                    // A logger file taken whole, with its own start and rate, is processed as it is;
+                    // otherwise the chosen channels are written to a file of their own.
+                    var isUnmodified = item.IsBelranorFile && _sourceFiles[item.FileName].IsOwnHeader(startLineIndex, importing.LogStart, importing.SampleRate) && item.ChannelSelections.All(x => x.IsIncluded || x.ChannelUnits == "Unknown");
                     var outputFileName = isUnmodified ? item.FileName : Path.GetFileNameWithoutExtension(item.FileName) + ImportedSuffix;
 
                     var dataFile = await _dataFileProcessor.ProcessFileAsync(_project.Id, sourceFullFileName, outputFileName, channels,

@@ -50,5 +50,14 @@ namespace Belranor.AirSuite.Service.DataFiles
         public IList<string> ColumnUnits { get; }
 
         public bool IsBelranorFile { get; }
+
+        /// <summary>
+        /// True when the data start, start time and sample rate chosen on the page are the file's
+        /// own; a Belranor file is then processed with its own header.
+        /// </summary>
+        public bool IsOwnHeader(int startLineIndex, DateTime logStart, int sampleRate)
+        {
+            return startLineIndex == StartLineIndex && logStart == LogStart && sampleRate == SampleRate;
+        }
     }
 }

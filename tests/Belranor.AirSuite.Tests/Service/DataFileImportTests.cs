@@ -98,6 +98,25 @@ namespace Belranor.AirSuite.Tests.Service
             Assert.Empty(_store.Values(dataFile.Channels[1]));
         }
 
+        /// <summary>
+        /// J36: a Belranor file whose channels are all kept is imported with its own header only
+        /// while the page keeps the start and sample rate read from it; an edited one makes it a
+        /// changed file, written out with the page's values.
+        /// </summary>
+        [Fact]
+        public void BelranorFile_WithAnEditedStartOrRate_IsChanged()
+        {
+            var dat = Write("logger.dat", "5,2024,65,0800,0,15,1,2", "15,50.5,100.2", "15,51,101");
+            var lines = File.ReadLines(dat.FullName).ToList();
+            var processor = new BelranorDataFileProcessor(_uploader, _dataFileProcessor);
+            var start = processor.GuessDataStartLineIndex(lines);
+            var importing = new ImportingDataFile(dat.Name, start, null, processor.GuessStartTime(dat, lines, start), processor.GuessSampleRate(dat, lines, start), 2, true);
+
+            Assert.True(importing.IsOwnHeader(start, new DateTime(2024, 3, 5, 8, 0, 0), 15));
+            Assert.False(importing.IsOwnHeader(start, new DateTime(2024, 3, 5, 9, 0, 0), 15));
+            Assert.False(importing.IsOwnHeader(start, new DateTime(2024, 3, 5, 8, 0, 0), 30));
+        }
+
         private FileInfo Write(string fileName, params string[] lines)
         {
             var file = new FileInfo(Path.Combine(_folder, fileName));
