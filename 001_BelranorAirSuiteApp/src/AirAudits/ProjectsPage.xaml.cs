@@ -82,8 +82,9 @@ namespace Belranor.AirSuite.App.AirAudits
 
         public async void AddProjectDialog_OnSaveProject(object sender, RoutedEventArgs e)
         {
-            // Without a chosen type there is no page to open, so nothing is saved either.
-            if (_vm?.AddProjectViewModel.SelectedProjectType is null) return;
+            // Without a chosen type there is no page to open, so nothing is saved either; a
+            // refused name saves nothing.
+            if (_vm?.AddProjectViewModel.SelectedProjectType is null || !_vm.AddProjectViewModel.IsValidName) return;
 
             // Saved before the dialog closes, so the opened page finds the new project.
             await _vm.SaveProjectAsync();
@@ -180,6 +181,7 @@ namespace Belranor.AirSuite.App.AirAudits
             // The CommandParameter in the XAML is the AddProjectDialog resource, so the cast holds
             // for the Add Project button.
             var dialog = (BaseMetroDialog)e.Parameter;
+            await _vm.AddProjectViewModel.LoadExistingProjectNamesAsync(_vm.ListViewModel.SelectedCustomer.Id);
             await _vm.ShowDialogAsync(dialog);
         }
 

@@ -65,7 +65,7 @@ namespace Belranor.AirSuite.App.AirAudits
             _locationService = locationService;
 
             ListViewModel = ServiceLocator.Current.GetInstance<CustomerProjectsListViewModel>();
-            AddProjectViewModel = new AddProjectViewModel();
+            AddProjectViewModel = new AddProjectViewModel(projectRepository);
             ListViewModel.ProjectSelectionChanged += OnProjectSelectionChanged;
         }
 
