@@ -135,6 +135,21 @@ namespace Belranor.AirSuite.Tests.Service
             Assert.Equal((38.281, 4593.75), (Round(_systemOutputs.Items.Single().PeakDemand), Round(_systemOutputs.Items.Single().DemandCost, 2)));
         }
 
+        [Fact]
+        public async Task SystemComparison_SavesABaseSystemWhoseCompressorsAreAllOff()
+        {
+            var baseSystem = BaseSystem();
+            baseSystem.Compressors[0].IsOn = false;
+
+            await _container.Resolve<ISystemComparisonService>().SaveSystemComparisonsAsync(
+                new SimulatorSystemComparison { LifeCycleYears = 10, Systems = { baseSystem, AlternativeSystem() } }, Guid.NewGuid());
+
+            // Nothing runs in the base: no energy and no peak, only the $1,000 upkeep of its idle
+            // machine; the alternative runs as before at $23,250 a year.
+            Assert.Equal(new[] { 0, 38.281 }, _systemOutputs.Items.Select(s => Round(s.PeakDemand)));
+            Assert.Equal(new[] { 1000.0, 23250 }, _systemOutputs.Items.Select(s => Round(s.AnnualCost, 0)));
+        }
+
         /// <summary>
         /// 250 acfm on three 100 acfm machines, the first of them the trim: machine order fills
         /// them in turn; load share runs each at 250/300; selected trim fills the other two and

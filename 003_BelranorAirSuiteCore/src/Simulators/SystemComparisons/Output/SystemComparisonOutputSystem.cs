@@ -38,7 +38,8 @@ namespace Belranor.AirSuite.Core.Simulators.SystemComparisons.Output
 
         /// <summary>
         /// system.ShiftSet must be non-null unless the system is a locked audit system; TotalFlow
-        /// and averageFlow must be non-zero or the efficiency divisions throw.
+        /// must be non-zero or the rated efficiency division throws. No average flow (nothing
+        /// running) gives an estimated efficiency of 0.
         /// </summary>
         public SystemComparisonOutputSystem(Guid projectId, SimulatorSystem system, decimal annualKiloWattHours, decimal energyCost, decimal demandCost, decimal peakDemand, decimal onetimeCost, decimal annualMaintenanceCosts, decimal otherAnnualCost, decimal lifeCycleYears, decimal totalFlow, decimal nominalPower, decimal ratedPackagePower, decimal averagePower, decimal averageFlow, decimal averagePressure, decimal annualHours, IList<SystemShiftSummary> shiftSummaries, decimal annualSavings, decimal simplePayback)
         {
@@ -81,7 +82,7 @@ namespace Belranor.AirSuite.Core.Simulators.SystemComparisons.Output
             AnnualHours = annualHours;
             // Power per 100 flow units, so lower is better, e.g. 75 / 350 * 100 = 21.43.
             RatedFullLoadEfficiency = Math.Round((RatedPackagePower / TotalFlow) * 100, 8);
-            AverageEstimatedEfficiency = Math.Round((averagePower / averageFlow) * 100, 8);
+            AverageEstimatedEfficiency = averageFlow == 0 ? 0 : Math.Round((averagePower / averageFlow) * 100, 8);
             // Locked audit systems were measured, not sequenced, so no simulated mode applies.
             SequenceMode = system.IsLockedAuditSystem ? "Measured/NA" : system.SequencingMode;
             SystemVolume = system.SystemVolume;

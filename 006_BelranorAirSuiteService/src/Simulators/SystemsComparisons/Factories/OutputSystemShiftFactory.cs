@@ -63,8 +63,8 @@ namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Factories
             decimal totalDistributedFlowScfm = distributedCompressors.Sum(x => x.DistributedFlowScfm);
             decimal requiredFlowAcfm = shift.RequiredFlow.GetValueAsAcfm();
             decimal requiredFlowScfm = _scfmFromAcfmConverter.Convert(requiredFlowAcfm, site);
-            // Average throws on an empty sequence, so at least one compressor must be passed in.
-            decimal avgDischargePressure = distributedCompressors.Average(x => x.DischargePressure);
+            // A system with no running compressor averages to zero.
+            decimal avgDischargePressure = distributedCompressors.Select(x => x.DischargePressure).DefaultIfEmpty().Average();
             var shiftOutput = new OutputSystemShift(distributedCompressors,
                 shift.Index,
                 totalCost,
