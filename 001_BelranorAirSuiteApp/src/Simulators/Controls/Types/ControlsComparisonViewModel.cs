@@ -387,15 +387,11 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
                     .Where(c => (!CompressorControls.Select(vm => vm.SimulatorControl).Contains(c))).ToList()
                     .ForEach(item => { _simulator.CompressorControls.Remove(item); });
 
-                // Renumbers the controls 0..n-1 in model order and resets each one's colour to the
-                // palette entry at that position. Colours picked by hand are therefore overwritten
-                // on save, and more controls than ChartLineViewModel.Colors holds throws.
+                // Renumbers the controls 0..n-1 in model order; each keeps the colour it was given.
                 var colorIndex = 0;
                 foreach (var simulatorControl in _simulator.CompressorControls)
                 {
                     simulatorControl.ControlIndex = colorIndex;
-                    simulatorControl.ColorIndex = colorIndex;
-                    simulatorControl.Color = ChartLineViewModel.Colors[colorIndex];
                     colorIndex++;
                 }
             }
@@ -493,6 +489,7 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
             }
 
             CurrentControl.Color = newColor;
+            CurrentControl.SimulatorControl.LineWidth = CurrentControl.LineSettings.LineWidth;
         }
 
         public void CopyControl(CompressorControlViewModel selectedControl)
@@ -530,7 +527,7 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
                         result = ValidateProperty(nameof(RatedPressure), ValidateRatedPressure, "Rated pressure must be between 40 and 500 (psig).");
                         break;
                     case nameof(RatedFlow):
-                        result = ValidateProperty(nameof(RatedFlow), ValidateRatedFlow, "Rated flow must be between 0 and 100,000 CFM.");
+                        result = ValidateProperty(nameof(RatedFlow), ValidateRatedFlow, "Rated flow must be greater than 0 and at most 100,000 CFM.");
                         break;
                     case nameof(NominalHp):
                         result = ValidateProperty(nameof(NominalHp), ValidateNominalHp, "Nominal HP must be greater than 0.");
@@ -563,7 +560,7 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
 
         private bool ValidateRatedFlow()
         {
-            return RatedFlow < 0 || RatedFlow > 100000.00M;
+            return RatedFlow <= 0 || RatedFlow > 100000.00M;
         }
 
         private bool ValidateNominalHp()
