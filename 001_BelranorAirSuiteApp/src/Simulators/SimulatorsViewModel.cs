@@ -386,6 +386,7 @@ namespace Belranor.AirSuite.App.Simulators
         // actually saved.
         var sims = await simulatorService.GetAsync(Project.Id);
         _unmodifiedJson = JsonConvert.SerializeObject(sims, _settings);
+        Project.Simulators = sims;
 
         SelectedSimulatorsViewModel.InvalidPropertyCountChanged += ViewModelOnInvalidPropertyCountChanged;
 

@@ -169,7 +169,7 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Main
             _ => string.Empty,
         };
 
-        private bool ValidateSimulators() => !Simulators.Any() || !Simulators.All(x => x.IsValid);
+        private bool ValidateSimulators() => !Simulators.All(x => x.IsValid);
 
         public string Error => string.Empty;
     }
