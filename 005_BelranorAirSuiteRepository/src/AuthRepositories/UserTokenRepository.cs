@@ -15,11 +15,12 @@ namespace Belranor.AirSuite.Repository.AuthRepositories
 
         /// <summary>
         /// Returns any unexpired token, with no ordering or user filter, and compares against local
-        /// time, so ExpiresOn must be stored in local time too.
+        /// time, so ExpiresOn must be stored in local time too. Untracked, so a token renewed
+        /// through another context is read as stored.
         /// </summary>
         public async Task<UserToken> GetActiveTokenAsync()
         {
-            var token = await Entities.FirstOrDefaultAsync(x => x.ExpiresOn > DateTime.Now);
+            var token = await Entities.AsNoTracking().FirstOrDefaultAsync(x => x.ExpiresOn > DateTime.Now);
             return token;
         }
 
