@@ -30,16 +30,17 @@ namespace Belranor.AirSuite.Core.AuditModels
         #region Instance Methods
 
         /// <summary>
-        /// A new project with new ids throughout, holding copies of the audit, the project customer
-        /// and the contacts; the audit's site, utility and customer take the project's id as theirs.
+        /// A new project with new ids throughout (the project's own id is projectId where one is
+        /// given), holding copies of the audit, the project customer and the contacts; the audit's
+        /// site, utility and customer take the project's id as theirs.
         /// Each data file keeps its name and channel numbers with new channel ids, and each compressor's
         /// power and pressure channels point at the copied channels. Calculators and simulators are
         /// not copied.
         /// </summary>
-        public Project Copy()
+        public Project Copy(Guid? projectId = null)
         {
             var now = DateTime.UtcNow;
-            var id = Guid.NewGuid();
+            var id = projectId ?? Guid.NewGuid();
             var channelIds = new Dictionary<Guid, Guid>();
             var audit = AirAudit;
 

@@ -15,6 +15,7 @@ namespace Belranor.AirSuite.App.Projects.SharedProjects
         private string _sharedWithUserName;
         private DateTime _statusDate;
         private Guid _projectId;
+        private Guid _copiedProjectId;
         private string _projectName;
         private string _statusName;
         private bool _canAccept;
@@ -30,6 +31,7 @@ namespace Belranor.AirSuite.App.Projects.SharedProjects
             SharedWithUserName = project.SharedWithUserName;
             StatusDate = project.StatusDate;
             ProjectId = project.ProjectId;
+            CopiedProjectId = project.CopiedProjectId;
             ProjectName = project.ProjectName;
             StatusName = project.StatusName;
             // Exact, case-sensitive status matches. Any other status, or null, leaves both
@@ -58,6 +60,15 @@ namespace Belranor.AirSuite.App.Projects.SharedProjects
         {
             get => _projectId;
             set => Set(ref _projectId, value);
+        }
+
+        /// <summary>
+        /// The reviewer's copy, which the web API names once the review is complete.
+        /// </summary>
+        public Guid CopiedProjectId
+        {
+            get => _copiedProjectId;
+            set => Set(ref _copiedProjectId, value);
         }
 
         public string ProjectName
