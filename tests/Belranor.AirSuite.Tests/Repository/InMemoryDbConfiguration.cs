@@ -10,6 +10,11 @@ using System.Linq;
 using System.Xml;
 using Belranor.AirSuite.Repository.Data;
 using Effort.Provider;
+using Xunit;
+
+// Effort builds its row types with Reflection.Emit in one shared module, which under Mono fails when two
+// tests first query a shape at the same time (TypeLoadException 'DataRowN'): the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Belranor.AirSuite.Tests.Repository
 {

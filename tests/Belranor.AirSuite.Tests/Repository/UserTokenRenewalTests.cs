@@ -10,11 +10,8 @@ namespace Belranor.AirSuite.Tests.Repository
     /// <summary>
     /// J11: Renew Key saves the new expiry through the login's unit of work; the dashboard's token
     /// repository, which keeps its own context for the whole program, then reads it for
-    /// "Key Expires ...". No other test stores a token in the tests' shared in-memory database; the
-    /// test runs alone, as Effort's first queries of a shape can clash with others' under Mono.
+    /// "Key Expires ...". No other test stores a token in the tests' shared in-memory database.
     /// </summary>
-    [CollectionDefinition(nameof(UserTokenRenewalTests), DisableParallelization = true)]
-    [Collection(nameof(UserTokenRenewalTests))]
     public class UserTokenRenewalTests
     {
         [Fact]
