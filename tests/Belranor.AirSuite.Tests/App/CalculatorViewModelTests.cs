@@ -51,6 +51,26 @@ namespace Belranor.AirSuite.Tests.App
             Assert.Equal(100m, calculator.InputRequiredScfm);
         }
 
+        /// <summary>
+        /// A type 9-11 result reaches its view model: 100 * 0.0145 / 13.0005, as in the storage sizing case.
+        /// </summary>
+        [Fact]
+        public async Task AmbientViewModel_ShowsTheOutputOfWhatIsTyped()
+        {
+            var calculator = new AmbientAtmosphericPressure(new Lookup(68, 0.339m), new Lookup(1000, 14.17m), new Calculator());
+            await calculator.InitializeAsync();
+            var vm = new AmbientAtmosphericPressureViewModel();
+            vm.SetCalculator(calculator);
+
+            vm.RequiredAcfm = 100;
+            vm.AmbientTemperature = 68;
+            vm.Elevation = 1000;
+            vm.InletFilterPressureDrop = 27.68m;
+            vm.AmbientRelativeHumidity = 50;
+
+            Assert.Equal(0.1115m, decimal.Round(vm.RequiredScfm, 4));
+        }
+
         private class Lookup : ILookupVaporPressureService, ILookupElevationPressureService
         {
             private readonly Dictionary<int, decimal> _rows = new Dictionary<int, decimal>();

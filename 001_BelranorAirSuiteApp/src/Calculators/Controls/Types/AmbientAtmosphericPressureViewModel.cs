@@ -123,16 +123,26 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
         }
 
         /// <summary>
-        /// Throws InvalidCastException for any other calculator type. Unlike the saturated vapor
-        /// pressure view model, it does not subscribe to OutputChanged.
+        /// Throws InvalidCastException for any other calculator type.
         /// </summary>
         public void SetCalculator(ICalculator calculator)
         {
             _calculator = (AmbientAtmosphericPressure)calculator;
+            _calculator.OutputChanged += OutputChanged;
+
+            RequiredAcfm = _calculator.InputRequiredScfm;
+            AmbientTemperature = _calculator.InputAmbientTemperature;
+            Elevation = _calculator.InputElevation;
+            InletFilterPressureDrop = _calculator.InputInletFilterPressureDrop;
+            AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
         }
 
         private void OutputChanged(object sender, EventArgs eventArgs)
         {
+            RequiredScfm = _calculator.OutputRequiredAcfm;
+            AmbientAtmosphericPressure = _calculator.OutputAmbientAtmosphericPressure;
+            CalculatedInletFilterPressureDrop = _calculator.OutputInletFilterPressureDrop;
+            AmbientSaturatedVaporPressure = _calculator.OutputAmbientSaturatedVaporPressure;
         }
     }
 }

@@ -132,10 +132,20 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             _calculator = (AmbientSaturatedVaporPressure)calculator;
 
             _calculator.OutputChanged += OutputChanged;
+
+            RequiredAcfm = _calculator.InputRequiredScfm;
+            AmbientTemperature = _calculator.InputAmbientTemperature;
+            Elevation = _calculator.InputElevation;
+            InletFilterPressureDrop = _calculator.InputInletFilterPressureDrop;
+            AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
         }
 
         private void OutputChanged(object sender, EventArgs eventArgs)
         {
+            RequiredScfm = _calculator.OutputRequiredAcfm;
+            AmbientAtmosphericPressure = _calculator.OutputAmbientAtmosphericPressure;
+            CalculatedInletFilterPressureDrop = _calculator.OutputInletFilterPressureDrop;
+            AmbientSaturatedVaporPressure = _calculator.OutputAmbientSaturatedVaporPressure;
         }
     }
 }

@@ -109,13 +109,20 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             // calculator makes the next line throw.
             _calculator = (StorageSizingKnownVolume) calculator;
             _calculator.OutputChanged += OutputChanged;
+
+            RequiredStandardFlow = _calculator.InputRequiredScfm;
+            AmbientTemperature = _calculator.InputAmbientTemperature;
+            Elevation = _calculator.InputElevation;
+            InletFilterPressureDrop = _calculator.InputInletFilterPressureDrop;
+            AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
         }
 
-        /// <summary>
-        /// The handler is empty, so the Output properties keep their defaults after a calculation.
-        /// </summary>
         private void OutputChanged(object sender, EventArgs eventArgs)
         {
+            OutputRequiredActualFlow = _calculator.OutputRequiredAcfm;
+            OutputAmbientAtmosphericPressure = _calculator.OutputAmbientAtmosphericPressure;
+            OutputInletFilterPressureDrop = _calculator.OutputInletFilterPressureDrop;
+            OutputAmbientSaturatedVaporPressure = _calculator.OutputAmbientSaturatedVaporPressure;
         }
     }
 }
