@@ -59,6 +59,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             CalculationDate = calculator.CalculationDate;
             Description = calculator.Description;
             Memo = calculator.Memo;
+            Site = calculator.Site;
 
             // The four output keys always exist. ClearOutput resets their values but never removes
             // keys.
@@ -114,6 +115,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public EventHandler InputChanged { get; set; }
 
         public event EventHandler<EventArgs> CalculatorSummaryChanged;
+        private void OnCalculatorSummaryChanged() => CalculatorSummaryChanged?.Invoke(this, EventArgs.Empty);
 
         public DateTime DateAdded { get; set; }
 
@@ -127,15 +129,20 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public IDictionary<string, decimal> OutputElements { get; private set; }
 
-        public string Name { get; set; }
+        private string _name;
+        public string Name { get => _name; set { _name = value; OnCalculatorSummaryChanged(); } }
 
-        public string PerformedBy { get; set; }
+        private string _performedBy;
+        public string PerformedBy { get => _performedBy; set { _performedBy = value; OnCalculatorSummaryChanged(); } }
 
-        public DateTime CalculationDate { get; set; }
+        private DateTime _calculationDate;
+        public DateTime CalculationDate { get => _calculationDate; set { _calculationDate = value; OnCalculatorSummaryChanged(); } }
 
-        public string Description { get; set; }
+        private string _description;
+        public string Description { get => _description; set { _description = value; OnCalculatorSummaryChanged(); } }
 
-        public string Memo { get; set; }
+        private string _memo;
+        public string Memo { get => _memo; set { _memo = value; OnCalculatorSummaryChanged(); } }
 
         public decimal InputRequiredScfm => InputElements["RequiredStandardFlow"].InputValue;
 
@@ -287,6 +294,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
+            _calculator.SiteId = Site?.Id;
             _calculator.CalculatorTypeId = (int)CalculatorTypes.AmbientSaturatedVaporPressure;
             _calculator.Inputs = InputElements.Values.ToList();
             // Outputs are saved by name; rows already stored are updated in place.
@@ -323,6 +331,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public void SetInputsBySite(CurrentSiteConditions site)
         {
+            InputElements["Elevation"].InputValue = site.Elevation;
+            InputElements["AmbientTemperature"].InputValue = site.AmbientTemperature;
+            InputElements["AmbientRelativeHumidity"].InputValue = site.Humidity;
+
+            Calculate();
+            InputChanged?.Invoke(this, null);
         }
 
         public Site Site { get; set; }

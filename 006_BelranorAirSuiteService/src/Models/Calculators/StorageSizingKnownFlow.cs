@@ -123,6 +123,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             CalculationDate = calculator.CalculationDate;
             Description = calculator.Description;
             Memo = calculator.Memo;
+            Site = calculator.Site;
 
             // Every output starts as UnsetValue, and Calculate only ever overwrites these four
             // keys. Adding an output means adding its key here as well.
@@ -170,6 +171,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public EventHandler OutputChanged { get; set; }
         public EventHandler InputChanged { get; set; }
         public event EventHandler<EventArgs> CalculatorSummaryChanged;
+        private void OnCalculatorSummaryChanged() => CalculatorSummaryChanged?.Invoke(this, EventArgs.Empty);
 
         public DateTime DateAdded { get; set; }
         public string Header { get; private set; }
@@ -177,11 +179,16 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public IList<string> Types { get; private set; }
         public IDictionary<string, CalculatorInput> InputElements { get; private set; }
         public IDictionary<string, decimal> OutputElements { get; private set; }
-        public string Name { get; set; }
-        public string PerformedBy { get; set; }
-        public DateTime CalculationDate { get; set; }
-        public string Description { get; set; }
-        public string Memo { get; set; }
+        private string _name;
+        public string Name { get => _name; set { _name = value; OnCalculatorSummaryChanged(); } }
+        private string _performedBy;
+        public string PerformedBy { get => _performedBy; set { _performedBy = value; OnCalculatorSummaryChanged(); } }
+        private DateTime _calculationDate;
+        public DateTime CalculationDate { get => _calculationDate; set { _calculationDate = value; OnCalculatorSummaryChanged(); } }
+        private string _description;
+        public string Description { get => _description; set { _description = value; OnCalculatorSummaryChanged(); } }
+        private string _memo;
+        public string Memo { get => _memo; set { _memo = value; OnCalculatorSummaryChanged(); } }
 
         public void UpdateUnitInput(string key, decimal value)
         {
@@ -295,6 +302,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
+            _calculator.SiteId = Site?.Id;
             _calculator.CalculatorTypeId = (int)CalculatorTypes.StorageSizingKnownFlow;
             // This stores the same CalculatorInput objects held here, not copies.
             _calculator.Inputs = InputElements.Values.ToList();
@@ -359,7 +367,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public void SetInputsBySite(CurrentSiteConditions site)
         {
-            
+            InputElements["Elevation"].InputValue = site.Elevation;
+            InputElements["AmbientTemperature"].InputValue = site.AmbientTemperature;
+            InputElements["AmbientRelativeHumidity"].InputValue = site.Humidity;
+
+            Calculate();
+            InputChanged?.Invoke(this, null);
         }
 
         public Site Site { get; set; }

@@ -56,6 +56,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             CalculationDate = calculator.CalculationDate;
             Description = calculator.Description;
             Memo = calculator.Memo;
+            Site = calculator.Site;
 
             // Outputs start unset and remain unset until a valid calculation runs.
             OutputElements = new Dictionary<string, decimal>
@@ -105,6 +106,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public EventHandler OutputChanged { get; set; }
         public EventHandler InputChanged { get; set; }
         public event EventHandler<EventArgs> CalculatorSummaryChanged;
+        private void OnCalculatorSummaryChanged() => CalculatorSummaryChanged?.Invoke(this, EventArgs.Empty);
         public DateTime DateAdded { get; set; }
 
         public string Header { get; private set; }
@@ -112,11 +114,16 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public IList<string> Types { get; private set; }
         public IDictionary<string, CalculatorInput> InputElements { get; private set; }
         public IDictionary<string, decimal> OutputElements { get; private set; }
-        public string Name { get; set; }
-        public string PerformedBy { get; set; }
-        public DateTime CalculationDate { get; set; }
-        public string Description { get; set; }
-        public string Memo { get; set; }
+        private string _name;
+        public string Name { get => _name; set { _name = value; OnCalculatorSummaryChanged(); } }
+        private string _performedBy;
+        public string PerformedBy { get => _performedBy; set { _performedBy = value; OnCalculatorSummaryChanged(); } }
+        private DateTime _calculationDate;
+        public DateTime CalculationDate { get => _calculationDate; set { _calculationDate = value; OnCalculatorSummaryChanged(); } }
+        private string _description;
+        public string Description { get => _description; set { _description = value; OnCalculatorSummaryChanged(); } }
+        private string _memo;
+        public string Memo { get => _memo; set { _memo = value; OnCalculatorSummaryChanged(); } }
 
         public decimal InputRequiredScfm => InputElements["RequiredStandardFlow"].InputValue;
         public decimal InputAmbientTemperature => InputElements["AmbientTemperature"].InputValue;
@@ -265,6 +272,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
+            _calculator.SiteId = Site?.Id;
             _calculator.CalculatorTypeId = (int)CalculatorTypes.StorageSizingKnownFlowCfm;
             _calculator.Inputs = InputElements.Values.ToList();
             // Outputs are saved by name; rows already stored are updated in place.
@@ -300,6 +308,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public void SetInputsBySite(CurrentSiteConditions site)
         {
+            InputElements["Elevation"].InputValue = site.Elevation;
+            InputElements["AmbientTemperature"].InputValue = site.AmbientTemperature;
+            InputElements["AmbientRelativeHumidity"].InputValue = site.Humidity;
+
+            Calculate();
+            InputChanged?.Invoke(this, null);
         }
 
         public Site Site { get; set; }

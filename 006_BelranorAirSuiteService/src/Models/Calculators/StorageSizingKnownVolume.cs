@@ -118,6 +118,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             CalculationDate = calculator.CalculationDate;
             Description = calculator.Description;
             Memo = calculator.Memo;
+            Site = calculator.Site;
 
             // All outputs start as UnsetValue. Calculate only overwrites these four keys, so a new
             // output needs its key added here.
@@ -165,6 +166,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public EventHandler OutputChanged { get; set; }
         public EventHandler InputChanged { get; set; }
         public event EventHandler<EventArgs> CalculatorSummaryChanged;
+        private void OnCalculatorSummaryChanged() => CalculatorSummaryChanged?.Invoke(this, EventArgs.Empty);
 
         public DateTime DateAdded { get; set; }
         public string Header { get; private set; }
@@ -172,11 +174,16 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public IList<string> Types { get; private set; }
         public IDictionary<string, CalculatorInput> InputElements { get; private set; }
         public IDictionary<string, decimal> OutputElements { get; private set; }
-        public string Name { get; set; }
-        public string PerformedBy { get; set; }
-        public DateTime CalculationDate { get; set; }
-        public string Description { get; set; }
-        public string Memo { get; set; }
+        private string _name;
+        public string Name { get => _name; set { _name = value; OnCalculatorSummaryChanged(); } }
+        private string _performedBy;
+        public string PerformedBy { get => _performedBy; set { _performedBy = value; OnCalculatorSummaryChanged(); } }
+        private DateTime _calculationDate;
+        public DateTime CalculationDate { get => _calculationDate; set { _calculationDate = value; OnCalculatorSummaryChanged(); } }
+        private string _description;
+        public string Description { get => _description; set { _description = value; OnCalculatorSummaryChanged(); } }
+        private string _memo;
+        public string Memo { get => _memo; set { _memo = value; OnCalculatorSummaryChanged(); } }
 
         public void UpdateUnitInput(string key, decimal value)
         {
@@ -287,6 +294,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
+            _calculator.SiteId = Site?.Id;
             _calculator.CalculatorTypeId = (int)CalculatorTypes.StorageSizingKnownVolume;
             // The list holds the live CalculatorInput objects, not copies.
             _calculator.Inputs = InputElements.Values.ToList();
@@ -351,7 +359,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public void SetInputsBySite(CurrentSiteConditions site)
         {
+            InputElements["Elevation"].InputValue = site.Elevation;
+            InputElements["AmbientTemperature"].InputValue = site.AmbientTemperature;
+            InputElements["AmbientRelativeHumidity"].InputValue = site.Humidity;
 
+            Calculate();
+            InputChanged?.Invoke(this, null);
         }
 
         public Site Site { get; set; }

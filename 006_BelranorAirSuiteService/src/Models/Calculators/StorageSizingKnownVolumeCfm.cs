@@ -119,6 +119,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             CalculationDate = calculator.CalculationDate;
             Description = calculator.Description;
             Memo = calculator.Memo;
+            Site = calculator.Site;
 
             // Each output starts as UnsetValue. Only these four keys are ever written, so any new
             // output needs its key added here.
@@ -166,6 +167,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public EventHandler OutputChanged { get; set; }
         public EventHandler InputChanged { get; set; }
         public event EventHandler<EventArgs> CalculatorSummaryChanged;
+        private void OnCalculatorSummaryChanged() => CalculatorSummaryChanged?.Invoke(this, EventArgs.Empty);
 
         public DateTime DateAdded { get; set; }
         public string Header { get; private set; }
@@ -173,11 +175,16 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         public IList<string> Types { get; private set; }
         public IDictionary<string, CalculatorInput> InputElements { get; private set; }
         public IDictionary<string, decimal> OutputElements { get; private set; }
-        public string Name { get; set; }
-        public string PerformedBy { get; set; }
-        public DateTime CalculationDate { get; set; }
-        public string Description { get; set; }
-        public string Memo { get; set; }
+        private string _name;
+        public string Name { get => _name; set { _name = value; OnCalculatorSummaryChanged(); } }
+        private string _performedBy;
+        public string PerformedBy { get => _performedBy; set { _performedBy = value; OnCalculatorSummaryChanged(); } }
+        private DateTime _calculationDate;
+        public DateTime CalculationDate { get => _calculationDate; set { _calculationDate = value; OnCalculatorSummaryChanged(); } }
+        private string _description;
+        public string Description { get => _description; set { _description = value; OnCalculatorSummaryChanged(); } }
+        private string _memo;
+        public string Memo { get => _memo; set { _memo = value; OnCalculatorSummaryChanged(); } }
 
         public void UpdateUnitInput(string key, decimal value)
         {
@@ -289,6 +296,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             _calculator.CalculationDate = CalculationDate;
             _calculator.Description = Description;
             _calculator.Memo = Memo;
+            _calculator.SiteId = Site?.Id;
             _calculator.CalculatorTypeId = (int)CalculatorTypes.StorageSizingKnownVolumneCfm;
             // These are the live CalculatorInput objects, not copies.
             _calculator.Inputs = InputElements.Values.ToList();
@@ -334,7 +342,12 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public void SetInputsBySite(CurrentSiteConditions site)
         {
+            InputElements["Elevation"].InputValue = site.Elevation;
+            InputElements["AmbientTemperature"].InputValue = site.AmbientTemperature;
+            InputElements["AmbientRelativeHumidity"].InputValue = site.Humidity;
 
+            Calculate();
+            InputChanged?.Invoke(this, null);
         }
 
         public Site Site { get; set; }
