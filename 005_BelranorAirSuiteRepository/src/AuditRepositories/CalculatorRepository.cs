@@ -18,6 +18,7 @@ namespace Belranor.AirSuite.Repository.AuditRepositories
             await Entities.Where(x => x.Id == (Guid) id)
                                           .Include(p => p.Inputs)
                                           .Include(p => p.Outputs)
+                                          .Include(p => p.Site)
                                           .FirstOrDefaultAsync();
 
         public override async Task UpdateAsync(Calculator entity)
