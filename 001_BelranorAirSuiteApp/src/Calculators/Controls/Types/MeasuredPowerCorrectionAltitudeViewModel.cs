@@ -129,6 +129,7 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
         {
             _calculator = (MeasuredPowerCorrectionAltitude) calculator;
             _calculator.OutputChanged += OutputChanged;
+            _calculator.InputChanged += InputChanged;
 
             InputElevation = _calculator.InputElevation.Value;
             InputMeasuredPower = _calculator.InputMeasuredPower.Value;
@@ -137,6 +138,11 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             InputStages = _calculator.InputStages;
 
             _calculator.Calculate();
+        }
+
+        private void InputChanged(object sender, System.EventArgs eventArgs)
+        {
+            InputElevation = _calculator.InputElevation.Value;
         }
 
         private void OutputChanged(object sender, System.EventArgs eventArgs)

@@ -189,6 +189,7 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             // The handler is attached before the inputs are copied and Calculate runs, so the
             // first results reach the outputs.
             _calculator.OutputChanged += OutputChanged;
+            _calculator.InputChanged += InputChanged;
 
             // Copying through the properties sends each value back to the calculator whenever it
             // differs from the field, which starts at zero.
@@ -198,6 +199,11 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             InputStages = _calculator.InputStages;
 
             _calculator.Calculate();
+        }
+
+        private void InputChanged(object sender, System.EventArgs eventArgs)
+        {
+            InputElevation = _calculator.InputElevation.Value;
         }
 
         /// <summary>
