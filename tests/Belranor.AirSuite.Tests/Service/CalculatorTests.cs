@@ -130,14 +130,7 @@ namespace Belranor.AirSuite.Tests.Service
         [Fact]
         public async Task Delete_RemovesTheStoredCalculatorAndItsRows()
         {
-            var project = new Project { Name = "Plant 1", DateModified = DateTime.Now, ProjectCustomer = new ProjectCustomer { Name = "Acme" } };
-            var customer = new Customer { Name = "Acme", Address = "1 Main St", City = "Town", PostalCode = "1", DateModified = DateTime.Now, Projects = { project } };
-            using (var context = new BelranorDataContext())
-            {
-                context.Set<UserProfile>().Add(new UserProfile { DateModified = DateTime.Now, Customers = new List<Customer> { customer }, Projects = new List<Project> { project } });
-                if (context.CalculatorTypes.Find(10) == null) context.CalculatorTypes.Add(new CalculatorType { Id = 10, Name = "Ambient Atmospheric Pressure" });
-                context.SaveChanges();
-            }
+            var project = StoredProject(10);
 
             var entity = (await Factory().InitializeAsync(Stored(10, Storage))).GetCalculator();
             entity.ProjectId = project.Id;
@@ -159,6 +152,23 @@ namespace Belranor.AirSuite.Tests.Service
             }
         }
 
+        /// <summary>
+        /// A project stored for a user and customer, and the calculator types its calculators are of.
+        /// </summary>
+        internal static Project StoredProject(params int[] types)
+        {
+            var project = new Project { Name = "Plant 1", DateModified = DateTime.Now, ProjectCustomer = new ProjectCustomer { Name = "Acme" } };
+            var customer = new Customer { Name = "Acme", Address = "1 Main St", City = "Town", PostalCode = "1", DateModified = DateTime.Now, Projects = { project } };
+            using (var context = new BelranorDataContext())
+            {
+                context.Set<UserProfile>().Add(new UserProfile { DateModified = DateTime.Now, Customers = new List<Customer> { customer }, Projects = new List<Project> { project } });
+                foreach (var type in types.Where(x => context.CalculatorTypes.Find(x) == null)) context.CalculatorTypes.Add(new CalculatorType { Id = type, Name = "Type " + type });
+                context.SaveChanges();
+            }
+
+            return project;
+        }
+
         private static Calculator Stored(int type, string inputs) => new Calculator
         {
             CalculatorTypeId = type,
@@ -166,7 +176,7 @@ namespace Belranor.AirSuite.Tests.Service
                 .Select(x => new CalculatorInput(x[0]) { InputValue = decimal.Parse(x[1], CultureInfo.InvariantCulture) }).ToList()
         };
 
-        private static CalculatorFactory Factory()
+        internal static CalculatorFactory Factory()
         {
             var vaporPressures = new Lookup(68, 0.339m);
             var ambientPressure = new AmbientPressureCalculator();

@@ -54,7 +54,8 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Main
 
         /// <summary>
         /// Swaps the selected calculator for its paired type (see ICalculator.SwapType) when the
-        /// chosen type is not the one it already has.
+        /// chosen type is not the one it already has. The old one is removed as Remove does, so
+        /// the list reports its removal.
         /// </summary>
         public void ChangeSelectedCalculatorType(string type)
         {
@@ -63,7 +64,9 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Main
                 return;
             }
 
-            ReplaceCalculator(SelectedCalculator, SelectedCalculator.SwapType());
+            var swapped = SelectedCalculator.SwapType();
+            RemoveCalculatorCommand.Execute(SelectedCalculator);
+            AddCalculator(swapped);
         }
     }
 }
