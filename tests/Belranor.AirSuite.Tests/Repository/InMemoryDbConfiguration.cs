@@ -16,10 +16,6 @@ using Xunit;
 // tests first query a shape at the same time (TypeLoadException 'DataRowN'): the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The test classes run one after another: under Mono, Effort fails or hangs now and then when
-// two threads query its databases at once.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Belranor.AirSuite.Tests.Repository
 {
     /// <summary>
