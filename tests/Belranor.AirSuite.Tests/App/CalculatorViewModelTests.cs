@@ -36,6 +36,23 @@ namespace Belranor.AirSuite.Tests.App
         }
 
         /// <summary>
+        /// A site fill on a type 7-12 calculator shows the site's conditions in its view model's boxes.
+        /// </summary>
+        [Fact]
+        public async Task StorageSizingViewModel_ShowsTheSiteConditionsAfterASiteFill()
+        {
+            var calculator = new StorageSizingKnownFlow(new Lookup(68, 0.339m), new Lookup(1000, 14.17m), new Calculator());
+            await calculator.InitializeAsync();
+            var vm = new StorageSizingKnownFlowViewModel();
+            vm.SetCalculator(calculator);
+            vm.Elevation = 500;
+
+            calculator.SetInputsBySite(new CurrentSiteConditions(1000, 68, 50));
+
+            Assert.Equal(new[] { 1000m, 68m, 50m }, new[] { vm.Elevation, vm.AmbientTemperature, vm.AmbientRelativeHumidity });
+        }
+
+        /// <summary>
         /// The ambient view models send the required flow under the calculator's own input key.
         /// </summary>
         [Fact]

@@ -132,11 +132,19 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             _calculator = (AmbientSaturatedVaporPressure)calculator;
 
             _calculator.OutputChanged += OutputChanged;
+            _calculator.InputChanged += InputChanged;
 
             RequiredAcfm = _calculator.InputRequiredScfm;
             AmbientTemperature = _calculator.InputAmbientTemperature;
             Elevation = _calculator.InputElevation;
             InletFilterPressureDrop = _calculator.InputInletFilterPressureDrop;
+            AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
+        }
+
+        private void InputChanged(object sender, EventArgs eventArgs)
+        {
+            AmbientTemperature = _calculator.InputAmbientTemperature;
+            Elevation = _calculator.InputElevation;
             AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
         }
 

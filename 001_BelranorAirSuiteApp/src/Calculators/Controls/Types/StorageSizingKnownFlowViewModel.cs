@@ -116,11 +116,19 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
         {
             _calculator = (StorageSizingKnownFlow) calculator;
             _calculator.OutputChanged += OutputChanged;
+            _calculator.InputChanged += InputChanged;
 
             RequiredStandardFlow = _calculator.InputRequiredScfm;
             AmbientTemperature = _calculator.InputAmbientTemperature;
             Elevation = _calculator.InputElevation;
             InletFilterPressureDrop = _calculator.InputInletFilterPressureDrop;
+            AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
+        }
+
+        private void InputChanged(object sender, System.EventArgs eventArgs)
+        {
+            AmbientTemperature = _calculator.InputAmbientTemperature;
+            Elevation = _calculator.InputElevation;
             AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
         }
 
