@@ -33,12 +33,12 @@ namespace Belranor.AirSuite.Tests.Repository
         /// <summary>Collects created procedures and table types, also inside EXEC('...') text.</summary>
         private class Collector : TSqlFragmentVisitor
         {
-            public readonly List<(string Name, string[] Params)> Procedures = new List<(string, string[])>();
+            public readonly List<(string Name, string[] Params, string Text)> Procedures = new List<(string, string[], string)>();
             public readonly List<(string Name, string[] Columns)> Types = new List<(string, string[])>();
             public readonly List<(string Procedure, Dictionary<string, string> Values)> MergeInserts = new List<(string, Dictionary<string, string>)>();
 
             public override void Visit(ProcedureStatementBody node) =>
-                Procedures.Add((node.ProcedureReference.Name.BaseIdentifier.Value, node.Parameters.Select(p => p.VariableName.Value.TrimStart('@')).ToArray()));
+                Procedures.Add((node.ProcedureReference.Name.BaseIdentifier.Value, node.Parameters.Select(p => p.VariableName.Value.TrimStart('@')).ToArray(), Text(node)));
 
             public override void Visit(CreateTypeTableStatement node) =>
                 Types.Add((node.Name.BaseIdentifier.Value, node.Definition.ColumnDefinitions.Select(c => c.ColumnIdentifier.Value).ToArray()));
@@ -47,7 +47,7 @@ namespace Belranor.AirSuite.Tests.Repository
             public override void Visit(InsertMergeAction node) =>
                 MergeInserts.Add((Procedures.LastOrDefault().Name, node.Columns.Select(c => c.MultiPartIdentifier.Identifiers.Last().Value)
                     .Zip(((ValuesInsertSource)node.Source).RowValues[0].ColumnValues, (c, v) => (c, v))
-                    .ToDictionary(x => x.c, x => string.Concat(Enumerable.Range(x.v.FirstTokenIndex, x.v.LastTokenIndex - x.v.FirstTokenIndex + 1).Select(i => x.v.ScriptTokenStream[i].Text)))));
+                    .ToDictionary(x => x.c, x => Text(x.v))));
 
             public override void Visit(ExecutableStringList node)
             {
@@ -56,6 +56,9 @@ namespace Belranor.AirSuite.Tests.Repository
                 Assert.Empty(errors);
             }
         }
+
+        private static string Text(TSqlFragment fragment) =>
+            string.Concat(Enumerable.Range(fragment.FirstTokenIndex, fragment.LastTokenIndex - fragment.FirstTokenIndex + 1).Select(i => fragment.ScriptTokenStream[i].Text));
 
         private static Collector Collect(string file)
         {
@@ -128,6 +131,21 @@ namespace Belranor.AirSuite.Tests.Repository
                 if (insert.Values.TryGetValue("CompressorId", out var compressorId))
                     Assert.Equal("@CompressorId", compressorId);
             }
+        }
+
+        /// <summary>
+        /// A new user's stored defaults are the ones the settings page and the audit fall back to: SaveDefaultSettings
+        /// stores a loaded percent of 80, and SaveUserUnitSettings stores the empty text the repository sends for no
+        /// currency as NULL, so that "$" applies; in the per-name script and the From_0_18_0_12 copy alike.
+        /// </summary>
+        [Fact]
+        public void NewUserDefaultsAreTheOnesTheScreensFallBackTo()
+        {
+            var bodies = Directory.GetFiles(SqlDir, "*.sql").SelectMany(f => Collect(f).Procedures).ToLookup(p => p.Name, p => Regex.Replace(p.Text, "\\s", ""));
+            Assert.Equal(2, bodies["SaveDefaultSettings"].Count());
+            Assert.All(bodies["SaveDefaultSettings"], body => Assert.Contains("N'NorthAmerica'),80,", body));
+            Assert.Equal(2, bodies["SaveUserUnitSettings"].Count());
+            Assert.All(bodies["SaveUserUnitSettings"], body => Assert.DoesNotMatch(@"(?<!NULLIF\()@MonetaryUnit(?!nvarchar)", body));
         }
 
         /// <summary>A decimal sent without precision and scale is (18, 0) and loses its fraction.</summary>

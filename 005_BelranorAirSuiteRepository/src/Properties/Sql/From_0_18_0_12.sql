@@ -1071,7 +1071,7 @@ BEGIN
         SET NOCOUNT ON;
         IF NOT EXISTS (SELECT 1 FROM dbo.[UserSettings] WHERE [Id] = @Id)
             INSERT INTO dbo.[UserSettings] ([Id], [RegionId], [LoadedPercent], [DateCreated])
-            VALUES (@Id, (SELECT TOP 1 [Id] FROM dbo.[Region] WHERE [Name] = N''North America''), 0, SYSUTCDATETIME());
+            VALUES (@Id, (SELECT TOP 1 [Id] FROM dbo.[Region] WHERE [Name] = N''North America''), 80, SYSUTCDATETIME());
         IF NOT EXISTS (SELECT 1 FROM dbo.[UserUnitSettings] WHERE [Id] = @Id)
             INSERT INTO dbo.[UserUnitSettings] ([Id], [DistanceUnitId], [FlowUnitId], [PowerUnitId], [PressureUnitId], [TemperatureUnitId], [VolumeUnitId], [MonetaryUnit], [DateCreated])
             VALUES (@Id, 1, 3, 9, 17, 11, 14, N''$'', SYSUTCDATETIME());
@@ -1787,12 +1787,12 @@ BEGIN
                 [TemperatureUnitId] = @TemperatureUnitId,
                 [VolumeUnitId] = @VolumeUnitId,
                 [PressureUnitId] = @PressureUnitId,
-                [MonetaryUnit] = @MonetaryUnit,
+                [MonetaryUnit] = NULLIF(@MonetaryUnit, N''''),
                 [DateCreated] = @DateCreated
             WHERE [Id] = @Id;
         ELSE
             INSERT INTO dbo.[UserUnitSettings] ([Id], [DistanceUnitId], [FlowUnitId], [PowerUnitId], [TemperatureUnitId], [VolumeUnitId], [PressureUnitId], [MonetaryUnit], [DateCreated])
-            VALUES (@Id, @DistanceUnitId, @FlowUnitId, @PowerUnitId, @TemperatureUnitId, @VolumeUnitId, @PressureUnitId, @MonetaryUnit, @DateCreated);
+            VALUES (@Id, @DistanceUnitId, @FlowUnitId, @PowerUnitId, @TemperatureUnitId, @VolumeUnitId, @PressureUnitId, NULLIF(@MonetaryUnit, N''''), @DateCreated);
     END');
     EXEC(N'CREATE OR ALTER PROCEDURE dbo.[SaveViewAirPath]
         @path nvarchar(max)

@@ -19,10 +19,10 @@ BEGIN
             [TemperatureUnitId] = @TemperatureUnitId,
             [VolumeUnitId] = @VolumeUnitId,
             [PressureUnitId] = @PressureUnitId,
-            [MonetaryUnit] = @MonetaryUnit,
+            [MonetaryUnit] = NULLIF(@MonetaryUnit, N''),
             [DateCreated] = @DateCreated
         WHERE [Id] = @Id;
     ELSE
         INSERT INTO dbo.[UserUnitSettings] ([Id], [DistanceUnitId], [FlowUnitId], [PowerUnitId], [TemperatureUnitId], [VolumeUnitId], [PressureUnitId], [MonetaryUnit], [DateCreated])
-        VALUES (@Id, @DistanceUnitId, @FlowUnitId, @PowerUnitId, @TemperatureUnitId, @VolumeUnitId, @PressureUnitId, @MonetaryUnit, @DateCreated);
+        VALUES (@Id, @DistanceUnitId, @FlowUnitId, @PowerUnitId, @TemperatureUnitId, @VolumeUnitId, @PressureUnitId, NULLIF(@MonetaryUnit, N''), @DateCreated);
 END
