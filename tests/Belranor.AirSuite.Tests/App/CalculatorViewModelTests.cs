@@ -1,10 +1,14 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Autofac;
+using Autofac.Extras.CommonServiceLocator;
+using Belranor.AirSuite.App.Calculators.Controls.Main;
 using Belranor.AirSuite.App.Calculators.Controls.Types;
 using Belranor.AirSuite.Core;
 using Belranor.AirSuite.Core.CalculatorModels;
 using Belranor.AirSuite.Service.Models.Calculators;
 using Belranor.AirSuite.Service.Services.Interfaces;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Belranor.AirSuite.Tests.App
@@ -50,6 +54,37 @@ namespace Belranor.AirSuite.Tests.App
             calculator.SetInputsBySite(new CurrentSiteConditions(1000, 68, 50));
 
             Assert.Equal(new[] { 1000m, 68m, 50m }, new[] { vm.Elevation, vm.AmbientTemperature, vm.AmbientRelativeHumidity });
+        }
+
+        /// <summary>
+        /// Two stored type 12 calculators picked in turn on the page each show their own result: 100 and 150 SCFM
+        /// under the conditions above.
+        /// </summary>
+        [Fact]
+        public async Task ActiveCalculator_ShowsTheResultOfEachPickedStorageSizingCalculator()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterType<StandardToActualViewModel>();
+            var container = builder.Build();
+            ServiceLocator.SetLocatorProvider(() => new AutofacServiceLocator(container));
+            var active = new ActiveCalculatorViewModel(null);
+            var results = new List<decimal>();
+
+            foreach (var flow in new[] { 100m, 150m })
+            {
+                var calculator = new StorageSizingKnownFlow(new Lookup(68, 0.339m), new Lookup(1000, 14.17m), new Calculator());
+                await calculator.InitializeAsync();
+                calculator.UpdateUnitInput("RequiredStandardFlow", flow);
+                calculator.UpdateUnitInput("AmbientTemperature", 68);
+                calculator.UpdateUnitInput("Elevation", 1000);
+                calculator.UpdateUnitInput("InletFilterPressureDrop", 27.68m);
+                calculator.UpdateUnitInput("AmbientRelativeHumidity", 50);
+
+                active.ActiveCalculator = calculator;
+                results.Add(decimal.Round(active.StorageSizingKnownFlowViewModel.OutputRequiredAcfm, 4));
+            }
+
+            Assert.Equal(new[] { 111.5342m, 167.3013m }, results);
         }
 
         /// <summary>

@@ -116,6 +116,8 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
             Elevation = _calculator.InputElevation;
             InletFilterPressureDrop = _calculator.InputInletFilterPressureDrop;
             AmbientRelativeHumidity = _calculator.InputAmbientRelativeHumidity;
+
+            _calculator.Calculate();
         }
 
         private void InputChanged(object sender, EventArgs eventArgs)
