@@ -81,8 +81,15 @@ namespace Belranor.AirSuite.App.AirAudits
                 }
                 else
                 {
-                    // A URI-only navigation has no Content, so it falls back to the projects list.
-                    _navigationService.Navigate(e.Content ?? new ProjectsPage(TopNavDestination.AirAudit));
+                    // A URI-only navigation has no Content, so it is re-issued by its Uri; with neither, it falls back to the projects list.
+                    if (e.Content == null && e.Uri != null)
+                    {
+                        _navigationService.Navigate(e.Uri);
+                    }
+                    else
+                    {
+                        _navigationService.Navigate(e.Content ?? new ProjectsPage(TopNavDestination.AirAudit));
+                    }
                 }
             }
             else
