@@ -136,7 +136,7 @@ namespace Belranor.AirSuite.App.AirAudits.Controls
                             "Hours per shift must be greater than 0");
                         if (string.IsNullOrWhiteSpace(result))
                         {
-                            ValidateProperty("HoursPerShift", ValidateWeeklyHours,
+                            result = ValidateProperty("HoursPerShift", ValidateWeeklyHours,
                                 "Hours per week must be less than or equal to 168");
                         }
 
@@ -146,7 +146,7 @@ namespace Belranor.AirSuite.App.AirAudits.Controls
                             "Days per week must be greater than 0");
                         if (string.IsNullOrWhiteSpace(result))
                         {
-                            ValidateProperty("HoursPerShift", ValidateWeeklyHours,
+                            result = ValidateProperty("DaysPerWeek", ValidateWeeklyHours,
                                 "Hours per week must be less than or equal to 168");
                         }
 
