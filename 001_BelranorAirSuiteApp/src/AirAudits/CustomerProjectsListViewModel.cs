@@ -183,7 +183,7 @@ namespace Belranor.AirSuite.App.AirAudits {
             if (_unfilteredCustomers == null)
                 return;
             
-			var filtered = ApplyCustomerNameFilter().ToList();
+			var filtered = ApplyCustomerNameFilter().OrderBy(x => x.Name).ThenBy(x => x.Id).ToList();
 
             //  Remove the customers not in the filtered list
             var removeList = Customers.Except(filtered).ToList();
@@ -192,7 +192,7 @@ namespace Belranor.AirSuite.App.AirAudits {
             }
 
             //  Sort the existing customers to the filtered list
-            Customers = new ObservableCollection<Customer>(Customers.OrderBy(x => x.Name));
+            Customers = new ObservableCollection<Customer>(Customers.OrderBy(x => x.Name).ThenBy(x => x.Id));
 
             // This walk relies on both lists being in the same order. The kept customers are by
             // name, and filtered follows _unfilteredCustomers, which Load ordered by name. For
@@ -440,7 +440,7 @@ namespace Belranor.AirSuite.App.AirAudits {
 			query = ApplyProjectNameFilter(query);
 			// Ordering by name matches the name-ordered kept list, so the merge below lines up.
 			// For example, kept [Beta] and filtered [Alpha, Beta] gives Alpha inserted at 0.
-			var filtered = query.OrderBy(x => x.Name).ToList();
+			var filtered = query.OrderBy(x => x.Name).ThenBy(x => x.Id).ToList();
 
             //  Remove the Projects not in the filtered list
             var removeList = Projects.Except(filtered).ToList();
@@ -449,7 +449,7 @@ namespace Belranor.AirSuite.App.AirAudits {
             }
 
             //  Sort the existing Projects to the filtered list
-            Projects = new ObservableCollection<Project>(Projects.OrderBy(x => x.Name));
+            Projects = new ObservableCollection<Project>(Projects.OrderBy(x => x.Name).ThenBy(x => x.Id));
 
             var count = filtered.Count;
             for (var i = 0; i < count; i++) {
@@ -489,6 +489,9 @@ namespace Belranor.AirSuite.App.AirAudits {
 		public void Remove(Project model) {
 			var item = Projects.FirstOrDefault(x => x.Id == model.Id);
 			Projects.Remove(item);
+			var unfilteredItem = _unfilteredProjects?.FirstOrDefault(x => x.Id == model.Id);
+			if (unfilteredItem != null)
+				_unfilteredProjects.Remove(unfilteredItem);
 		}
 
 
