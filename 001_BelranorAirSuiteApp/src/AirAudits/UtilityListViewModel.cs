@@ -282,6 +282,8 @@ namespace Belranor.AirSuite.App.AirAudits
 
             // The merge leaves name order, so the chosen sort is applied again on top of it.
             ApplySort();
+
+            RaisePropertyChanged(() => UtilityCount);
         }
 
         private IQueryable<Utility> ApplyNameFilter()
