@@ -68,7 +68,7 @@ namespace Belranor.AirSuite.App.Calculators
             CalculatorSummaryViewModel = new CalculatorSummaryViewModel();
 
             // Every change raised by the active calculator triggers a save; SaveCalculatorsAsync
-            // drops a change that arrives while a save is running.
+            // runs one more save for a change that arrives while a save is running.
             ActiveCalculatorViewModel.CalculatorModified += CalculatorModified;
 
             ProjectNameViewModel = ServiceLocator.Current.GetInstance<ProjectNameViewModel>();
@@ -103,6 +103,8 @@ namespace Belranor.AirSuite.App.Calculators
             get => _isInProgress;
             set => Set(ref _isInProgress, value);
         }
+
+        private bool _saveRequested;
 
         private bool _isCalculatorSelected;
         public bool IsCalculatorSelected
@@ -176,18 +178,20 @@ namespace Belranor.AirSuite.App.Calculators
 
         /// <summary>
         /// Saves the active calculator and merges the saved copy into the project's list. A call
-        /// made while IsInProgress is set returns without saving, so overlapping change events
-        /// collapse into the running save.
+        /// made while IsInProgress is set returns at once and marks one more save, which runs
+        /// after the current save finishes.
         /// </summary>
         public async Task SaveCalculatorsAsync()
         {
             if (IsInProgress)
             {
+                _saveRequested = true;
                 return;
             }
             try
             {
                 IsInProgress = true;
+                var selectedCalculator = SelectedCalculatorsViewModel.SelectedCalculator;
                 var calculatorEntity = ActiveCalculatorViewModel.ActiveCalculator.GetCalculator();
                 calculatorEntity.ProjectId = Project.First().Id;
 
@@ -227,13 +231,32 @@ namespace Belranor.AirSuite.App.Calculators
                 calculators.Insert(index, calculatorEntity);
 
                 ICalculator updatedCalculator = await _calculatorFactory.InitializeAsync(calculatorEntity);
-                // The currently selected entry is swapped for a copy rebuilt from the saved
-                // entity.
-                SelectedCalculatorsViewModel.ReplaceCalculator(SelectedCalculatorsViewModel.SelectedCalculator, updatedCalculator);
+                // A change made during the save lives only in the shown calculator, so the swap is
+                // left to the save that follows. Otherwise the entry selected when the save began is
+                // swapped for a copy rebuilt from the saved entity, and selected again only if it
+                // still is.
+                if (_saveRequested)
+                {
+                    return;
+                }
+                if (SelectedCalculatorsViewModel.SelectedCalculator == selectedCalculator)
+                {
+                    SelectedCalculatorsViewModel.ReplaceCalculator(selectedCalculator, updatedCalculator);
+                }
+                else
+                {
+                    var shown = SelectedCalculatorsViewModel.Calculators;
+                    shown[shown.IndexOf(selectedCalculator)] = updatedCalculator;
+                }
             }
             finally
             {
                 IsInProgress = false;
+                if (_saveRequested)
+                {
+                    _saveRequested = false;
+                    await SaveCalculatorsAsync();
+                }
             }
         }
 
@@ -306,6 +329,11 @@ namespace Belranor.AirSuite.App.Calculators
             finally
             {
                 IsInProgress = false;
+                if (_saveRequested)
+                {
+                    _saveRequested = false;
+                    await SaveCalculatorsAsync();
+                }
             }
         }
     }
