@@ -11,8 +11,8 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
         private StandardToActual _calculator;
   
         /// <summary>
-        /// Required standard flow is the one input InputChanged does not refresh, so a change the
-        /// calculator makes to it will not reach the view.
+        /// InputChanged refreshes required standard flow along with the other inputs, so a change the
+        /// calculator makes to it reaches the view.
         /// </summary>
         public decimal InputRequiredStandardFlow
         {
@@ -166,6 +166,7 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Types
         /// </summary>
         private void InputChanged(object sender, System.EventArgs e)
         {
+            InputRequiredStandardFlow = _calculator.InputRequiredStandardFlow.Value;
             InputAmbientTemperature = _calculator.InputAmbientTemperature.Value;
             InputElevation = _calculator.InputElevation.Value;
             InputInletFilterPressureDrop = _calculator.InputInletFilterPressureDrop.Value;
