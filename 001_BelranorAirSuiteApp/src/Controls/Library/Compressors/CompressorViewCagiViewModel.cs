@@ -27,13 +27,17 @@ namespace Belranor.AirSuite.App.Controls.Library.Compressors
 
             try
             {
-                // On null or empty measurements, and on any exception, Measurements keeps its
-                // earlier value rather than being cleared.
+                // On null or empty measurements, Measurements is cleared; on any exception it keeps
+                // its earlier value.
                 if (compressor.Measurements != null && compressor.Measurements.Any())
                 {
                     // Copies into a new ObservableCollection, so later edits to this list do not
                     // touch the compressor's own list.
                     Measurements = new ObservableCollection<CompressorMeasurement>(compressor.Measurements);
+                }
+                else
+                {
+                    Measurements = null;
                 }
             }
             catch (Exception)
