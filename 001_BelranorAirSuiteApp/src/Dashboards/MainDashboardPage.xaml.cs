@@ -56,6 +56,7 @@ namespace Belranor.AirSuite.App.Dashboards
                 {
                     return;
                 }
+                throw;
             }
             catch (Exception ex)
             {
