@@ -130,9 +130,8 @@ namespace Belranor.AirSuite.App.Library.Compressors
                 var controlTypes = (await _compressorService.GetControlTypes()).ToList();
                 // Adds type Id 100 to the "Variable Speed Drive" entry so it stays in the list
                 // when the dryer type (Id 100) is picked. If the service returns no entry with
-                // that name, FirstOrDefault gives null and this throws; the empty catch then
-                // leaves ControlTypes unset.
-                controlTypes.FirstOrDefault(x => x.Name == "Variable Speed Drive").Types.Add(new CompressorType { Id = 100 });
+                // that name, nothing is added.
+                controlTypes.FirstOrDefault(x => x.Name == "Variable Speed Drive")?.Types.Add(new CompressorType { Id = 100 });
                 // Cycling and Non-Cycling exist only for type Id 100, so ChangeType shows them
                 // only for that type. Ids 102 and 103 match the dryer's control types in
                 // CompressorCoreViewModel.
@@ -147,6 +146,11 @@ namespace Belranor.AirSuite.App.Library.Compressors
             }
             catch (Exception)
             {
+                if (_unfilteredControlTypes == null)
+                {
+                    _unfilteredControlTypes = new List<CompressorControlType>();
+                    this.ControlTypes = new ObservableCollection<CompressorControlType>();
+                }
             }
         }
 
@@ -163,8 +167,8 @@ namespace Belranor.AirSuite.App.Library.Compressors
         }
 
         /// <summary>
-        /// Throws if ControlType is null. The flags are only turned on here, never off, so after a
-        /// switch from "Five Step" to another type the extra fields stay visible.
+        /// Throws if ControlType is null. The flags are set for the chosen type and turned off for
+        /// the fields it does not use.
         /// </summary>
         public void ChangeControlTypeView()
         {
@@ -172,11 +176,13 @@ namespace Belranor.AirSuite.App.Library.Compressors
             {
                 case "Three Step":
                     ShowPowerAtPercentFields = true;
+                    ShowAllPowerAtPercentFields = false;
                     break;
                 case "Five Step":
                     ShowPowerAtPercentFields = ShowAllPowerAtPercentFields = true;
                     break;
                 default:
+                    ShowPowerAtPercentFields = ShowAllPowerAtPercentFields = false;
                     break;
             }
             // Runs after the flags are set, so only the hidden fields get their default values.
@@ -240,13 +246,13 @@ namespace Belranor.AirSuite.App.Library.Compressors
         }
 
         /// <summary>
-        /// The name is looked up in the current filtered list before it is refiltered for the new
-        /// type. A name that is not in that list leaves ControlType null.
+        /// The list is refiltered for the new type before the name is looked up in it. A name that
+        /// is not in that list leaves ControlType null.
         /// </summary>
         public void SetControlType(string controlType, CompressorType type)
         {
-            ControlType = ControlTypes.FirstOrDefault(x => x.Name == controlType);
             ChangeType(type);
+            ControlType = ControlTypes.FirstOrDefault(x => x.Name == controlType);
         }
 
         /// <summary>
