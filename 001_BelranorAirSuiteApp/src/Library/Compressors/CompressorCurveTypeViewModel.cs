@@ -102,6 +102,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
             UseCustomCurve = selectedCompressor.UseCustomCurve;
             // If neither the CAGI curve nor the custom curve is used, the generic curve becomes
             // the fallback.
+            UseGenericCurve = false;
             UseGenericCurve = !UseCagiCurve && !UseCustomCurve;
         }
 
