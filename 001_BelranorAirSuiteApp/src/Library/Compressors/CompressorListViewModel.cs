@@ -486,6 +486,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
             // Reapplies the active sort, because the rebuild above leaves the list in model-number
             // order.
             ApplySort();
+            RaisePropertyChanged(() => CompressorCount);
         }
 
         private IQueryable<Compressor> ApplySearchFilter()
@@ -665,12 +666,14 @@ namespace Belranor.AirSuite.App.Library.Compressors
         }
 
         /// <summary>
-        /// Dryer rows are dropped after a full Load. Filter works from _unfilteredCompressors,
-        /// which still holds them.
+        /// Dryer rows are dropped after a full Load, also from _unfilteredCompressors, which
+        /// Filter works from.
         /// </summary>
         public void LoadWithoutDryers()
         {
             Load();
+
+            _unfilteredCompressors = _unfilteredCompressors.Where(x => x.Type != "Dryer").ToList();
 
             Compressors = Compressors.Where(x => x.Type != "Dryer").ToList();
             // Removes only the Type dropdown entry. Dryer compressors still contribute to the
@@ -776,7 +779,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
             RaisePropertyChanged(() => CompressorCount);
 
             // Re-raises the current selections so bound dropdowns pick them again from the new
-            // lists. The selections themselves are not reset and no Filter runs here.
+            // lists. The selections themselves are not reset; Filter then reapplies them and the sort.
             RaisePropertyChanged(() => SelectedModel);
             RaisePropertyChanged(() => SelectedManufacturer);
             RaisePropertyChanged(() => SelectedHp);
@@ -784,6 +787,8 @@ namespace Belranor.AirSuite.App.Library.Compressors
             RaisePropertyChanged(() => SelectedCfm);
             RaisePropertyChanged(() => SelectedType);
             RaisePropertyChanged(() => SelectedControlType);
+
+            Filter();
         }
 
         public void Remove(Compressor model)
