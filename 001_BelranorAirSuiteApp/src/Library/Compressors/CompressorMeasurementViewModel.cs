@@ -81,6 +81,9 @@ namespace Belranor.AirSuite.App.Library.Compressors
             fullLoad.PressureMeasurement = _fullLoadPressure;
             var unloadMeasurement = Measurements.First(x => x.Name == "Unload (Zero Flow)");
             unloadMeasurement.PowerMeasurement = _unloadPower;
+            // The points are subscribed once they hold the ratings, so seeding them raises no
+            // dryer slope change.
+            measurements.ForEach(x => x.CurvePointChanged += MeasurementOnCurvePointChanged);
             UpdateCanAddCustomCurve();
             HasCustomCurve = true;
         });
@@ -208,8 +211,8 @@ namespace Belranor.AirSuite.App.Library.Compressors
             foreach (var measurement in Measurements)
             {
                 measurement.SetDefaultMeasurements(this);
-                // Only points loaded here are subscribed, so points added later never raise the
-                // dryer slope event.
+                // Only points loaded here or by the custom curve command are subscribed, so points
+                // added one by one never raise the dryer slope event.
                 measurement.CurvePointChanged += MeasurementOnCurvePointChanged;
             }
 
