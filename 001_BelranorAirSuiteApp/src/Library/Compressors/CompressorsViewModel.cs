@@ -74,6 +74,13 @@ namespace Belranor.AirSuite.App.Library.Compressors
 
         public async Task SelectedCompressorChanged(Compressor customer)
         {
+            if (customer == null)
+            {
+                SelectedCompressor = null;
+                ViewSelectedCompressor = false;
+                return;
+            }
+
             // The full record is fetched by id, because the list item may not hold every field.
             SelectedCompressor = await _compressorService.Get(customer.Id);
             ViewSelectedCompressor = true;
