@@ -212,8 +212,9 @@ namespace Belranor.AirSuite.App.Library
 
             Sites = new ObservableCollection<Site>(_unfilteredSites);
             
-            Locations = new ObservableCollection<Location>();
-            // Load resets Locations to just the placeholder, dropping any other entries.
+            Locations = new ObservableCollection<Location>(
+                _unfilteredSites.Where(x => x.Location != null).Select(x => x.Location).GroupBy(x => x.Id).Select(g => g.First()).OrderBy(x => x.Name));
+            // Load rebuilds Locations from the loaded sites, with the placeholder first.
             Locations.Insert(0, PlaceholderLocation);
 
             // SitesCount is computed, so it gets no notification from the Sites setter.
