@@ -29,6 +29,7 @@ namespace Belranor.AirSuite.App.Library
         {
             var customer = _vm.SelectedSite;
             // The selected site may be null if nothing has been chosen yet.
+            if (customer == null) return;
             NavigationService?.Navigate(new ViewSitePage(customer));
         }
 
