@@ -79,6 +79,7 @@ namespace Belranor.AirSuite.App.Library
             await _siteService.Delete(SelectedSite);
 
             SiteListViewModel.Remove(SelectedSite);
+            ViewSelectedSite = false;
             SelectedSite = null;
         }
     }
