@@ -134,6 +134,11 @@ namespace Belranor.AirSuite.App.Login
             catch (MsalServiceException ex)
             {
                 if (ex.Message == "User canceled authentication") { return; }
+                throw;
+            }
+            catch (MsalClientException ex) when (ex.Message.Contains("User canceled authentication"))
+            {
+                return;
             }
             catch (Exception ex)
             {
