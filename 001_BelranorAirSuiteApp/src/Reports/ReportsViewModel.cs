@@ -241,7 +241,6 @@ namespace Belranor.AirSuite.App.Reports
                 if (ex.Message == "The process cannot access the file because it is being used by another process.")
                 {
                     var dialog = new FileInUseDialog {DataContext = this};
-                    ActiveDialog = dialog;
                     await ShowDialogAsync(dialog);
                 }
                 else if (ex.Message.Contains("Could not find file"))
@@ -260,7 +259,6 @@ namespace Belranor.AirSuite.App.Reports
                 // Out-of-memory while building a report gets its own dialog instead of ending the
                 // app; IsProcessing is still reset in the finally block.
                 var dialog = new OutOfMemoryDialog {DataContext = this};
-                ActiveDialog = dialog;
                 await ShowDialogAsync(dialog);
             }
             finally
@@ -272,7 +270,6 @@ namespace Belranor.AirSuite.App.Reports
         private async Task ShowMissingFileDialog()
         {
             var dialog = new MissingFileDialog {DataContext = this};
-            ActiveDialog = dialog;
             await ShowDialogAsync(dialog);
         }
 
@@ -437,20 +434,20 @@ namespace Belranor.AirSuite.App.Reports
             // Templates are fetched once and shared by all four loaders; the loaders run in this
             // order.
             var reportTemplates = (await _reportService.GetAllReportTemplates()).ToList();
-            SetupMainReports(reportTemplates);
+            await SetupMainReports(reportTemplates);
             await SetupSimulatorReports(reportTemplates);
-            SetupAuditReports(reportTemplates);
+            await SetupAuditReports(reportTemplates);
             await SetupCalculatorReports(reportTemplates);
         }
 
-        private void SetupMainReports(List<ReportTemplate> reportTemplates)
+        private async Task SetupMainReports(List<ReportTemplate> reportTemplates)
         {
             // Main templates are enabled and combined only when the audit is valid for reporting;
             // otherwise they are listed but add no sections.
             var auditIsValid = Project.First().AirAudit.IsAuditValidForReporting;
             var mainReportTemplates = new List<ReportTemplateViewModel>();
 
-            reportTemplates.Where(r => r.ReportTypeId == (int) ReportTypes.Main).ToList().ForEach(async r =>
+            foreach (var r in reportTemplates.Where(x => x.ReportTypeId == (int) ReportTypes.Main).ToList())
             {
                 var templateVm = new ReportTemplateViewModel
                 {
@@ -464,7 +461,7 @@ namespace Belranor.AirSuite.App.Reports
 
                 mainReportTemplates.Add(templateVm);
                 await AddReportSectionsAsync(templateVm);
-            });
+            }
 
             MainReportsViewModel.SetReportList(mainReportTemplates);
         }
@@ -562,13 +559,13 @@ namespace Belranor.AirSuite.App.Reports
             SimulatorReportsViewModel.SetReportList(simulatorTemplates);
         }
 
-        private void SetupAuditReports(List<ReportTemplate> reportTemplates)
+        private async Task SetupAuditReports(List<ReportTemplate> reportTemplates)
         {
             // Graph templates follow the same audit rule as main templates.
             var auditIsValid = Project.First().AirAudit.IsAuditValidForReporting;
             var standardGraphTemplates = new List<ReportTemplateViewModel>();
 
-            reportTemplates.Where(r => r.ReportTypeId == (int) ReportTypes.Graph).ToList().ForEach(async r =>
+            foreach (var r in reportTemplates.Where(x => x.ReportTypeId == (int) ReportTypes.Graph).ToList())
             {
                 var templateVm = new ReportTemplateViewModel
                 {
@@ -581,7 +578,7 @@ namespace Belranor.AirSuite.App.Reports
                 };
                 standardGraphTemplates.Add(templateVm);
                 await AddReportSectionsAsync(templateVm);
-            });
+            }
 
             StandardGraphsViewModel.SetReportList(standardGraphTemplates);
         }
@@ -603,7 +600,7 @@ namespace Belranor.AirSuite.App.Reports
                     calculators.Add(calculator);
                 }
 
-                calculators.ToList().ForEach(async c =>
+                foreach (var c in calculators)
                 {
                     var template = new CalculatorReportTemplateViewModel
                     {
@@ -617,7 +614,7 @@ namespace Belranor.AirSuite.App.Reports
                     };
                     calculatorTemplates.Add(template);
                     await AddReportSectionsAsync(template);
-                });
+                }
             }
 
             CalculationReportsViewModel.SetReportList(calculatorTemplates);
