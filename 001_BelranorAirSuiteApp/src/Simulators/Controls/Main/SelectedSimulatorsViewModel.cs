@@ -145,9 +145,9 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Main
 
                 foreach (var viewModel in simulatorsViewModels) Simulators.Add(viewModel);
 
-                // This assumes the new list is at least as long as the old one. A selection at
-                // index 3 with only 2 new items would throw.
-                SelectedSimulator = index != -1 ? Simulators[index] : Simulators.First();
+                // When the new list is shorter than the old selection index, the first item is
+                // selected instead.
+                SelectedSimulator = index != -1 && index < Simulators.Count ? Simulators[index] : Simulators.First();
 
                 RaisePropertyChanged(nameof(HasSimulators));
                 RaisePropertyChanged(nameof(Simulators));
