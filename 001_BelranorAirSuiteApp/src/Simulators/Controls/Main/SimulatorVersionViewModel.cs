@@ -42,9 +42,8 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Main
             {
                 if (Set(ref _versionName, value))
                 {
-                    // HasVersion is notified whenever the name changes, but its stored value is
-                    // only changed through its own setter.
-                    RaisePropertyChanged(nameof(HasVersion));
+                    // HasVersion follows the name whenever the name changes.
+                    HasVersion = !string.IsNullOrEmpty(_versionName);
                 }
             }
         }
