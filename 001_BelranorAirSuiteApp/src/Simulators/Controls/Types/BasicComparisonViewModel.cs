@@ -576,6 +576,8 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
                 return;
             }
 
+            compressor.SaveCompressorClicked -= CompressorOnSaveCompressorClicked;
+            compressor.CancelClicked -= CompressorOnCancelClicked;
             compressor.SaveCompressorClicked += CompressorOnSaveCompressorClicked;
             compressor.CancelClicked += CompressorOnCancelClicked;
         }
