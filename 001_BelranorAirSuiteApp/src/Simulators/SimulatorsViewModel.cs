@@ -248,6 +248,7 @@ namespace Belranor.AirSuite.App.Simulators
 
         await UpdateAndSaveSimulatorsAsync();
 
+        IsActive = true;
         await ActiveSimulatorViewModel.GenerateLoggingOutputAsync(Project);
 
       }
