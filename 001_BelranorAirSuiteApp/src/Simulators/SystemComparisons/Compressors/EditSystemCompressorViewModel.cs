@@ -84,6 +84,7 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Compressors
             SpecsViewModel.RatedFullLoadCapacityChanged += RatedFullLoadCapacityChanged;
             SpecsViewModel.RatedFullLoadPressureChanged += RatedFullLoadPressureChanged;
             SpecsViewModel.InvalidPropertyCountChanged += ViewModelOnInvalidPropertyCountChanged;
+            CompressorSettingsViewModel.InvalidPropertyCountChanged += ViewModelOnInvalidPropertyCountChanged;
             
             CompressorCostViewModel.InvalidPropertyCountChanged += ViewModelOnInvalidPropertyCountChanged;
 
