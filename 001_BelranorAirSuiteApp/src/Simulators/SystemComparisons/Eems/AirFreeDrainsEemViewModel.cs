@@ -91,9 +91,16 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Eems
 
     public IEemViewModel Copy()
     {
-      // Only the cost values are copied. The drain inputs start at zero, and the toggle starts
-      // "On".
-      return new AirFreeDrainsEemViewModel { EemCostViewModel = EemCostViewModel.Copy() };
+      // The cost values, the drain inputs and the toggle state are copied.
+      return new AirFreeDrainsEemViewModel
+      {
+        EemCostViewModel = EemCostViewModel.Copy(),
+        ExistingTimerDrainCount = ExistingTimerDrainCount,
+        DrainOrificeSize = DrainOrificeSize,
+        DrainCycleTime = DrainCycleTime,
+        DrainOpenDuration = DrainOpenDuration,
+        EemOnOffToggleViewModel = { IsOn = EemOnOffToggleViewModel.IsOn }
+      };
     }
 
     #region IDataErrorInfo
