@@ -56,6 +56,7 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Eems
     {
       // The label is derived only from IsOn and has two possible values, "On" and "Off".
       OnOffLabel = IsOn ? "On" : "Off";
+      RaisePropertyChanged(nameof(OnOffLabel));
     }
 
     #endregion
