@@ -229,15 +229,15 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Shifts
                     case nameof(this.HoursPerShift):
                         result = this.ValidateProperty(nameof(HoursPerShift), ValidateHoursPerShift, "Hours per shift must be greater than 0");
                         if (!string.IsNullOrWhiteSpace(result)) break;
-                        // The weekly-hours result is dropped; only the earlier result is returned
-                        // as the error text.
-                        this.ValidateProperty(nameof(HoursPerShift), ValidateWeeklyHours, "Hours per week must be less than or equal to 168");
+                        // The weekly-hours result is returned as the error text when the earlier
+                        // check passes.
+                        result = this.ValidateProperty(nameof(HoursPerShift), ValidateWeeklyHours, "Hours per week must be less than or equal to 168");
                         break;
 
                     case nameof(this.DaysPerWeek):
                         result = this.ValidateProperty(nameof(DaysPerWeek), ValidateDaysPerWeek, "Days per week must be greater than 0");
                         if (!string.IsNullOrWhiteSpace(result)) break;
-                        this.ValidateProperty(nameof(HoursPerShift), ValidateWeeklyHours, "Hours per week must be less than or equal to 168");
+                        result = this.ValidateProperty(nameof(DaysPerWeek), ValidateWeeklyHours, "Hours per week must be less than or equal to 168");
                         break;
                     case nameof(this.WeeksPerYear):
                         result = this.ValidateProperty(nameof(WeeksPerYear), ValidateWeeksPerYear, "Weeks per year must be greater than 0.");
