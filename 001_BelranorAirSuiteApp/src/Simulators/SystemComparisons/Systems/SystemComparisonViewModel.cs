@@ -127,7 +127,7 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Systems
             // but no audit available, it is removed. With both, it is refreshed in place.
             if (!_simulator.Systems.Any(x => x.IsLockedAuditSystem) && _auditSystemFactory.IsAuditSystemAvailable())
             {
-                foreach (SimulatorSystemViewModel system in Systems)
+                foreach (SimulatorSystem system in _simulator.Systems)
                 {
                     system.Index++;
                 }
