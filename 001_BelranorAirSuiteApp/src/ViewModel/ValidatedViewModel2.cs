@@ -29,7 +29,7 @@ namespace Belranor.AirSuite.App.ViewModel
         // Fields
         private int _invalidPropertyCount;
         /// <summary>
-        /// The dialog most recently passed to ShowDialogAsync, kept so CloseDialogAsync knows which
+        /// The dialog most recently shown by ShowDialogAsync, kept so CloseDialogAsync knows which
         /// dialog to hide.
         /// </summary>
         private BaseMetroDialog _activeDialog;
@@ -192,6 +192,8 @@ namespace Belranor.AirSuite.App.ViewModel
 
             // show the dialog
             await ShowDialogAsync(dialog);
+            // Another dialog is open, so this one was not shown and navigation does not continue.
+            if (ActiveDialog != dialog) return false;
             // wait until the dialog is closed to proceed.
             await dialog.WaitUntilUnloadedAsync();
             // 2a. }
@@ -219,9 +221,6 @@ namespace Belranor.AirSuite.App.ViewModel
         /// <param name="dialog">A dialog.</param>
         public async Task ShowDialogAsync(BaseMetroDialog dialog)
         {
-            // Assigned even when the dialog is not shown below. CloseDialogAsync would then try to
-            // hide a dialog that never opened.
-            ActiveDialog = dialog;
             // Check whether a dialog is already shown
             if (await _dialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(this) != null)
             {
@@ -231,6 +230,8 @@ namespace Belranor.AirSuite.App.ViewModel
 
             // Only one dialog is shown at a time. The check above returns early if another dialog
             // is already open.
+            // Assigned only when the dialog is shown, so CloseDialogAsync hides the open dialog.
+            ActiveDialog = dialog;
             await _dialogCoordinator.ShowMetroDialogAsync(this, dialog);
         }
 
