@@ -85,7 +85,7 @@ namespace Belranor.AirSuite.Client
         {
             // The round-trip "o" format keeps the full precision and, for UTC or local values, the
             // offset, so the server can compare the time exactly.
-            return await GetListWithRetryAsync<Compressor>($"compressors?updatedAfter={localUpdateDate.ToString("o")}");
+            return await GetListWithRetryAsync<Compressor>($"compressors?updatedAfter={Uri.EscapeDataString(localUpdateDate.ToString("o"))}");
         }
         
         public async Task AddCompressorAsync(Compressor model)
