@@ -34,8 +34,9 @@ namespace Belranor.AirSuite.Client
         public async Task AddAsync(string data, string endpoint)
         {
             var postContent = new StringContent(data, Encoding.UTF8, "application/json");
-            // The response is ignored, so a non-success status does not surface to the caller.
-            await _httClient.PostAsync(endpoint, postContent);
+            // A non-success status surfaces to the caller as an exception.
+            var response = await _httClient.PostAsync(endpoint, postContent);
+            response.EnsureSuccessStatusCode();
         }
     }
 }
