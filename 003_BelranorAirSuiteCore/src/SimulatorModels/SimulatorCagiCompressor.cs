@@ -33,9 +33,8 @@ namespace Belranor.AirSuite.Core.SimulatorModels
         }
 
         /// <summary>
-        /// Builds a compressor from a library compressor. It throws if the library CompressorSpecs
-        /// is null, because the load pressure is read from the specs before the null check further
-        /// down.
+        /// Builds a compressor from a library compressor. If the library CompressorSpecs is null,
+        /// empty specs are used.
         /// </summary>
         public SimulatorCagiCompressor(Compressor libraryCompressor)
         {
@@ -45,7 +44,7 @@ namespace Belranor.AirSuite.Core.SimulatorModels
             ModelNumber = libraryCompressor.ModelNumber;
             Manufacturer = libraryCompressor.Manufacturer;
             Type = libraryCompressor.Type;
-            LoadPressure = libraryCompressor.CompressorSpecs.RatedFullLoadPressure;
+            LoadPressure = libraryCompressor.CompressorSpecs?.RatedFullLoadPressure ?? new CompressorSpecs().RatedFullLoadPressure;
             UnloadPressure = DefaultDecimal.UnsetValue;
             NominalHp = libraryCompressor.NominalHp;
             IsSimulated = false;
