@@ -88,14 +88,11 @@ namespace Belranor.AirSuite.Reporting.Simulators.SystemComparisons.IndividualSys
             {
                 annualSavings1 = new LifeCycleCostComparison(system.Id, 0, system.SystemName, "Savings", 0, system.IsBaseSystem);
                 annualSavings2 = new LifeCycleCostComparison(system.Id, 0, system.SystemName, "Savings", system.AnnualSavings * -1, system.IsBaseSystem);
-                baseOutputs.Add(annualSavings2);
             }
             else
             {
                 annualSavings1 = new LifeCycleCostComparison(system.Id, 0, system.SystemName, "Savings", system.AnnualSavings, system.IsBaseSystem);
                 annualSavings2 = new LifeCycleCostComparison(system.Id, 0, system.SystemName, "Savings", 0, system.IsBaseSystem);
-                costs.Add(annualSavings1);
-                baseOutputs.Add(annualSavings2);
             }
 
             // Energy and demand are combined into one lifetime figure: (1000 + 200) per year over
