@@ -34,8 +34,8 @@ namespace Belranor.AirSuite.Reporting.Simulators.SystemComparisons.ReportingSour
 
                 var compressors = new CompressorSummaries();
                 compressors.Get(entityId, context);
-                // Sets the count on this instance, not on the returned object, so the result's
-                // CompressorCount stays 0.
+                // Sets the count on this instance; the returned object receives it in its
+                // initializer below.
                 CompressorCount = compressors.CompressorCount;
 
                 var data = new IndividualSystemReportDataSource
@@ -47,7 +47,8 @@ namespace Belranor.AirSuite.Reporting.Simulators.SystemComparisons.ReportingSour
                     CompressorSummaries = compressors,
                     ShiftCompressorSummaries = compressors.Shifts,
                     IndividualLifeCycleCostComparisonsProposedSystem = summaries.ProposedSystem,
-                    IndividualLifeCycleCostComparisonsBaseSystem = summaries.BaseSystem
+                    IndividualLifeCycleCostComparisonsBaseSystem = summaries.BaseSystem,
+                    CompressorCount = compressors.CompressorCount
                 };
 
                 return data;
