@@ -46,6 +46,7 @@ namespace Belranor.AirSuite.Repository.AuditRepositories
             // The shift set is saved first because the audit row refers to it; its returned id
             // replaces whatever id the model had, so a new shift set gets its generated key here.
             updated.ShiftSet.Id = await SaveShiftSetAsync(updated.ShiftSet);
+            updated.ShiftSetId = updated.ShiftSet.Id;
             // Shifts are written against the id just returned, not the model's earlier value.
             await SaveAuditShiftsAsync(updated.ShiftSet.Id, updated.ShiftSet.Shifts);
             // The audit id returned here is used as the parent key by every step below, so those
@@ -64,7 +65,7 @@ namespace Belranor.AirSuite.Repository.AuditRepositories
             await SaveAuditDataFilesAsync(updated.Id, updated.DataFiles);
             // Headers are saved one at a time through a procedure that returns the stored id,
             // which is written back onto each header.
-            foreach (var dataFile in updated.DataFiles)
+            foreach (var dataFile in updated.DataFiles.Where(x => x.Channels != null))
             {
                 foreach (var header in dataFile.Channels)
                 {
@@ -777,7 +778,7 @@ namespace Belranor.AirSuite.Repository.AuditRepositories
             await SaveAuditDataFilesAsync(updated.Id, updated.DataFiles);
             // Headers are saved after the data files so that new files already carry their ids and
             // audit id.
-            foreach (var dataFile in updated.DataFiles)
+            foreach (var dataFile in updated.DataFiles.Where(x => x.Channels != null))
             {
                 foreach (var header in dataFile.Channels)
                 {
