@@ -45,12 +45,18 @@ namespace Belranor.AirSuite.Repository.LibraryRepositories
             var proxyObject =
                 await Entities.Where(u => u.Id.Equals(entity.Id)).FirstOrDefaultAsync();
 
+            var originalLocationId = proxyObject.LocationId;
+
             Context.Entry(proxyObject).CurrentValues.SetValues(entity);
 
             // An empty LocationId keeps the current location. The loaded Location is cleared
             // before the new id is set, so the old navigation cannot override the new foreign key
             // on save.
-            if (entity.LocationId != Guid.Empty && entity.LocationId != proxyObject.LocationId)
+            if (entity.LocationId == Guid.Empty)
+            {
+                proxyObject.LocationId = originalLocationId;
+            }
+            else if (entity.LocationId != originalLocationId)
             {
                 proxyObject.Location = null;
                 proxyObject.LocationId = entity.LocationId;
