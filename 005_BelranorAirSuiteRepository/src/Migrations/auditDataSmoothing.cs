@@ -165,12 +165,11 @@ namespace Belranor.AirSuite.Repository.Migrations
                     })
                 .PrimaryKey(t => t.Id);
             
-            // Removing Index and EndDate discards their values. Re-running Up will not recover
+            // Removing Index discards its values. Re-running Up will not recover
             // those values either; it fills them with defaults again.
             DropColumn("dbo.Compressor", "Index");
             DropColumn("dbo.SimulatorCagiCompressor", "Index");
             DropColumn("dbo.AuditCompressor", "Index");
-            DropColumn("dbo.AirSuiteVersion", "EndDate");
             DropTable("dbo.HistogramBar");
             DropTable("dbo.AuditOutputSystemRange");
             DropTable("dbo.AuditOutputCompressorRange");

@@ -95,6 +95,7 @@ namespace Belranor.AirSuite.Repository.Migrations
         
         public override void Down()
         {
+            DropColumn("dbo.AirSuiteVersion", "EndDate");
             CreateTable(
                 "dbo.AccountRole",
                 c => new

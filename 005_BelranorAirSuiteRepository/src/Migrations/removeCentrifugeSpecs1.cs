@@ -41,9 +41,6 @@ namespace Belranor.AirSuite.Repository.Migrations
                         TipSpeed = c.Decimal(nullable: false, precision: 38, scale: 18),
                     })
                 .PrimaryKey(t => t.Id);
-            
-            // Any EndDate values stored since Up ran are lost here.
-            DropColumn("dbo.AirSuiteVersion", "EndDate");
         }
     }
 }
