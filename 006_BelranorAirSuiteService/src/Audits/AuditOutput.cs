@@ -34,7 +34,7 @@ namespace Belranor.AirSuite.Service.Audits
         {
             FlowChannels.Add(channel);
 
-            var outputFileIndex = (int) Math.Floor(FlowChannels.Count / 6d);
+            var outputFileIndex = (int) Math.Floor((FlowChannels.Count - 1) / 6d);
 
             OutputFiles[outputFileIndex].FlowChannels.Add(channel);
         }
