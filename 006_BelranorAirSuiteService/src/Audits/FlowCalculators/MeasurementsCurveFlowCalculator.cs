@@ -92,14 +92,14 @@ namespace Belranor.AirSuite.Service.Audits.FlowCalculators
 
             _correctedMeasurements = new List<CompressorMeasurement>();
             // First throws if no point is named exactly "Full Load" or "Minimum Flow".
-            _fullLoadMeasurement = compressor.Measurements.First(x => x.Name == "Full Load");
-            _minimumFlowMeasurement = compressor.Measurements.First(x => x.Name == "Minimum Flow");
+            _fullLoadMeasurement = compressor.Measurements.First(x => x.Name == "Full Load").Copy();
+            _minimumFlowMeasurement = compressor.Measurements.First(x => x.Name == "Minimum Flow").Copy();
 
             var flowCorrection = _flowCorrectionFactory.GetFlowCorrection(compressor.Stages,
                 compressor.RatedFullLoadPressure);
             // Points are copied so the corrections below leave the compressor's own list
-            // untouched. The full-load and minimum-flow references are not copies, so they are
-            // corrected in place on the compressor.
+            // untouched. The full-load and minimum-flow points are copies as well, so they are
+            // not corrected in place on the compressor.
             var measurements = compressor.Measurements.Select(x => x.Copy()).ToList();
 
             // Subtract fan power.
@@ -136,9 +136,8 @@ namespace Belranor.AirSuite.Service.Audits.FlowCalculators
                 var measurementKey = Tuple.Create(measurement.FlowMeasurement, measurement.PowerMeasurement);
                 if (measurementDictionary.ContainsKey(measurementKey))
                 {
-                    // A repeated (flow, power) pair stops the build with an empty list, and every
-                    // later call then returns zero or full-load flow.
-                    return;
+                    // A repeated (flow, power) pair is kept only once.
+                    continue;
                 }
 
                 measurementDictionary.Add(measurementKey, measurement);
