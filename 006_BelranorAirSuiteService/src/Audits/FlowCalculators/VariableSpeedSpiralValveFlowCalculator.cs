@@ -4,8 +4,8 @@ using Belranor.AirSuite.Service.Audits.FlowCalculators.Interfaces;
 namespace Belranor.AirSuite.Service.Audits.FlowCalculators
 {
     /// <summary>
-    /// Spiral-valve curve through (24.2, 20), (40, 37), (50, 47) and (60, 60), then flow equals
-    /// power.
+    /// Spiral-valve curve through (24.2, 20), (40, 37), (53, 50) and (60, 60), then flow equals
+    /// power: the inverse of VariableSpeedDispPercentPowerCalculator's power curve.
     /// </summary>
     public class VariableSpeedSpiralValveFlowCalculator : IVariableSpeedSpiralValveFlowCalculator
     {
@@ -25,12 +25,12 @@ namespace Belranor.AirSuite.Service.Audits.FlowCalculators
                 result = (decimal)powerPercent * 1.0638297872340425531914893617m - 5.7446808510638297872340425532m;
             }
 
-            if ((decimal)powerPercent >= 40 && (decimal)powerPercent <= 50)
+            if ((decimal)powerPercent >= 40 && (decimal)powerPercent <= 53)
             {
                 result = (decimal)powerPercent - 3;
             }
 
-            if ((decimal)powerPercent > 50 && (decimal)powerPercent < 60)
+            if ((decimal)powerPercent > 53 && (decimal)powerPercent < 60)
             {
                 result = (decimal)powerPercent * 1.4285714285714285714285714286m -
                          25.714285714285714285714285714m;
