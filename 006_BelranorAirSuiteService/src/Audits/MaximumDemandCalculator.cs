@@ -32,6 +32,7 @@ namespace Belranor.AirSuite.Service.Audits
             _logStart = logStart;
             _maximumDemandQueue.Clear();
             _maximumDemandKw = DefaultDecimal.UnsetValue;
+            _maximumDemandSampleNumber = 0;
         }
 
 
