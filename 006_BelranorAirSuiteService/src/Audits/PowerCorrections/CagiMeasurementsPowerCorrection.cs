@@ -74,19 +74,20 @@ namespace Belranor.AirSuite.Service.Audits.PowerCorrections
                 measurement.FlowMeasurement = flowCorrection.CalculateCorrectedFlow(measurement.PressureMeasurement, measurement.FlowMeasurement);
             }
 
+            var correctedFullLoadFlow = measurements.First(x => x.Name == "Full Load").FlowMeasurement;
             var dict = new Dictionary<Tuple<decimal, decimal>, CompressorMeasurement>();
 
             foreach (var measurement in measurements)
             {
                 // Points above the full-load flow are dropped from the curve.
-                if (measurement.FlowMeasurement > fullLoadMeasurement.FlowMeasurement)
+                if (measurement.FlowMeasurement > correctedFullLoadFlow)
                     continue;
 
                 var flowAndPower = new Tuple<decimal, decimal>(measurement.FlowMeasurement, measurement.PowerMeasurement);
 
                 //CAGI: There should be no more than 1 measurement for every unique flow/power combo
                 if (dict.ContainsKey(flowAndPower))
-                    return;
+                    continue;
 
                 dict.Add(flowAndPower, measurement);
             }
