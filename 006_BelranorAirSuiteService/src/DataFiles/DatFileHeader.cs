@@ -183,13 +183,13 @@ namespace Belranor.AirSuite.Service.DataFiles
             _isValidHours = true;
             _hours = 0;
 
-            _isValidMinutes = int.TryParse(HoursMinutesText, out int mins);
+            _isValidMinutes = int.TryParse(HoursMinutesText, out int mins) && mins >= 0 && mins < 60;
             _minutes = mins;
         }
 
         private void SetSeconds()
         {
-            _isValidSeconds = int.TryParse(SecondsText, out int seconds) && seconds >= 0;
+            _isValidSeconds = int.TryParse(SecondsText, out int seconds) && seconds >= 0 && seconds < 60;
             _seconds = seconds;
         }
 
