@@ -9,6 +9,7 @@ using Belranor.AirSuite.Core.AuditModels;
 using Belranor.AirSuite.Core.Interfaces;
 using Belranor.AirSuite.Service.AppDataFiles;
 using Belranor.AirSuite.Service.Services.Interfaces;
+using Belranor.AirSuite.Service.DataFiles.FileProcessors;
 
 namespace Belranor.AirSuite.Service.DataFiles
 {
@@ -115,7 +116,7 @@ namespace Belranor.AirSuite.Service.DataFiles
 
         private IList<IDataFile> ProcessCsv(FileInfo csvFile, string projectPath, int dataStartLineIndex, IList<string> columnUnits)
         {
-            var rows = File.ReadAllLines(csvFile.FullName).Skip(dataStartLineIndex).Select(x => x.Split(',')).ToList();
+            var rows = File.ReadAllLines(csvFile.FullName).Skip(dataStartLineIndex).Select(GenericFileProcessor.ReadFields).ToList();
             var valueColumns = Enumerable.Range(0, rows[0].Length).Where(i => decimal.TryParse(rows[0][i], out _)).ToList();
 
             var logStart = GetTime(rows[0], valueColumns);

@@ -32,10 +32,10 @@ namespace Belranor.AirSuite.Service.DataFiles.FileProcessors
         public int GuessDataStartLineIndex(IList<string> lines)
         {
             // The first line whose comma-split fields are all dates, numbers or blanks counts as
-            // data. Quoted fields are not honoured by this split.
+            // data. Quoted fields are read as one field each.
             for (var lineIndex = 0; lineIndex < lines.Count; lineIndex++)
             {
-                var columns = lines[lineIndex].Split(',');
+                var columns = ReadFields(lines[lineIndex]);
 
                 var couldBeRowWithData = columns.All(x => IsValidDateTime(x) || IsDecimal(x) || string.IsNullOrWhiteSpace(x));
                 if (couldBeRowWithData)
@@ -114,7 +114,7 @@ namespace Belranor.AirSuite.Service.DataFiles.FileProcessors
 
         public DateTime GuessStartTime(FileInfo file, IList<string> initialLines, int dataStartLineIndex)
         {
-            var columns = initialLines[dataStartLineIndex].Split(',');
+            var columns = ReadFields(initialLines[dataStartLineIndex]);
 
             // A date and a time in adjacent columns are tried together before each column alone.
             // Example: "4/4/2019","4:21:03 PM" parses as one value.
@@ -178,9 +178,30 @@ namespace Belranor.AirSuite.Service.DataFiles.FileProcessors
             return result.Year >= 2000;
         }
 
+        /// <summary>
+        /// The line's comma-separated fields, a quoted field read as one field.
+        /// </summary>
+        internal static string[] ReadFields(string line)
+        {
+            var parser = new TextFieldParser(new StringReader(line)) { HasFieldsEnclosedInQuotes = true };
+            parser.SetDelimiters(",");
+            try
+            {
+                return parser.ReadFields() ?? new string[0];
+            }
+            catch (MalformedLineException)
+            {
+                return line.Split(',');
+            }
+            finally
+            {
+                parser.Close();
+            }
+        }
+
         private DateTime FindFirstDateTime(string line)
         {
-            var columns = line.Split(',');
+            var columns = ReadFields(line);
 
             for (var i = 0; i < columns.Length; i++)
             {
