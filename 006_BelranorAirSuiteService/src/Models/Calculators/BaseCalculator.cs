@@ -92,6 +92,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             Memo = calculator.Memo;
 
             Site = calculator.Site;
+            DateAdded = calculator.DateAdded;
         }
 
         /// <summary>
