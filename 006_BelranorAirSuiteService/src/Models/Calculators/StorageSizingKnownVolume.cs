@@ -197,8 +197,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool IsValid()
         {
-            // All checks are strictly greater than zero. Zero humidity or zero elevation makes the
-            // whole calculation invalid.
+            // Elevation may be zero; all other checks are strictly greater than zero. Zero humidity
+            // makes the whole calculation invalid.
             return RequiredScfmIsValid() &&
                    AmbientTemperatureIsValid() &&
                    ElevationIsValid() &&
@@ -218,7 +218,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool ElevationIsValid()
         {
-            return InputElevation > 0;
+            return InputElevation >= 0;
         }
 
         public bool InletFilterPressureDropIsValid()
