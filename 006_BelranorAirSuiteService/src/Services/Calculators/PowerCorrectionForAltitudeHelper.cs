@@ -105,9 +105,9 @@ namespace Belranor.AirSuite.Service.Services.Calculators
                     compressorType == "Single Stage Lubricated Rotary Screw" ||
                     compressorType == "Two Stage Lubricated Rotary Screw")
                 {
-                    // The 40 is written in the object's own unit, but the test above compares it
-                    // in standard units. For non-standard units the two differ.
-                    averagePressure.Value = 40;
+                    // The 40 is in standard units, as in the test above, and is converted to the
+                    // object's own unit.
+                    averagePressure.SetValueFromStandard(40);
                 }
             }
 
