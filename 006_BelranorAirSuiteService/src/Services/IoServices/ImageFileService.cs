@@ -71,7 +71,7 @@ namespace Belranor.AirSuite.Service.Services.IoServices
             switch (GetFileExtension(fileName).ToLower())
             {
                 case ".bmp":
-                    format = ImageFormat.Png;
+                    format = ImageFormat.Bmp;
                     break;
                 case ".gif":
                     format = ImageFormat.Gif;
@@ -81,7 +81,7 @@ namespace Belranor.AirSuite.Service.Services.IoServices
                     break;
                 case ".jpg":
                 case ".jpeg":
-                    format = ImageFormat.Png;
+                    format = ImageFormat.Jpeg;
                     break;
                 case ".tif":
                 case ".tiff":
@@ -95,8 +95,8 @@ namespace Belranor.AirSuite.Service.Services.IoServices
                     format = ImageFormat.Png;
                     break;
             }
-            // Looks up decoders by format GUID and returns null when none matches.
-            var encoderInfo = ImageCodecInfo.GetImageDecoders().SingleOrDefault(c => c.FormatID == format.Guid);
+            // Looks up encoders by format GUID and returns null when none matches.
+            var encoderInfo = ImageCodecInfo.GetImageEncoders().SingleOrDefault(c => c.FormatID == format.Guid);
             return encoderInfo;
         }
 
@@ -132,9 +132,13 @@ namespace Belranor.AirSuite.Service.Services.IoServices
                                 Directory.CreateDirectory(directoryName);
                             }
 
-                            // Save with a path and no format argument lets GDI+ pick the format
-                            // for the stored image.
-                            resizedImage.Save(newPath);
+                            // The encoder is chosen from the target extension; when none exists,
+                            // Save with a path and no format argument lets GDI+ pick the format.
+                            var encoderInfo = GetEncoderInfo(newPath);
+                            if (encoderInfo != null)
+                                resizedImage.Save(newPath, encoderInfo, null);
+                            else
+                                resizedImage.Save(newPath);
                             return true;
                         }
                     }
