@@ -85,10 +85,10 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
         }
 
         /// <summary>
-        /// Declared async void, so a failure in Complete cannot be awaited or caught by the caller;
-        /// the null check throws before the first await.
+        /// Waits for Complete before returning, so a failure in Complete reaches the caller;
+        /// the null check throws before any work is done.
         /// </summary>
-        public async void InsertRange(IEnumerable<Utility> entityList)
+        public void InsertRange(IEnumerable<Utility> entityList)
         {
             if (entityList == null)
             {
@@ -96,7 +96,7 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
             }
 
             _unitOfWork.Utilities.InsertRange(entityList);
-            await _unitOfWork.Complete();
+            Task.Run(() => _unitOfWork.Complete()).GetAwaiter().GetResult();
         }
     }
 }
