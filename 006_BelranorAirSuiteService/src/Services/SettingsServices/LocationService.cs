@@ -45,9 +45,9 @@ namespace Belranor.AirSuite.Service.Services.SettingsServices
             }
 
             _unitOfWork.Locations.InsertRange(entityList);
-            // Complete is not awaited here, so the call can return before the save finishes and
-            // its errors go unobserved.
-            _unitOfWork.Complete();
+            // Complete is waited on here, so the call returns only after the save finishes and
+            // its errors reach the caller.
+            Task.Run(() => _unitOfWork.Complete()).GetAwaiter().GetResult();
         }
 
         /// <summary>
