@@ -40,6 +40,7 @@ namespace Belranor.AirSuite.Service.Simulators
             IEnumerable<ICompressorPowerSetCalculatorInput> compressorList, SimulatorSystemInfo systemInfo, IList<decimal> compressorMaximumAcfms)
         {
             var flowPoints = new List<decimal>();
+            var flowPercentages = new Dictionary<decimal, decimal>();
             // Always 20 regular points, whatever interval count the caller used to size
             // AcfmInterval.
             for (var i = 0; i < 20; i++)
@@ -49,6 +50,7 @@ namespace Belranor.AirSuite.Service.Simulators
                 // Point 0 would be exactly zero flow, so it is moved to 0.0001 acfm.
                 roundedInterval = roundedInterval == decimal.Zero ? decimal.Divide(1, 10000) : roundedInterval;
                 flowPoints.Add(roundedInterval);
+                flowPercentages[roundedInterval] = i * 5;
             }
 
             // Contains is an exact decimal comparison, so a maximum that differs only slightly
@@ -58,6 +60,9 @@ namespace Belranor.AirSuite.Service.Simulators
                 if (!flowPoints.Contains(maximumAcfm))
                 {
                     flowPoints.Add(maximumAcfm);
+                    flowPercentages[maximumAcfm] = systemInfo.AcfmInterval == decimal.Zero
+                        ? decimal.Zero
+                        : maximumAcfm / systemInfo.AcfmInterval * 5;
                 }
             }
 
@@ -106,7 +111,7 @@ namespace Belranor.AirSuite.Service.Simulators
 
 
                     var dataPoint = CalculateDataPoint(workingCompressor, correctedFlow, averageSystemPressure,
-                            acfm, (flowPointIndex*5), percentPowerCalculator,
+                            acfm, flowPercentages[acfm], percentPowerCalculator,
                             calculatedUnloadPercent, unloadOverrun);
                     summary.DataPoints.Add(dataPoint);
 
