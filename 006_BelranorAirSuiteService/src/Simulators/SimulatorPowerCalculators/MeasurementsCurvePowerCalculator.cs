@@ -111,9 +111,9 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
             _correctedMeasurements = new List<CompressorMeasurement>();
 
             // initialize measurement objects
-            _fullLoadMeasurement = compressor.Measurements.First(x => x.Name == "Full Load");
-            _minimumFlowMeasurement = compressor.Measurements.First(x => x.Name == "Minimum Flow");
-            _unloadFlowMeasurement = compressor.Measurements.First(x => x.Name == "Unload (Zero Flow)");
+            _fullLoadMeasurement = compressor.Measurements.First(x => x.Name == "Full Load").Copy();
+            _minimumFlowMeasurement = compressor.Measurements.First(x => x.Name == "Minimum Flow").Copy();
+            _unloadFlowMeasurement = compressor.Measurements.First(x => x.Name == "Unload (Zero Flow)").Copy();
 
             // get appropriate flow correction strategy
             var flowCorrection = _flowCorrectionFactory.GetFlowCorrection(compressor.Stages, compressor.RatedFullLoadPressure);
@@ -166,13 +166,11 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
 
                 var key = Tuple.Create(measurement.FlowMeasurement, measurement.PowerMeasurement);
 
-                // On a duplicate flow/power pair the method returns with the list still empty, so
-                // every later Calculate returns 100.
+                // A repeated flow/power pair is kept only once.
                 if (sortedDictionary.ContainsKey(key))
                 {
-                    // reject sets with conflicting data
                     // this can happen when mutli stage input contains duplicate values for full load
-                    return;
+                    continue;
                 }
 
                 sortedDictionary.Add(key,measurement);
