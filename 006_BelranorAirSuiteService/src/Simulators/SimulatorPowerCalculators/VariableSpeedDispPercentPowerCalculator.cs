@@ -33,13 +33,14 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
             decimal unloadOverRun)
         {
             var configurations = new List<LinealPowerConfiguration>();
+            var unloadPercent = calculatedUnloadPercent * 100;
 
             // The curve is built only when the unload percent is below 42.06. Otherwise the list
             // passed on is empty.
-            if (calculatedUnloadPercent < 42.06M)
+            if (unloadPercent < 42.06M)
             {
                 // Zero and values up to 24.2 share the upper low-load segment, from 20 to 39.
-                if (calculatedUnloadPercent == decimal.Zero || decimal.Zero < calculatedUnloadPercent && calculatedUnloadPercent <= 24.2M)
+                if (unloadPercent == decimal.Zero || decimal.Zero < unloadPercent && unloadPercent <= 24.2M)
                 {
                     if (calculatedUnloadPercent == decimal.Zero)
                     {
@@ -48,6 +49,7 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
                         // 20 + 5.4 = 24.2).
                         configurations.Add(new LinealPowerConfiguration
                         {
+                            Algo = "Lineal",
                             PercentCapMin = decimal.Zero,
                             PercentCapMax = 20,
                             Slope = 1.21M,
@@ -61,32 +63,35 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
                         // + 0.71 × 20 = 24.2.
                         configurations.Add(new LinealPowerConfiguration
                         {
+                            Algo = "Lineal",
                             PercentCapMin = decimal.Zero,
                             PercentCapMax = 20,
-                            Slope = (24.2M - calculatedUnloadPercent) / 20,
-                            Offset = calculatedUnloadPercent
+                            Slope = (24.2M - unloadPercent) / 20,
+                            Offset = unloadPercent
                         });
                     }
 
                     // Ends at 0.94 × 39 + 5.4 = 42.06 at capacity 39.
                     configurations.Add(new LinealPowerConfiguration
                     {
+                        Algo = "Lineal",
                         PercentCapMin = 20,
                         PercentCapMax = 39,
                         Slope = 0.94M,
                         Offset = 5.4M
                     });
                 }
-                else if (24.2M < calculatedUnloadPercent && calculatedUnloadPercent < 42.06M)
+                else if (24.2M < unloadPercent && unloadPercent < 42.06M)
                 {
                     // One line from the unload value at zero capacity to 42.06 at capacity 39,
                     // replacing the two low-load segments.
                     configurations.Add(new LinealPowerConfiguration
                     {
+                        Algo = "Lineal",
                         PercentCapMin = decimal.Zero,
                         PercentCapMax = 39,
-                        Slope = (42.06M - calculatedUnloadPercent) / 39,
-                        Offset = calculatedUnloadPercent
+                        Slope = (42.06M - unloadPercent) / 39,
+                        Offset = unloadPercent
                     });
                 }
 
@@ -94,6 +99,7 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
                 // at 50 it gives 53.
                 configurations.Add(new LinealPowerConfiguration
                 {
+                    Algo = "Lineal",
                     PercentCapMin = 39,
                     PercentCapMax = 50,
                     Slope = 1,
@@ -104,6 +110,7 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
                 // 59.
                 configurations.Add(new LinealPowerConfiguration
                 {
+                    Algo = "Lineal",
                     PercentCapMin = 50,
                     PercentCapMax = 59,
                     Slope = 0.7M,
@@ -113,6 +120,7 @@ namespace Belranor.AirSuite.Service.Simulators.SimulatorPowerCalculators
                 // Above 59 the power equals the capacity.
                 configurations.Add(new LinealPowerConfiguration
                 {
+                    Algo = "Lineal",
                     PercentCapMin = 59,
                     PercentCapMax = 100,
                     Slope = 1,
