@@ -137,7 +137,7 @@ namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Inputs.Systems
             // so the result can be shorter than the input.
             foreach (var flow in flows)
             {
-                if (flow > TotalStandardRatedFlow.GetValueAsAcfm())
+                if (flow > TotalStandardRatedFlow.GetValueAsScfm())
                 {
                     continue;
                 }
