@@ -327,7 +327,7 @@ namespace Belranor.AirSuite.Service.Simulators.SystemsComparisons.Logging
             // they are written exactly as that summary holds them.
             _logBuilder.AppendLine($"{systemLevel}Compressor Summary Total Annual Energy Cost|{systemOutput.CompressorSummaries.TotalSummary.EnergyCost:C0}");
             _logBuilder.AppendLine($"{systemLevel}Compressor Summary Total Annual Maintenance Cost|{systemOutput.CompressorSummaries.TotalSummary.AnnualMaintenanceCost:C0}");
-            _logBuilder.AppendLine($"{systemLevel}Compressor Summary Total Annual Cost|{systemOutput.CompressorSummaries.TotalSummary.OtherAnnualCost:C0}");
+            _logBuilder.AppendLine($"{systemLevel}Compressor Summary Total Annual Other Cost|{systemOutput.CompressorSummaries.TotalSummary.OtherAnnualCost:C0}");
             _logBuilder.AppendLine($"{systemLevel}Compressor Summary Total Annual Cost|{systemOutput.CompressorSummaries.TotalSummary.TotalAnnualCost:C0}");
         }
     }
