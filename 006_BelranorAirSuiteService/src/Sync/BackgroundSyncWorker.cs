@@ -64,17 +64,17 @@ namespace Belranor.AirSuite.Service.Sync
         }
 
         /// <summary>
-        /// An async void handler makes the worker count as finished at the first await. IsBusy
-        /// therefore covers only the part before the await, not the whole sync.
+        /// The handler blocks until the sync has finished. IsBusy therefore covers the whole
+        /// sync.
         /// </summary>
-        private async void SyncWorkerOnDoWork(object sender, DoWorkEventArgs doWorkEventArgs)
+        private void SyncWorkerOnDoWork(object sender, DoWorkEventArgs doWorkEventArgs)
         {
             try
             {
                 // Each run opens its own data context, so no tracked state is shared between runs.
                 using (var uow = new UnitOfWork(new BelranorDataContext()))
                 {
-                    await _syncService.SyncAllAsync(uow);
+                    _syncService.SyncAllAsync(uow).GetAwaiter().GetResult();
                 }
             }
             catch (TaskCanceledException e1)
