@@ -212,8 +212,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Each rule is strictly greater than zero, so a zero value for any input makes IsValid
-        /// false and clears the outputs.
+        /// Each rule but elevation, which may be zero, is strictly greater than zero, so a zero value
+        /// for any other input makes IsValid false and clears the outputs.
         /// </summary>
         public bool RequiredScfmIsValid()
         {
@@ -227,7 +227,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool ElevationIsValid()
         {
-            return InputElevation > 0;
+            return InputElevation >= 0;
         }
 
         public bool InletFilterPressureDropIsValid()

@@ -210,8 +210,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Each check requires a value strictly greater than zero. A zero in any input clears all
-        /// outputs.
+        /// Each check but elevation, which may be zero, requires a value strictly greater than
+        /// zero. A zero in any other input clears all outputs.
         /// </summary>
         public bool RequiredScfmIsValid()
         {
@@ -225,7 +225,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool ElevationIsValid()
         {
-            return InputElevation > 0;
+            return InputElevation >= 0;
         }
 
         public bool InletFilterPressureDropIsValid()

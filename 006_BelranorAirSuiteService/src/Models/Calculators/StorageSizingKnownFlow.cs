@@ -202,8 +202,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool IsValid()
         {
-            // Each check is strictly greater than zero, so a zero temperature, elevation, filter
-            // drop or humidity counts as invalid.
+            // Each check but elevation, which may be zero, is strictly greater than zero, so a zero
+            // temperature, filter drop or humidity counts as invalid.
             return RequiredScfmIsValid() &&
                    AmbientTemperatureIsValid() &&
                    ElevationIsValid() &&
@@ -223,7 +223,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool ElevationIsValid()
         {
-            return InputElevation > 0;
+            return InputElevation >= 0;
         }
 
         public bool InletFilterPressureDropIsValid()

@@ -175,8 +175,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
         }
 
         /// <summary>
-        /// Every input must be strictly positive, so zero elevation, zero filter drop or zero
-        /// humidity all make the result invalid.
+        /// Every input but elevation, which may be zero, must be strictly positive, so zero filter
+        /// drop or zero humidity make the result invalid.
         /// </summary>
         public bool IsValid()
         {
@@ -199,7 +199,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool ElevationIsValid()
         {
-            return InputElevation > 0;
+            return InputElevation >= 0;
         }
 
         public bool InletFilterPressureDropIsValid()

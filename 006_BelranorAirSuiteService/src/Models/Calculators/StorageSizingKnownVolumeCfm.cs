@@ -198,7 +198,8 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool IsValid()
         {
-            // Each input must be strictly positive. A zero in any of them clears all outputs.
+            // Each input but elevation, which may be zero, must be strictly positive. A zero in any
+            // other clears all outputs.
             return RequiredScfmIsValid() &&
                    AmbientTemperatureIsValid() &&
                    ElevationIsValid() &&
@@ -218,7 +219,7 @@ namespace Belranor.AirSuite.Service.Models.Calculators
 
         public bool ElevationIsValid()
         {
-            return InputElevation > 0;
+            return InputElevation >= 0;
         }
 
         public bool InletFilterPressureDropIsValid()
