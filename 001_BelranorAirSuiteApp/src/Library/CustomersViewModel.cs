@@ -167,17 +167,17 @@ namespace Belranor.AirSuite.App.Library
         }
 
         /// <summary>
-        /// ActiveDialog is recorded before the check, so when another dialog is already open this
-        /// one is not shown, yet CloseDialogAsync targets it.
+        /// ActiveDialog is recorded after the check, so when another dialog is already open this
+        /// one is not shown and CloseDialogAsync still targets the open one.
         /// </summary>
         public async Task ShowDialogAsync(BaseMetroDialog dialog)
         {
-            ActiveDialog = dialog;
             var existingDialog = await _dialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(this);
 
             if (existingDialog != null)
                 return;
 
+            ActiveDialog = dialog;
             await _dialogCoordinator.ShowMetroDialogAsync(this, dialog);
         }
 

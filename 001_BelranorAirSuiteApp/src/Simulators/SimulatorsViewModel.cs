@@ -345,7 +345,6 @@ namespace Belranor.AirSuite.App.Simulators
       {
         DataContext = this,
       };
-      ActiveDialog = dialog;
       await ShowDialogAsync(dialog);
     }
 
@@ -355,7 +354,6 @@ namespace Belranor.AirSuite.App.Simulators
       {
         DataContext = this
       };
-      ActiveDialog = dialog;
       await ShowDialogAsync(dialog);
     }
 

@@ -103,16 +103,16 @@ namespace Belranor.AirSuite.App.Library.Compressors
         }
 
         /// <summary>
-        /// The dialog is not shown while another dialog is already open, but ActiveDialog is still
-        /// set to the new one.
+        /// The dialog is not shown while another dialog is already open, and ActiveDialog then
+        /// keeps the open one.
         /// </summary>
         public async Task ShowDialogAsync(BaseMetroDialog dialog)
         {
-            ActiveDialog = dialog;
 
             if (await _dialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(this) != null)
                 return;
 
+            ActiveDialog = dialog;
             await _dialogCoordinator.ShowMetroDialogAsync(this, dialog);
         }
 

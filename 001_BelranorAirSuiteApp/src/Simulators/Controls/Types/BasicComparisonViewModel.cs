@@ -697,7 +697,6 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
                 if (e.Message == "The process cannot access the file because it is being used by another process.")
                 {
                     var dialog = new FileInUseDialog { DataContext = this };
-                    ActiveDialog = dialog;
                     await ShowDialogAsync(dialog);
                 }
                 else

@@ -260,7 +260,6 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
             // The dialog is bound to the shared ChartLineViewModel, and its Saved and Cancelled
             // events close the dialog.
             var dialog = new SelectLineConfigDialog() { DataContext = ChartLineViewModel };
-            ActiveDialog = dialog;
             await ShowDialogAsync(dialog);
         }
 
@@ -313,7 +312,6 @@ namespace Belranor.AirSuite.App.Simulators.Controls.Types
                 if (x.Message == "The process cannot access the file because it is being used by another process.")
                 {
                     var dialog = new FileInUseDialog { DataContext = this };
-                    ActiveDialog = dialog;
 
                     await ShowDialogAsync(dialog);
                 }

@@ -444,7 +444,6 @@ namespace Belranor.AirSuite.App.Simulators.SystemComparisons.Systems
                 if (ex.Message == "The process cannot access the file because it is being used by another process.")
                 {
                     FileInUseDialog dialog = new FileInUseDialog { DataContext = this };
-                    ActiveDialog = dialog;
                     await ShowDialogAsync(dialog);
                     return;
                 }
