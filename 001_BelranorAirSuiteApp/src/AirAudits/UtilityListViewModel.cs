@@ -252,7 +252,7 @@ namespace Belranor.AirSuite.App.AirAudits
             query = ApplyLocationFilter(query);
             query = ApplyFavoriteFilter(query);
 
-            var filteredUtilities = query.ToList();
+            var filteredUtilities = query.OrderBy(x => x.Name).ThenBy(x => x.Id).ToList();
 
             // Remove filtered utilities from _utilities that are no longer there
             foreach (var item in Utilities.Except(filteredUtilities).ToList())
@@ -264,7 +264,7 @@ namespace Belranor.AirSuite.App.AirAudits
             // keeps the name order of _unfilteredUtilities. This lets the loop below walk both
             // lists by index. For example, visible [A, C] and filtered [A, B, C]: index 1 holds C,
             // not B, so B is inserted there, giving [A, B, C].
-            Utilities = new ObservableCollection<Utility>(Utilities.OrderBy(x => x.Name));
+            Utilities = new ObservableCollection<Utility>(Utilities.OrderBy(x => x.Name).ThenBy(x => x.Id));
 
             // Apply changes to the utilities
             var count = filteredUtilities.Count;

@@ -204,7 +204,7 @@ namespace Belranor.AirSuite.App.Library
             query = ApplyCityFilter(query);
             query = ApplyLocationFilter(query);
 
-            var filteredList = query.ToList();
+            var filteredList = query.OrderBy(x => x.Name).ThenBy(x => x.Id).ToList();
 
             // Remove existing items that are no longer in filtered list.
             var removeItems = Customers.Except(filteredList).ToList();
@@ -214,7 +214,7 @@ namespace Belranor.AirSuite.App.Library
             }
 
             // Alpha sort the entire list.
-            Customers = new ObservableCollection<CustomersListItem>(Customers.OrderBy(x => x.Name));
+            Customers = new ObservableCollection<CustomersListItem>(Customers.OrderBy(x => x.Name).ThenBy(x => x.Id));
 
             // Add new items that are new (by index) and any inserts into existing list.
             var count = filteredList.Count;
@@ -231,6 +231,8 @@ namespace Belranor.AirSuite.App.Library
 
             // The merge always yields name order, so any chosen sort is applied again on top.
             ApplySort();
+
+            RaisePropertyChanged(() => CustomersCount);
         }
 
         private IQueryable<CustomersListItem> ApplyNameFilter()

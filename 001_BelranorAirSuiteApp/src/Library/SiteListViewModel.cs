@@ -173,7 +173,7 @@ namespace Belranor.AirSuite.App.Library
             var query = ApplyCityStateFilter();
             query = ApplyFavoriteFilter(query);
             query = ApplyLocationFilter(query);
-            var filteredSites = query.ToList();
+            var filteredSites = query.OrderBy(x => x.City).ThenBy(x => x.Id).ToList();
 
             // Removes sites that no longer match, relying on Site equality to match instances.
             var sitesToRemove = Sites.Except(filteredSites).ToList();
@@ -184,7 +184,7 @@ namespace Belranor.AirSuite.App.Library
 
             // Replacing the collection raises a change for Sites, so bindings must follow the new
             // instance.
-            Sites = new ObservableCollection<Site>(Sites.OrderBy(x => x.City));
+            Sites = new ObservableCollection<Site>(Sites.OrderBy(x => x.City).ThenBy(x => x.Id));
 
             var count = filteredSites.Count;
             // Merges matching sites back in by position; a site is inserted wherever the current
@@ -198,6 +198,8 @@ namespace Belranor.AirSuite.App.Library
 
             // Reapplies the active sort because the merge leaves sites in City order.
             ApplySort();
+
+            RaisePropertyChanged(() => SitesCount);
         }
 
         public Site GetSelectedRecord()
