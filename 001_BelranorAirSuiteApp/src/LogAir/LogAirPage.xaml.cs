@@ -48,9 +48,10 @@ namespace Belranor.AirSuite.App.LogAir
                     // navigation would be caught and cancelled in a loop.
                     _navigationService.Navigating -= NavigationServiceOnNavigating;
                     DataContext = null;
-                    // Null content, such as a back or forward navigation by URI, falls back to the
-                    // projects page.
-                    _navigationService.Navigate(e.Content ?? new AirAudits.ProjectsPage(TopNavDestination.LogAir));
+                    // A navigation by URI alone is re-issued by its Uri; with neither Content nor
+                    // Uri, it falls back to the projects page.
+                    if (e.Content == null && e.Uri != null) _navigationService.Navigate(e.Uri);
+                    else _navigationService.Navigate(e.Content ?? new AirAudits.ProjectsPage(TopNavDestination.LogAir));
                 }
                 else
                 {

@@ -69,8 +69,10 @@ namespace Belranor.AirSuite.App.Simulators
                 _vm.Dispose();
                 _navigationService.Navigating -= NavigationServiceOnNavigating;
                 DataContext = null;
-                // Journal navigation carries null Content, so the projects page is used then.
-                _navigationService.Navigate(e.Content ?? new ProjectsPage(TopNavDestination.Simulators));
+                // A navigation by URI alone is re-issued by its Uri; with neither, the projects page
+                // is used.
+                if (e.Content == null && e.Uri != null) _navigationService.Navigate(e.Uri);
+                else _navigationService.Navigate(e.Content ?? new ProjectsPage(TopNavDestination.Simulators));
             }
             else
             {

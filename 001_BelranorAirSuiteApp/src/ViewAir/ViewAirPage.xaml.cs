@@ -46,9 +46,10 @@ namespace Belranor.AirSuite.App.ViewAir
                 // handler again and cancel itself.
                 _navigationService.Navigating -= NavigationServiceOnNavigating;
                 DataContext = null;
-                // Content is null for back/forward journal navigation, so the projects page is
-                // used then.
-                _navigationService.Navigate(e.Content ?? new ProjectsPage(TopNavDestination.ViewAir));
+                // A navigation by URI alone is re-issued by its Uri; with neither Content nor Uri,
+                // the projects page is used.
+                if (e.Content == null && e.Uri != null) _navigationService.Navigate(e.Uri);
+                else _navigationService.Navigate(e.Content ?? new ProjectsPage(TopNavDestination.ViewAir));
             }
             else
             {
