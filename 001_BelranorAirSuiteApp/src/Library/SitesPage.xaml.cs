@@ -36,6 +36,7 @@ namespace Belranor.AirSuite.App.Library
         private void ButtonSummaryEditCustomer_Click(object sender, RoutedEventArgs e)
         {
             var site = _vm.SelectedSite;
+            if (site == null) return;
             NavigationService?.Navigate(new AddEditSitePage(site));
         }
 
@@ -73,7 +74,8 @@ namespace Belranor.AirSuite.App.Library
         {
             var site = _vm.SelectedSite;
             // Builds a new Site with no Id, Name or Favorite so saving it creates a record rather
-            // than overwriting the source. Throws if no site is selected.
+            // than overwriting the source. Does nothing if no site is selected.
+            if (site == null) return;
             var targetSite = new Site
             {
                 UserProfileId = site.UserProfileId,

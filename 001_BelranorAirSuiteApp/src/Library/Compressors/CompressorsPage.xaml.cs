@@ -31,11 +31,13 @@ namespace Belranor.AirSuite.App.Library.Compressors
             // This handler and the copy handler read the selection from the list view model, while
             // edit and delete use the page view model's selection.
             var compressor = _vm.CompressorListViewModel.SelectedCompressor;
+            if (compressor == null) return;
             NavigationService?.Navigate(new ViewCompressorPage(compressor));
         }
 
         private void ButtonSummaryEditCompressor_Click(object sender, RoutedEventArgs e)
         {
+            if (_vm.SelectedCompressor == null) return;
             NavigationService.Navigate(new AddEditCompressorPage(_vm.SelectedCompressor));
         }
 
@@ -72,6 +74,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
         private void ButtonSummaryCopyCompressor_Click(object sender, RoutedEventArgs e)
         {
             var selectedCompressor = _vm.CompressorListViewModel.SelectedCompressor;
+            if (selectedCompressor == null) return;
             // The copy is a new user entry, so BelranorAdded is false. Measurements and specs are
             // copied one by one, and no Id is set, so saving it adds a record.
             var clone = new Core.LibraryModels.Compressor

@@ -94,6 +94,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
             // selection is cleared.
             await _compressorService.Delete(SelectedCompressor);
             CompressorListViewModel.Remove(SelectedCompressor);
+            ViewSelectedCompressor = false;
             SelectedCompressor = null;
         }
     }
