@@ -14,11 +14,11 @@ namespace Belranor.AirSuite.Client
     /// </summary>
     public class AirSuiteSyncClient : IAirSuiteSyncClient
     {
-        private readonly HttpClient _httClient;
+        private readonly HttpClient _httpClient;
 
         public AirSuiteSyncClient()
         {
-            _httClient = new HttpClient()
+            _httpClient = new HttpClient()
             {
                 BaseAddress = new System.Uri(ConfigurationManager.AppSettings["ApiBaseAddress"])
             };
@@ -28,14 +28,14 @@ namespace Belranor.AirSuite.Client
         {
             // The header lives in DefaultRequestHeaders, so it applies to every later request from
             // this instance.
-            _httClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            _httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
         }
 
         public async Task AddAsync(string data, string endpoint)
         {
             var postContent = new StringContent(data, Encoding.UTF8, "application/json");
             // A non-success status surfaces to the caller as an exception.
-            var response = await _httClient.PostAsync(endpoint, postContent);
+            var response = await _httpClient.PostAsync(endpoint, postContent);
             response.EnsureSuccessStatusCode();
         }
     }

@@ -27,10 +27,10 @@ namespace Belranor.AirSuite.App.Library
 
         private void ButtonSummaryViewCustomer_Click(object sender, RoutedEventArgs e)
         {
-            var customer = _vm.SelectedSite;
+            var site = _vm.SelectedSite;
             // The selected site may be null if nothing has been chosen yet.
-            if (customer == null) return;
-            NavigationService?.Navigate(new ViewSitePage(customer));
+            if (site == null) return;
+            NavigationService?.Navigate(new ViewSitePage(site));
         }
 
         private void ButtonSummaryEditCustomer_Click(object sender, RoutedEventArgs e)

@@ -72,9 +72,9 @@ namespace Belranor.AirSuite.App.Library.Compressors
             CompressorListViewModel.Load();
         }
 
-        public async Task SelectedCompressorChanged(Compressor customer)
+        public async Task SelectedCompressorChanged(Compressor compressor)
         {
-            if (customer == null)
+            if (compressor == null)
             {
                 SelectedCompressor = null;
                 ViewSelectedCompressor = false;
@@ -82,7 +82,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
             }
 
             // The full record is fetched by id, because the list item may not hold every field.
-            SelectedCompressor = await _compressorService.Get(customer.Id);
+            SelectedCompressor = await _compressorService.Get(compressor.Id);
             ViewSelectedCompressor = true;
             // This raises the change again even though the setter has already done so.
             RaisePropertyChanged("SelectedCompressor");

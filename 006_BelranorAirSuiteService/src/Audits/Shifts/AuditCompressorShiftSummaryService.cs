@@ -41,10 +41,10 @@ namespace Belranor.AirSuite.Service.Audits.Shifts
         }
 
         /// <inheritdoc />
-        public void UpdateCumulativeValues(DateTime sampleTime, decimal scfm, decimal power)
+        public void UpdateCumulativeValues(DateTime sampleTime, decimal acfm, decimal power)
         {
             var shiftSummary = GetShiftSummary(sampleTime);
-            shiftSummary.UpdateCumulativeValues(scfm, power);
+            shiftSummary.UpdateCumulativeValues(acfm, power);
         }
 
         /// <inheritdoc />

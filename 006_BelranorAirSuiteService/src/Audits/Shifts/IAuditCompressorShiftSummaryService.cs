@@ -12,7 +12,7 @@ namespace Belranor.AirSuite.Service.Audits.Shifts
         /// CalculateShiftSummaries reads the totals.
         /// </summary>
         void Initialize(NonCentrifugalCompressor compressor, AuditUtility utility, decimal effectiveAnnualHoursPerSample);
-        void UpdateCumulativeValues(DateTime sampleTime, decimal scfm, decimal power);
+        void UpdateCumulativeValues(DateTime sampleTime, decimal acfm, decimal power);
         /// <summary>
         /// Records a sample at which the compressor was off, with no flow or power.
         /// </summary>
