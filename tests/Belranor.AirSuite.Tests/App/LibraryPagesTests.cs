@@ -117,6 +117,37 @@ namespace Belranor.AirSuite.Tests.App
         }
 
         /// <summary>
+        /// A dryer given a custom curve works out its rated unload power again, as the compressor form wires it,
+        /// once its Minimum Flow point is edited, and not while the command seeds the points: the line through
+        /// Full Load (12, 500) and Minimum Flow (6, 100) gives 12 - 6 / 400 * 500 at zero flow.
+        /// </summary>
+        [Fact]
+        public void DryerCustomCurve_MinimumFlowEdit_RecomputesRatedUnloadPower()
+        {
+            var dryer = new Compressor
+            {
+                Type = "Dryer", Measurements = new List<CompressorMeasurement>(),
+                CompressorSpecs = new CompressorSpecs { RatedPackage = 10, RatedFullLoadCapacity = 500, RatedFullLoadPressure = 100, RatedUnloadPower = 2 }
+            };
+            var curve = new CompressorMeasurementViewModel(_container.Resolve<ICompressorService>());
+            var power = new CompressorPowerViewModel(_container.Resolve<IPowerUnitService>());
+            var unloadPowers = new List<decimal>();
+            curve.PopulateCompressorInfo(dryer);
+            curve.DryerSlopeChanged += power.MeasurementViewModelOnDryerSlopeChanged;
+            curve.DryerSlopeChanged += (s, e) => unloadPowers.Add(power.RatedUnloadPower);
+            curve.SetFullLoadFlow(500);
+            curve.SetFullLoadPower(12);
+
+            curve.AddCustomCurveCommand.Execute(null);
+            Assert.Empty(unloadPowers);
+            var minimumFlow = curve.Measurements.Single(x => x.Name == "Minimum Flow");
+            minimumFlow.PowerMeasurement = 6;
+            minimumFlow.FlowMeasurement = 100;
+
+            Assert.Equal(4.5m, unloadPowers.LastOrDefault());
+        }
+
+        /// <summary>
         /// In-memory stand-in of the unit of work, its repositories and the signed-in user: what is
         /// saved, synced or inserted is kept; a list read gives what was kept of its item type; the
         /// cached user profile is User; other reads give nothing.
