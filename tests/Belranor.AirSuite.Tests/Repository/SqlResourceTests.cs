@@ -15,7 +15,7 @@ namespace Belranor.AirSuite.Tests.Repository
     /// </summary>
     public class SqlResourceTests
     {
-        private static readonly string Src = Path.Combine(FindRoot(), "005_BelranorAirSuiteRepository", "src");
+        private static readonly string Src = Path.Combine(FindRoot(), "BelranorAirSuiteRepository", "src");
         private static readonly string SqlDir = Path.Combine(Src, "Properties", "Sql");
 
         private static string FindRoot()
