@@ -46,8 +46,9 @@ namespace Belranor.AirSuite.Tests.Service
         [InlineData("Variable Speed Drive", 20, 0)]
         [InlineData("Variable Speed Drive", 25, 20)]
         [InlineData("Variable Speed Drive", 62.5, 60)]
-        // Power - 3 from 40 to 50, flow = power from 60.
+        // Power - 3 from 40 to 53 (the inverse of its power curve), flow = power from 60.
         [InlineData("Variable Speed With Var. Displacement", 45, 42)]
+        [InlineData("Variable Speed With Var. Displacement", 52, 49)]
         [InlineData("Variable Speed With Var. Displacement", 80, 80)]
         [InlineData("Three Step", 34.9, 0)]
         [InlineData("Three Step", 35, 50)]
@@ -87,6 +88,28 @@ namespace Belranor.AirSuite.Tests.Service
             var calculator = Graph.Container.Resolve<IFlowCalculatorFactory>().GetFlowCalculator(compressor);
 
             Assert.Equal(new[] { 80m, 0m, 100m }, new[] { 80d, 10d, 100d }.Select(x => Math.Round(calculator.CalculateAcfm(compressor, x), 10)));
+        }
+
+        /// <summary>
+        /// A custom curve with a (flow, power) point given twice keeps the point once and is still
+        /// read between its points: at 80% power (59.68 kW) it gives 80 acfm.
+        /// </summary>
+        [Fact]
+        public void CustomCurve_WithARepeatedPoint_StillInterpolates()
+        {
+            var auditCompressor = AuditOutputTests.Compressor("C", 0, "Load/Unload", 100m);
+            auditCompressor.UseCustomCurve = true;
+            auditCompressor.Measurements = new List<CompressorMeasurement>
+            {
+                new CompressorMeasurement { Name = "Minimum Flow", PowerMeasurement = 14.92m, FlowMeasurement = 20, PressureMeasurement = 100 },
+                new CompressorMeasurement { Name = "Middle", PowerMeasurement = 44.76m, FlowMeasurement = 60, PressureMeasurement = 100 },
+                new CompressorMeasurement { Name = "Middle again", PowerMeasurement = 44.76m, FlowMeasurement = 60, PressureMeasurement = 100 },
+                new CompressorMeasurement { Name = "Full Load", PowerMeasurement = 74.6m, FlowMeasurement = 100, PressureMeasurement = 100 },
+            };
+            var compressor = new NonCentrifugalCompressor(auditCompressor);
+            var calculator = Graph.Container.Resolve<IFlowCalculatorFactory>().GetFlowCalculator(compressor);
+
+            Assert.Equal(80m, Math.Round(calculator.CalculateAcfm(compressor, 80d), 10));
         }
 
         /// <summary>

@@ -30,7 +30,8 @@ namespace Belranor.AirSuite.Tests.Service
         // 5000 ft: 12.26671 psi; inlet correction -(14.5038 - p) / p * 100 hp = -18.23712; compression ratio
         // correction at 100 psi, one stage, exponent 0.395 / 1.395: 8.79952 hp.
         private const string Power = "InputElevation=5000 InputRatedDischarge=100 InputStages=1";
-        // Table rows: 0.339 psi at 68 °F (half of it at 50 %) and 14.17 psi at 1000 ft; filter 1 psi.
+        // Table rows: 0.339 psi at 68 °F (half of it at 50 %), 14.696 psi at sea level and 14.17 psi at 1000 ft;
+        // filter 1 psi.
         private const string Storage = "RequiredStandardFlow=100 AmbientTemperature=68 Elevation=1000 InletFilterPressureDrop=27.68 AmbientRelativeHumidity=50";
 
         /// <summary>
@@ -49,6 +50,8 @@ namespace Belranor.AirSuite.Tests.Service
         [InlineData(9, Storage, "RequiredAcfm", 0.1115)]
         [InlineData(10, Storage, "RequiredAcfm", 0.1115)]
         [InlineData(11, Storage, "RequiredAcfm", 111.5342)]
+        // A sea-level site: 100 * 14.5 / (14.696 - 1 - 0.1695)
+        [InlineData(11, "RequiredStandardFlow=100 AmbientTemperature=68 Elevation=0 InletFilterPressureDrop=27.68 AmbientRelativeHumidity=50", "RequiredAcfm", 107.1970)]
         [InlineData(12, Storage, "RequiredAcfm", 111.5342)]
         public async Task StoredCalculator_GivesItsOutputAndType(int type, string inputs, string output, double expected)
         {
@@ -178,22 +181,21 @@ namespace Belranor.AirSuite.Tests.Service
 
         internal static CalculatorFactory Factory()
         {
-            var vaporPressures = new Lookup(68, 0.339m);
+            var vaporPressures = new Lookup((68, 0.339m));
             var ambientPressure = new AmbientPressureCalculator();
-            return new CalculatorFactory(vaporPressures, new Lookup(1000, 14.17m), new StandardActualFlowHelper(vaporPressures, ambientPressure),
+            return new CalculatorFactory(vaporPressures, new Lookup((0, 14.696m), (1000, 14.17m)), new StandardActualFlowHelper(vaporPressures, ambientPressure),
                 new UnitService(), new PowerCorrectionForAltitudeHelper(ambientPressure));
         }
 
         /// <summary>
-        /// A lookup table whose one row is there only once InitializeAsync has run.
+        /// A lookup table whose rows are there only once InitializeAsync has run.
         /// </summary>
         private class Lookup : ILookupVaporPressureService, ILookupElevationPressureService
         {
             private readonly Dictionary<int, decimal> _rows = new Dictionary<int, decimal>();
-            private readonly int _key;
-            private readonly decimal _pressure;
-            public Lookup(int key, decimal pressure) { _key = key; _pressure = pressure; }
-            public Task InitializeAsync() { _rows[_key] = _pressure; return Task.CompletedTask; }
+            private readonly (int Key, decimal Pressure)[] _table;
+            public Lookup(params (int Key, decimal Pressure)[] table) { _table = table; }
+            public Task InitializeAsync() { foreach (var row in _table) _rows[row.Key] = row.Pressure; return Task.CompletedTask; }
             public decimal GetByTemperature(int temperature) => _rows.TryGetValue(temperature, out var p) ? p : DefaultDecimal.UnsetValue;
             public decimal GetByElevation(int elevation) => GetByTemperature(elevation);
         }

@@ -73,15 +73,40 @@ namespace Belranor.AirSuite.Tests.Service
             }
         }
 
-        [Fact]
-        public async Task DatFileWithAnUnknownUnitCode_IsRejected()
+        /// <summary>
+        /// A header with an unknown unit code, or with 75 in its seconds field, makes the file
+        /// invalid, and nothing is stored.
+        /// </summary>
+        [Theory]
+        [InlineData("5,2024,65,0800,0,15,1,999")]
+        [InlineData("5,2024,65,0800,75,15,1,2")]
+        public async Task DatFileWithABadHeader_IsRejected(string header)
         {
-            var dat = Write("bad.dat", "5,2024,65,0800,0,15,1,999", "15,50.5,3", "15,51,4");
+            var dat = Write("bad.dat", header, "15,50.5,3", "15,51,4");
 
             var dataFile = await _dataFileProcessor.ProcessDatFileAsync(Guid.NewGuid(), dat.FullName, new List<AuditDataFile>(), -1, new List<string>());
 
             Assert.IsType<InvalidDataFile>(dataFile);
             Assert.Empty(_store.Data);
+        }
+
+        /// <summary>
+        /// A CSV whose dates are quoted and hold commas is read from its first dated line, with the
+        /// start and the 15 s rate of its dates, and written out as a .dat file with that header
+        /// (day 94 of 2019 is 4 April; codes 1, 2 are kW, psig).
+        /// </summary>
+        [Fact]
+        public async Task CsvWithQuotedDates_IsReadFromItsFirstDataLine()
+        {
+            var csv = Write("site.csv", "Date,kW,psi", "\"Thursday, April 04, 2019 4:21:03 PM\",40.5,98.1", "\"Thursday, April 04, 2019 4:21:18 PM\",41,97.9");
+            var lines = File.ReadLines(csv.FullName).ToList();
+            var processor = new GenericFileProcessor(_dataFileProcessor, new BelranorDataFileProcessor(_uploader, _dataFileProcessor));
+
+            var start = processor.GuessDataStartLineIndex(lines);
+
+            Assert.Equal((1, new DateTime(2019, 4, 4, 16, 21, 3), 15), (start, processor.GuessStartTime(csv, lines, start), processor.GuessSampleRate(csv, lines, start)));
+            await processor.ProcessAsync(_folder, Guid.NewGuid(), csv, new List<AuditDataFile>(), start, processor.GuessColumnUnits(lines, start));
+            Assert.Equal("5,2019,94,1621,3,15,1,2", File.ReadLines(Path.Combine(_folder, "site.dat")).First());
         }
 
         /// <summary>

@@ -59,7 +59,8 @@ namespace Belranor.AirSuite.Tests.Service
                 CompressorControls = new List<SimulatorControl>
                 {
                     new SimulatorControl { Model = "VSD", ControlType = "Variable Speed Drive", CompressorType = "Single Stage Lubricated Rotary Screw", UnloadPowerPercent = 25 },
-                    new SimulatorControl { Model = "Inlet", ControlType = "Inlet Modulation No Blow Down", CompressorType = "Single Stage Lubricated Rotary Screw", UnloadPowerPercent = 25 }
+                    new SimulatorControl { Model = "Inlet", ControlType = "Inlet Modulation No Blow Down", CompressorType = "Single Stage Lubricated Rotary Screw", UnloadPowerPercent = 25 },
+                    new SimulatorControl { Model = "VSD VD", ControlType = "Variable Speed With Var. Displacement", CompressorType = "Single Stage Lubricated Rotary Screw", UnloadPowerPercent = 30 }
                 }
             };
 
@@ -68,11 +69,14 @@ namespace Belranor.AirSuite.Tests.Service
             // The package is 100 kW, so kW = percent power. Points every 400/20 = 20 acfm from
             // 0.0001 to 400: 21. At 200 acfm (50 %): VSD with 25 % unload runs
             // 25 + (53.125 - 25) / 50 * 50 = 53.125; inlet modulation 70 + 0.3 * 50 = 85. At zero
-            // flow: 25 and 70.
+            // flow: 25 and 70. VSD with variable displacement and 30 % unload runs
+            // 30 + (42.06 - 30) / 39 * flow % up to 39 %, flow % + 3 from 39 to 50 % and flow % from
+            // 59 %: 36.185 at 80 acfm (20 %), 53 at 200 and 100 at 400.
             Assert.Same(output, _controlsOutputs.Items.Single());
-            Assert.Equal(new[] { 21, 21 }, output.Controls.Select(c => c.DataPoints.Count));
-            Assert.Equal(new[] { 53.125, 85 }, output.Controls.Select(c => Round(c.DataPoints.Single(p => p.Scfm == 200).PackageKilowatts)));
-            Assert.Equal(new[] { 25.0, 70 }, output.Controls.Select(c => Round(c.PowerAtZeroFlow)));
+            Assert.Equal(new[] { 21, 21, 21 }, output.Controls.Select(c => c.DataPoints.Count));
+            Assert.Equal(new[] { 53.125, 85, 53 }, output.Controls.Select(c => Round(c.DataPoints.Single(p => p.Scfm == 200).PackageKilowatts)));
+            Assert.Equal(new[] { 25.0, 70, 30 }, output.Controls.Select(c => Round(c.PowerAtZeroFlow)));
+            Assert.Equal(new[] { 36.185, 100 }, output.Controls.Last().DataPoints.Where(p => p.Scfm == 80 || p.Scfm == 400).Select(p => Round(p.PackageKilowatts)));
         }
 
         [Fact]
@@ -96,6 +100,19 @@ namespace Belranor.AirSuite.Tests.Service
             Assert.Equal(new[] { 21, 15 }, output.Compressors.Select(c => c.DataPoints.Count));
             Assert.Equal(new[] { 28.906, 46 }, output.Compressors.Select(c => Round(c.DataPoints.Single(p => p.Scfm == 110).PackageKilowatts)));
             Assert.Equal(new[] { 21250.0, 36000 }, output.Compressors.Select(c => Round(c.AnnualCost)));
+        }
+
+        /// <summary>
+        /// A library compressor without specs is placed in a basic comparison with empty specs, its
+        /// load pressure the empty specs' rated pressure.
+        /// </summary>
+        [Fact]
+        public void CagiCompressor_FromALibraryCompressorWithoutSpecs_TakesEmptySpecs()
+        {
+            var compressor = new SimulatorCagiCompressor(new Compressor { ModelNumber = "R-110", Manufacturer = "Acme", CompressorSpecs = null });
+
+            Assert.NotNull(compressor.CompressorSpecs);
+            Assert.Equal(new CompressorSpecs().RatedFullLoadPressure, compressor.LoadPressure);
         }
 
         [Fact]
