@@ -12,7 +12,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J26: the Add Project dialog refuses a blank name and the name of another of the customer's
+    /// The Add Project dialog refuses a blank name and the name of another of the customer's
     /// projects (read through the project repository, here on Effort's in-memory database), as a
     /// rename does, so the page's Save does not go through.
     /// </summary>

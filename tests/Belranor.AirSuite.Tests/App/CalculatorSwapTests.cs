@@ -13,7 +13,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J43: switching a calculator's direction on the calculators page.
+    /// Switching a calculator's direction on the calculators page.
     /// </summary>
     public class CalculatorSwapTests
     {

@@ -14,7 +14,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J43 on the App side: a calculator view model feeds what is typed to its calculator and shows
+    /// On the App side, a calculator view model feeds what is typed to its calculator and shows
     /// what comes back.
     /// </summary>
     public class CalculatorViewModelTests

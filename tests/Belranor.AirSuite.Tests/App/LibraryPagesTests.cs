@@ -24,7 +24,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J17-J22: the services the library pages save through, as ServiceModule wires them, over an
+    /// The services the library pages save through, as ServiceModule wires them, over an
     /// in-memory store standing in for the stored-procedure repositories; and one refused input per
     /// form, from its view model or the library's uniqueness validators.
     /// </summary>

@@ -19,7 +19,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J51: Save on the settings page writes the units the user chose, under the profile's Id,
+    /// Save on the settings page writes the units the user chose, under the profile's Id,
     /// through UserProfileService.UpdateAsync to SaveUserUnitSettingsAsync, and keeps the saved
     /// LogAir path in the settings it writes.
     /// </summary>

@@ -25,7 +25,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J13: the owner accepts a completed review on the dashboard's list of projects they shared.
+    /// The owner accepts a completed review on the dashboard's list of projects they shared.
     /// The list and the reviewer's copy come from a loopback listener standing where the web API
     /// is. The local project and customer, the sync, the data-file download and the unlock run
     /// stored procedures, blob storage and files, so they are stand-ins that keep every call.

@@ -15,7 +15,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.App
 {
     /// <summary>
-    /// J6: the dashboard's version gate against the versions the web API lists (newest first), for
+    /// The dashboard's version gate against the versions the web API lists (newest first), for
     /// the version the App sets from its assembly. Only an older version that the list no longer
     /// holds is sent to the old-version page, which then stops the dashboard's start.
     /// </summary>

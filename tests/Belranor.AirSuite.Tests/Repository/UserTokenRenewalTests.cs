@@ -8,7 +8,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.Repository
 {
     /// <summary>
-    /// J11: Renew Key saves the new expiry through the login's unit of work; the dashboard's token
+    /// Renew Key saves the new expiry through the login's unit of work; the dashboard's token
     /// repository, which keeps its own context for the whole program, then reads it for
     /// "Key Expires ...". No other test stores a token in the tests' shared in-memory database.
     /// </summary>

@@ -25,7 +25,7 @@ using UnitIds = Belranor.AirSuite.Core.Units.Enums.Units;
 namespace Belranor.AirSuite.Tests.Service
 {
     /// <summary>
-    /// J38 (with the J34 shifts): AuditOutputFactory, resolved from a container wired as the App's
+    /// AuditOutputFactory (with the shifts), resolved from a container wired as the App's
     /// ServiceModule wires the Service, turns a small audit's logger channels into compressor
     /// points, system points, summaries, shifts, the .dat files and the histograms.
     /// </summary>

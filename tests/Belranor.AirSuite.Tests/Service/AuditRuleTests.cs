@@ -17,8 +17,8 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.Service
 {
     /// <summary>
-    /// The rules the audit output (J38) rests on: the flow curve of each control type, the off
-    /// rule, the demand windows and the fixed shift windows (J34).
+    /// The rules the audit output rests on: the flow curve of each control type, the off
+    /// rule, the demand windows and the fixed shift windows.
     /// </summary>
     public class AuditRuleTests
     {

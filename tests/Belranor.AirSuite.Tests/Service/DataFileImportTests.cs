@@ -15,7 +15,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.Service
 {
     /// <summary>
-    /// J36: logger files chosen in the dialog are imported as ServiceModule wires the services,
+    /// Logger files chosen in the dialog are imported as ServiceModule wires the services,
     /// becoming the audit's data files with channel headers and stored channel values.
     /// </summary>
     public class DataFileImportTests : IDisposable
@@ -110,7 +110,7 @@ namespace Belranor.AirSuite.Tests.Service
         }
 
         /// <summary>
-        /// J27: copying a project moves the stored file of every channel of its data files, so a
+        /// Copying a project moves the stored file of every channel of its data files, so a
         /// logger's unused channel is stored too, empty.
         /// </summary>
         [Fact]
@@ -124,7 +124,7 @@ namespace Belranor.AirSuite.Tests.Service
         }
 
         /// <summary>
-        /// J36: a Belranor file whose channels are all kept is imported with its own header only
+        /// A Belranor file whose channels are all kept is imported with its own header only
         /// while the page keeps the start and sample rate read from it; an edited one makes it a
         /// changed file, written out with the page's values.
         /// </summary>

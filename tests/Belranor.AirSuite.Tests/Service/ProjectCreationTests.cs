@@ -18,7 +18,7 @@ using Xunit;
 namespace Belranor.AirSuite.Tests.Service
 {
     /// <summary>
-    /// J26: a new audit project as the projects page adds it. The factory gives it the library site
+    /// A new audit project as the projects page adds it. The factory gives it the library site
     /// of the customer's city and location, five shift rows and the customer's contacts; the
     /// service stores the new graph (EF, here on Effort's in-memory database) and reads it back.
     /// Effort leaves new Guid keys empty where SQL Server makes them, so this test keeps a database
