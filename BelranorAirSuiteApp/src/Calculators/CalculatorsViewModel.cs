@@ -233,30 +233,29 @@ namespace Belranor.AirSuite.App.Calculators
                 ICalculator updatedCalculator = await _calculatorFactory.InitializeAsync(calculatorEntity);
                 // A change made during the save lives only in the shown calculator, so the swap is
                 // left to the save that follows. Otherwise the entry selected when the save began is
-                // swapped for a copy rebuilt from the saved entity, and selected again only if it
-                // still is.
+                // swapped for a copy rebuilt from the saved entity.
                 if (_saveRequested)
                 {
                     return;
                 }
-                if (SelectedCalculatorsViewModel.SelectedCalculator == selectedCalculator)
-                {
-                    SelectedCalculatorsViewModel.ReplaceCalculator(selectedCalculator, updatedCalculator);
-                }
-                else
-                {
-                    var shown = SelectedCalculatorsViewModel.Calculators;
-                    shown[shown.IndexOf(selectedCalculator)] = updatedCalculator;
-                }
+                SelectedCalculatorsViewModel.ReplaceCalculator(selectedCalculator, updatedCalculator);
             }
             finally
             {
                 IsInProgress = false;
-                if (_saveRequested)
-                {
-                    _saveRequested = false;
-                    await SaveCalculatorsAsync();
-                }
+                await SaveRequestedCalculatorAsync();
+            }
+        }
+
+        /// <summary>
+        /// Runs the save that a change made while IsInProgress was set asked for.
+        /// </summary>
+        private async Task SaveRequestedCalculatorAsync()
+        {
+            if (_saveRequested)
+            {
+                _saveRequested = false;
+                await SaveCalculatorsAsync();
             }
         }
 
@@ -329,11 +328,7 @@ namespace Belranor.AirSuite.App.Calculators
             finally
             {
                 IsInProgress = false;
-                if (_saveRequested)
-                {
-                    _saveRequested = false;
-                    await SaveCalculatorsAsync();
-                }
+                await SaveRequestedCalculatorAsync();
             }
         }
     }

@@ -43,13 +43,17 @@ namespace Belranor.AirSuite.App.Calculators.Controls.Main
         }
 
         /// <summary>
-        /// Puts the new calculator in the old one's place and selects it; the list reports a
-        /// replace, not a removal.
+        /// Puts the new calculator in the old one's place and selects it if the old one was
+        /// selected; the list reports a replace, not a removal.
         /// </summary>
         public void ReplaceCalculator(ICalculator oldCalculator, ICalculator newCalculator)
         {
+            var wasSelected = SelectedCalculator == oldCalculator;
             Calculators[Calculators.IndexOf(oldCalculator)] = newCalculator;
-            SelectedCalculator = newCalculator;
+            if (wasSelected)
+            {
+                SelectedCalculator = newCalculator;
+            }
         }
 
         /// <summary>
