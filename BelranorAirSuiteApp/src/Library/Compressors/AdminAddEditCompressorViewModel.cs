@@ -108,7 +108,6 @@ namespace Belranor.AirSuite.App.Library.Compressors
         /// </summary>
         public async Task ShowDialogAsync(BaseMetroDialog dialog)
         {
-
             if (await _dialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(this) != null)
                 return;
 

@@ -101,7 +101,7 @@ namespace Belranor.AirSuite.App.Library.Compressors
             UseCagiCurve = selectedCompressor.UseCagiCurve;
             UseCustomCurve = selectedCompressor.UseCustomCurve;
             // If neither the CAGI curve nor the custom curve is used, the generic curve becomes
-            // the fallback.
+            // the fallback. It is cleared first, because the setter ignores true for a dryer.
             UseGenericCurve = false;
             UseGenericCurve = !UseCagiCurve && !UseCustomCurve;
         }

@@ -34,9 +34,6 @@ namespace Belranor.AirSuite.Reporting.Simulators.SystemComparisons.ReportingSour
 
                 var compressors = new CompressorSummaries();
                 compressors.Get(entityId, context);
-                // Sets the count on this instance; the returned object receives it in its
-                // initializer below.
-                CompressorCount = compressors.CompressorCount;
 
                 var data = new IndividualSystemReportDataSource
                 {
