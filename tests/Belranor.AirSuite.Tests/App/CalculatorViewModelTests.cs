@@ -104,7 +104,7 @@ namespace Belranor.AirSuite.Tests.App
         }
 
         /// <summary>
-        /// A type 9-11 result reaches its view model: 100 * 0.0145 / 13.0005, as in the storage sizing case.
+        /// A type 9-11 result reaches its view model: 100 * 14.5 / 13.0005, as in the storage sizing case.
         /// </summary>
         [Fact]
         public async Task AmbientViewModel_ShowsTheOutputOfWhatIsTyped()
@@ -120,7 +120,7 @@ namespace Belranor.AirSuite.Tests.App
             vm.InletFilterPressureDrop = 27.68m;
             vm.AmbientRelativeHumidity = 50;
 
-            Assert.Equal(0.1115m, decimal.Round(vm.RequiredScfm, 4));
+            Assert.Equal(111.5342m, decimal.Round(vm.RequiredScfm, 4));
         }
 
         private class Lookup : ILookupVaporPressureService, ILookupElevationPressureService

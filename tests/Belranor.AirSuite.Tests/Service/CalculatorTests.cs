@@ -46,9 +46,9 @@ namespace Belranor.AirSuite.Tests.Service
         [InlineData(5, "InputStandardPower=100 " + Power, "Total Corrected Power", 90.5624)] // 100 - 18.23712 + 8.79952
         [InlineData(6, "InputMeasuredPower=100 InputMeasuredDischarge=100 " + Power, "Total Corrected Power", 109.4376)] // 100 + 18.23712 - 8.79952
         [InlineData(7, Storage, "RequiredAcfm", 111.5342)] // 100 * 14.5 / (14.17 - 1 - 0.1695)
-        [InlineData(8, Storage, "RequiredAcfm", 0.1115)] // 100 * 0.0145 / 13.0005
-        [InlineData(9, Storage, "RequiredAcfm", 0.1115)]
-        [InlineData(10, Storage, "RequiredAcfm", 0.1115)]
+        [InlineData(8, Storage, "RequiredAcfm", 111.5342)]
+        [InlineData(9, Storage, "RequiredAcfm", 111.5342)]
+        [InlineData(10, Storage, "RequiredAcfm", 111.5342)]
         [InlineData(11, Storage, "RequiredAcfm", 111.5342)]
         // A sea-level site: 100 * 14.5 / (14.696 - 1 - 0.1695)
         [InlineData(11, "RequiredStandardFlow=100 AmbientTemperature=68 Elevation=0 InletFilterPressureDrop=27.68 AmbientRelativeHumidity=50", "RequiredAcfm", 107.1970)]
@@ -103,7 +103,7 @@ namespace Belranor.AirSuite.Tests.Service
 
             Assert.Equal("Ambient Atmospheric Pressure", copy.Type);
             Assert.Empty(copy.GetCalculator().Inputs.Intersect(original.GetCalculator().Inputs));
-            Assert.Equal(0.1115m, decimal.Round(copy.GetCalculator().Outputs.Single(x => x.OutputName == "RequiredAcfm").OutputValue, 4));
+            Assert.Equal(111.5342m, decimal.Round(copy.GetCalculator().Outputs.Single(x => x.OutputName == "RequiredAcfm").OutputValue, 4));
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Belranor.AirSuite.Tests.Service
             var reloaded = (await factory.InitializeAsync(new Calculator(saved))).GetCalculator();
 
             Assert.Equal((int)CalculatorTypes.AmbientAtmosphericPressure, reloaded.CalculatorTypeId);
-            Assert.Equal(0.1115m, decimal.Round(reloaded.Outputs.Single(x => x.OutputName == "RequiredAcfm").OutputValue, 4));
+            Assert.Equal(111.5342m, decimal.Round(reloaded.Outputs.Single(x => x.OutputName == "RequiredAcfm").OutputValue, 4));
             Assert.Equal(saved.Outputs.Select(x => x.OutputValue), reloaded.Outputs.Select(x => x.OutputValue));
         }
 

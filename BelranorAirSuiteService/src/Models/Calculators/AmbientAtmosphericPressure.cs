@@ -268,10 +268,10 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             OutputAmbientAtmosphericPressure = _elevationPressureService.GetByElevation((int)InputElevation);
             // Inches of water to psi, at about 27.68 inH2O per psi. For example, 27.68 becomes 1.
             OutputInletFilterPressureDrop = InputInletFilterPressureDrop / 27.68m;
-            var scfmRhs = InputRequiredScfm * 0.0145m;
+            var scfmRhs = InputRequiredScfm * 14.5m;
             // The temperature goes to Rankine (+460) and is divided by 528, which is 68 °F in
-            // Rankine. With scfm 100 (so scfmRhs 1.45), pressure 14.5, both drops 0 and 68 °F, the
-            // result is 1.45 / 14.5 × 528 / 528 = 0.1.
+            // Rankine. With scfm 100 (so scfmRhs 1450), pressure 14.5, both drops 0 and 68 °F, the
+            // result is 1450 / 14.5 × 528 / 528 = 100.
             OutputRequiredAcfm =
                 scfmRhs / (OutputAmbientAtmosphericPressure - OutputInletFilterPressureDrop
                                                             - OutputAmbientSaturatedVaporPressure)

@@ -264,9 +264,9 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             OutputAmbientAtmosphericPressure = _elevationPressureService.GetByElevation((int)InputElevation);
             // Converts inches of water to psi, at about 27.68 per psi.
             OutputInletFilterPressureDrop = InputInletFilterPressureDrop / 27.68m;
-            var scfmRhs = InputRequiredScfm * 0.0145m;
+            var scfmRhs = InputRequiredScfm * 14.5m;
             // The temperature is in Rankine (+460), divided by 528 (68 °F). With scfm 100,
-            // pressure 14.5, zero drops and 68 °F, the result is 1.45 / 14.5 = 0.1.
+            // pressure 14.5, zero drops and 68 °F, the result is 1450 / 14.5 = 100.
             OutputRequiredAcfm =
                 scfmRhs / (OutputAmbientAtmosphericPressure - OutputInletFilterPressureDrop
                                                             - OutputAmbientSaturatedVaporPressure)

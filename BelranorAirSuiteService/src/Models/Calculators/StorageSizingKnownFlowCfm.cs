@@ -243,11 +243,11 @@ namespace Belranor.AirSuite.Service.Models.Calculators
             // terms; for example, 27.68 in gives 1.0.
             OutputInletFilterPressureDrop = InputInletFilterPressureDrop / 27.68m;
 
-            var scfmToCfmMultiplier = InputRequiredScfm * .0145m;
+            var scfmToCfmMultiplier = InputRequiredScfm * 14.5m;
 
             // Flow is scaled by partial dry-air pressure and absolute temperature: (T+460)/528
             // equals 1 at 68 °F. For example, 1000 scfm at 14.0, 0.5 and 0.25 at 70 °F gives
-            // 14.5/13.25*530/528, which is about 1.098.
+            // 14500/13.25*530/528, which is about 1098.
             OutputRequiredAcfm = scfmToCfmMultiplier
                                  / (OutputAmbientAtmosphericPressure
                                     - OutputInletFilterPressureDrop
