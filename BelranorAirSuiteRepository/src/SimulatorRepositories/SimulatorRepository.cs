@@ -157,7 +157,7 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
 
                 // Save Simulator measurements.
                 var existingCompressor =
-                    updated.BasicComparison?.Compressors.FirstOrDefault(x => x.Id == compressor.Id);
+                    existing?.BasicComparison?.Compressors.FirstOrDefault(x => x.Id == compressor.Id);
                 // Each measurement is written against the compressor Id just returned. Each one
                 // gets back its stored Id so later comparisons by Id line up.
                 foreach (var m in compressor.SimulatorMeasurements)
@@ -362,12 +362,12 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
             SimulatorCagiCompressor updatedCompressor,
             SimulatorCagiCompressor existingCompressor)
         {
-            // ToList takes a snapshot of the items to remove first, because removing from the
-            // collection while enumerating the live query would throw.
+            // Each stored measurement that the update no longer holds is deleted by its Id, as the
+            // system compressors' measurements are.
             foreach (var measurement in existingCompressor.Measurements.Where(c =>
                 updatedCompressor.Measurements.All(x => x.Id != c.Id)).ToList())
             {
-                existingCompressor.Measurements.Remove(measurement);
+                Context.Database.ExecuteSqlCommand("exec dbo.[DeleteSimulatorCompressorMeasurement] @id", new SqlParameter("@id", measurement.Id));
             }
         }
 
