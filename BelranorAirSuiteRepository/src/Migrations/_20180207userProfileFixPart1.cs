@@ -100,6 +100,12 @@ namespace Belranor.AirSuite.Repository.Migrations
             CreateIndex("dbo.Account", "Settings_Id");
             AddForeignKey("dbo.Account", "ObsoleteUserProfile_Id", "dbo.ObsoleteUserProfile", "Id");
             AddForeignKey("dbo.UserSettings", "UserUnitSettingsId", "dbo.UserUnitSettings", "Id");
+            AddForeignKey("dbo.UserUnitSettings", "DistanceUnitId", "dbo.Unit", "Id");
+            AddForeignKey("dbo.UserUnitSettings", "FlowUnitId", "dbo.Unit", "Id");
+            AddForeignKey("dbo.UserUnitSettings", "PowerUnitId", "dbo.Unit", "Id");
+            AddForeignKey("dbo.UserUnitSettings", "PressureUnitId", "dbo.Unit", "Id");
+            AddForeignKey("dbo.UserUnitSettings", "TemperatureUnitId", "dbo.Unit", "Id");
+            AddForeignKey("dbo.UserUnitSettings", "VolumeUnitId", "dbo.Unit", "Id");
         }
         
         public override void Down()
@@ -134,11 +140,13 @@ namespace Belranor.AirSuite.Repository.Migrations
             DropIndex("dbo.ObsoleteUserSettings", new[] { "RegionId" });
             DropIndex("dbo.ObsoleteUserSettings", new[] { "AccountId" });
             DropIndex("dbo.Account", new[] { "ObsoleteUserProfile_Id" });
+            DropIndex("dbo.Account", new[] { "Settings_Id" });
             DropPrimaryKey("dbo.UserUnitSettings");
             DropPrimaryKey("dbo.UserSettings");
             AlterColumn("dbo.UserUnitSettings", "Id", c => c.Guid(nullable: false, identity: true));
             AlterColumn("dbo.UserSettings", "Id", c => c.Guid(nullable: false, identity: true));
             DropColumn("dbo.Account", "ObsoleteUserProfile_Id");
+            DropColumn("dbo.Account", "Settings_Id");
             DropTable("dbo.ObsoleteUserProfile");
             DropTable("dbo.ObsoleteUserUnitSettings");
             DropTable("dbo.ObsoleteUserSettings");
