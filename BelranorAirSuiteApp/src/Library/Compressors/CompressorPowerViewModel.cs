@@ -424,14 +424,15 @@ namespace Belranor.AirSuite.App.Library.Compressors
 
         /// <summary>
         /// Order matters: the mode and the unload values are set before the package, because the
-        /// package setter recalculates from them.
+        /// package setter recalculates from them; the percent before the power, so that a power
+        /// worked out from the percent and an earlier package is overwritten by the loaded one.
         /// </summary>
         public void PopulateCompressorInfo(ICompressor selectedCompressor)
         {
             HasCagiCurve = selectedCompressor.HasCagiCurve;
             IsKnownRatedPackage = selectedCompressor.CompressorSpecs.IsKnownRatedPackage;
-            RatedUnloadPower = selectedCompressor.CompressorSpecs.RatedUnloadPower;
             RatedUnloadPercent = selectedCompressor.CompressorSpecs.RatedUnloadPercent;
+            RatedUnloadPower = selectedCompressor.CompressorSpecs.RatedUnloadPower;
             NominalPower = _powerUnitService.GetPower(selectedCompressor.NominalHp).Value;
             MainMotorEfficiency = selectedCompressor.CompressorSpecs.MainMotorEfficiency;
             RatedPackage = selectedCompressor.CompressorSpecs.RatedPackage;
