@@ -69,9 +69,10 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
         }
 
         /// <summary>
-        /// async void: exceptions after the null check surface outside the caller's control.
+        /// Waits for Complete before returning, so a failure in Complete reaches the caller, as
+        /// UtilityService.InsertRange does.
         /// </summary>
-        public async void InsertRange(IEnumerable<Customer> entityList)
+        public void InsertRange(IEnumerable<Customer> entityList)
         {
             if (entityList == null)
             {
@@ -79,7 +80,7 @@ namespace Belranor.AirSuite.Service.Services.LibraryServices
             }
 
             _unitOfWork.Customers.InsertRange(entityList);
-            await _unitOfWork.Complete();
+            Task.Run(() => _unitOfWork.Complete()).GetAwaiter().GetResult();
         }
 
         public async Task Reset()
