@@ -43,12 +43,18 @@ namespace Belranor.AirSuite.Service.Sync
 
         public void Enqueue(T item)
         {
-            _queue.Enqueue(item);
-            // A worker that is already draining the queue will pick up this item, so only an idle
-            // worker is started.
-            if(IsBusy)
+            lock (_queue)
             {
-                return;
+                _queue.Enqueue(item);
+                // A worker that is already draining the queue will pick up this item, so only an
+                // idle worker is started. It is marked busy before it starts, so an item enqueued
+                // meanwhile does not start it a second time.
+                if(IsBusy)
+                {
+                    return;
+                }
+
+                IsBusy = true;
             }
 
             _syncWorker.RunWorkerAsync();
@@ -56,10 +62,6 @@ namespace Belranor.AirSuite.Service.Sync
 
         public bool IsBusy { get; set; }
 
-        /// <summary>
-        /// IsBusy is set inside the handler, so two quick Enqueue calls can both see it as false
-        /// before the handler runs.
-        /// </summary>
         private async void SyncWorkerDoWork(object sender, DoWorkEventArgs e)
         {
             try
@@ -68,12 +70,15 @@ namespace Belranor.AirSuite.Service.Sync
 
                 try
                 {
-                    // The item is dequeued before sending. If AddAsync throws, that item is not
-                    // put back, and the remaining items stay queued until the next Enqueue.
-                    while (_queue.Any())
+                    // The item is dequeued only once it is sent. If AddAsync throws, that item and
+                    // the ones behind it stay queued until the next Enqueue.
+                    while (_queue.Count > 0)
                     {
-                        var json = JsonConvert.SerializeObject(_queue.Dequeue(), _settings);
+                        T item;
+                        lock (_queue) item = _queue.Peek();
+                        var json = JsonConvert.SerializeObject(item, _settings);
                         await _airSuiteClient.AddAsync(json, _endpoint);
+                        lock (_queue) _queue.Dequeue();
                     }
                 }
                 catch (Exception)
