@@ -3,6 +3,7 @@ using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Threading.Tasks;
 
+using Belranor.AirSuite.Repository.AuthRepositories;
 using Belranor.AirSuite.Repository.Interfaces;
 
 namespace Belranor.AirSuite.Repository.Data
@@ -15,6 +16,7 @@ namespace Belranor.AirSuite.Repository.Data
         public ApiUnitOfWork(ApiDataContext context)
         {
             _context = context;
+            UserProfiles = new UserProfileRepository(context);
         }
 
         public IUserProfileRepository UserProfiles { get; }
