@@ -19,6 +19,7 @@ using Belranor.AirSuite.Service.Compressors;
 using Belranor.AirSuite.Service.Services.Interfaces;
 using Belranor.AirSuite.Service.Services.LibraryServices;
 using Belranor.AirSuite.Tests.Service;
+using Effort.Provider;
 using Xunit;
 
 namespace Belranor.AirSuite.Tests.App
@@ -145,6 +146,37 @@ namespace Belranor.AirSuite.Tests.App
             minimumFlow.FlowMeasurement = 100;
 
             Assert.Equal(4.5m, unloadPowers.LastOrDefault());
+        }
+
+        /// <summary>
+        /// A compressor shown after another with a larger rated package keeps its own unload power, and its
+        /// percent is worked out against its own package: 20 of 80 is 25.
+        /// </summary>
+        [Fact]
+        public void CompressorPower_LoadedAfterAnother_KeepsItsUnloadPower()
+        {
+            var power = new CompressorPowerViewModel(_container.Resolve<IPowerUnitService>());
+            power.PopulateCompressorInfo(new Compressor { CompressorSpecs = new CompressorSpecs { IsKnownRatedPackage = true, RatedPackage = 100, RatedUnloadPower = 30, RatedUnloadPercent = 30 } });
+
+            power.PopulateCompressorInfo(new Compressor { CompressorSpecs = new CompressorSpecs { IsKnownRatedPackage = true, RatedPackage = 80, RatedUnloadPower = 20, RatedUnloadPercent = 25 } });
+
+            Assert.Equal((20m, 25m), (power.RatedUnloadPower, power.RatedUnloadPercent));
+        }
+
+        /// <summary>
+        /// The customer service over the unit of work, on Effort's in-memory database: a batch insert whose
+        /// save fails, here for a customer without an address, tells its caller.
+        /// </summary>
+        [Fact]
+        public void Customers_ABatchInsertWhoseSaveFails_Throws()
+        {
+            var connection = new EffortConnection { ConnectionString = "InstanceId=" + Guid.NewGuid() };
+            using (var unitOfWork = new UnitOfWork(new BelranorDataContext(connection)))
+            {
+                var service = new CustomerService(unitOfWork, null, null);
+
+                Assert.ThrowsAny<Exception>(() => service.InsertRange(new[] { new Customer { Name = "No address", DateModified = DateTime.Now } }));
+            }
         }
 
         /// <summary>
