@@ -54,6 +54,8 @@ namespace Belranor.AirSuite.App.Reports
         private BaseMetroDialog _activeDialog;
         private ObservableCollection<IReportSection> _combinedReports;
         private ObservableCollection<IReportSection> _selectedReports;
+        private readonly Dictionary<IReportTemplateViewModel, List<IReportSection>> _templateSections =
+            new Dictionary<IReportTemplateViewModel, List<IReportSection>>();
 
         #endregion Fields
 
@@ -359,7 +361,7 @@ namespace Belranor.AirSuite.App.Reports
                 return;
             }
 
-            var sections = await GetSectionsAsync(templateVm);
+            var sections = _templateSections[templateVm] = (await GetSectionsAsync(templateVm)).ToList();
             sections.ToList().ForEach(s =>
             {
                 CombinedReports.Add(s);
@@ -400,11 +402,12 @@ namespace Belranor.AirSuite.App.Reports
 
         public void RemoveReportSections(IReportTemplateViewModel templateVm)
         {
-            // Sections are matched by the stored template Id, so all sections of every template
-            // sharing that Id are removed from both lists.
-            CombinedReports.Where(r => r.ReportTemplateId == templateVm.Report.Id).ToList()
+            // Only the sections this template added are removed from both lists: the templates of
+            // several calculators or simulators share one stored template Id.
+            _templateSections.TryGetValue(templateVm, out var sections);
+            CombinedReports.Where(r => sections?.Contains(r) == true).ToList()
                 .ForEach(r => { CombinedReports.Remove(r); });
-            SelectedReports.Where(r => r.ReportTemplateId == templateVm.Report.Id).ToList()
+            SelectedReports.Where(r => sections?.Contains(r) == true).ToList()
                 .ForEach(r => { SelectedReports.Remove(r); });
         }
 

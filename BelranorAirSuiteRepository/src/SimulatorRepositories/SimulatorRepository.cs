@@ -151,9 +151,10 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
                 // measurements are written, because both are keyed to it.
                 compressor.Id = await SaveSimulatorBasicComparisonCompressorAsync(compressor);
 
-                // Save CompressorSpecs
-                compressor.CompressorSpecs.Id =
-                    await SaveBasicCompressorSpecsAsync(compressor.Id, compressor.CompressorSpecs);
+                // Save CompressorSpecs; a compressor without specs has none, as in the specs sync.
+                if (compressor.CompressorSpecs != null)
+                    compressor.CompressorSpecs.Id =
+                        await SaveBasicCompressorSpecsAsync(compressor.Id, compressor.CompressorSpecs);
 
                 // Save Simulator measurements.
                 var existingCompressor =
@@ -1165,7 +1166,7 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
                     record.SetBoolean(7, c.PowerMeasurementIncludesHp);
                     record.SetInt32(8, c.Stages);
                     record.SetString(9, c.ControlType);
-                    record.SetString(10, c.CoolingType);
+                    record.SetString(10, c.CoolingType ?? string.Empty);
                     record.SetDecimal(11, c.NominalHp);
                     record.SetGuid(12, c.CompressorSpecsId);
                     record.SetBoolean(13, c.HasCagiCurve);
@@ -1696,7 +1697,7 @@ namespace Belranor.AirSuite.Repository.SimulatorRepositories
                     record.SetString(5, c.Manufacturer);
                     record.SetString(6, c.ModelNumber);
                     record.SetString(7, c.Type);
-                    record.SetString(8, c.CoolingType);
+                    record.SetString(8, c.CoolingType ?? string.Empty);
                     record.SetInt32(9, c.Stages);
                     record.SetBoolean(10, c.IsSimulated);
                     record.SetString(11, c.Color);
